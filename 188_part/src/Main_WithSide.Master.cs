@@ -1,0 +1,9 @@
+using System;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+public partial class _template_BabyPink_Main_WithSide : BaseMasterPage {
+    /// <summary>
+    /// Empty handler; page-load behaviour comes only from BaseMasterPage.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e) {}
+}

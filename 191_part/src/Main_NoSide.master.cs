@@ -1,0 +1,14 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+public partial class _template_BabyGreen_Main_NoSide : BaseMasterPage
+{
+    /// <summary>
+    /// Empty on purpose; shared layout behaviour comes from BaseMasterPage.
+    /// </summary>
+    protected void Page_Load(object sender, EventArgs e)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Web.Security;
+
+public partial class Root_Admin_Subscriptions_PaymentOptions : BaseRootAdminPage {
+        /// <summary>
+        /// Empty on purpose; the page needs no load-time setup beyond the admin base page.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e) {
+
+        }
+}

@@ -1,0 +1,63 @@
+using System;
+using PrinoRen.HelperTypes;
+using System.Web;
+using System.Web.UI;
+using PrinoRen.CriticalErrorHandling;
+using System.Web.UI.WebControls;
+
+public class WebPartZoneAdapter : System.Web.UI.Adapters.ControlAdapter
+{
+    protected override void Render(HtmlTextWriter writer)
+    {
+        System.Web.UI.WebControls.WebParts.WebPartZone wpzCurrent = Control as System.Web.UI.WebControls.WebParts.WebPartZone;
+
+        if (wpzCurrent == null)
+            throw new HttpException("Null Web Part Zone");
+
+        System.Web.UI.WebControls.WebParts.WebPartManager wpmManager = System.Web.UI.WebControls.WebParts.WebPartManager.GetCurrentWebPartManager(wpzCurrent.Page);
+
+        // Custom markup is written only in browse mode. All other display modes use the default
+        // zone rendering, which keeps web part chrome and edit features.
+        if (wpmManager.DisplayMode == System.Web.UI.WebControls.WebParts.WebPartManager.BrowseDisplayMode)
+        {
+            writer.Indent++;
+            // The zone's server ID is written as the div id, not its ClientID.
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, wpzCurrent.ID);
+
+            if (!String.IsNullOrEmpty(wpzCurrent.CssClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, wpzCurrent.CssClass);
+
+            // Orientation adds a second class attribute alongside CssClass.
+            if (wpzCurrent.LayoutOrientation == System.Web.UI.WebControls.Orientation.Horizontal)
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, "dhe-tab");
+            else
+                if (wpzCurrent.LayoutOrientation == System.Web.UI.WebControls.Orientation.Vertical)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Class, "dhe-tab-noframe");
+
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            writer.Indent++;
+
+            if (wpzCurrent.WebParts.Count > 0)
+            {
+                // Parts are copied before iteration, so rendering never enumerates the zone's own
+                // collection. Each part is wrapped in its own portlet div.
+                System.Web.UI.WebControls.WebParts.WebPartCollection wpParts = new System.Web.UI.WebControls.WebParts.WebPartCollection(wpzCurrent.WebParts);
+                foreach (System.Web.UI.WebControls.WebParts.WebPart wpPart in wpParts)
+                {
+                    writer.WriteLine();
+                    writer.AddAttribute(HtmlTextWriterAttribute.Class, "dhe-portlet");
+                    writer.RenderBeginTag(HtmlTextWriterTag.Div);
+                    wpPart.RenderControl(writer);
+                    writer.RenderEndTag();
+                    writer.Indent++;
+                }
+            }
+
+            writer.RenderEndTag();
+            writer.Indent--;
+            writer.WriteLine();
+        }
+        else
+            base.Render(writer);
+    }
+} // end public class WebPartZoneAdapter
