@@ -120,6 +120,22 @@ namespace zalnoRo.WebControls
             }
         }
 
+        [Description("Width of the date text box, in characters; 0 leaves the browser's default.")]
+        [DefaultValue(0)]
+        [Category("Date Picker")]
+        public int DateTextboxColumns
+        {
+            get
+            {
+                Object o = ViewState["DateTextboxColumns"];
+                return o != null ? (int)o : 0;
+            }
+            set
+            {
+                ViewState["DateTextboxColumns"] = value;
+            }
+        }
+
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("Validation settings for DatePicker.")]
         [Category("Date Picker")]
@@ -245,6 +261,7 @@ namespace zalnoRo.WebControls
             // children were built.
             button.Style.Add(HtmlTextWriterStyle.Cursor, "pointer");
             textBox.ApplyStyle(TextBoxStyle);
+            textBox.Columns = DateTextboxColumns;
 
             addSkinStyleForRunTime();
             
