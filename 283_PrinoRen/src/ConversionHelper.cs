@@ -66,7 +66,7 @@ namespace PrinoRen
 			text = Regex.Replace(text, @"<(script|style)[^>]*?>.*?</\1>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
 			// Remove repeating spaces.
-			text = Regex.Replace(text, @"[ ]+", String.Empty);
+			text = Regex.Replace(text, @"[ ]+", " ");
 			// Remove the header (prepare first by clearing attributes).
 			text = Regex.Replace(text, @"<(/)?(header|frame|noframes|head|title|script|style)[^>]*?>", @"<$1header>", RegexOptions.IgnoreCase);
 			// Replace the header with double newlines.
