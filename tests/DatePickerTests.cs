@@ -29,7 +29,7 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
-        public void AutoFormat_FollowsTheCulture() { WebHost.Run(AutoFormat_FollowsTheCultureInWeb); }
+        public void AutoFormat_FollowsTheCulture() { WebHost.SetUp.Run(AutoFormat_FollowsTheCultureInWeb); }
 
         private static void AutoFormat_FollowsTheCultureInWeb()
         {
@@ -44,7 +44,7 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
-        public void SelectedDate_IsNullForTextOutsideTheFormat() { WebHost.Run(SelectedDate_IsNullForTextOutsideTheFormatInWeb); }
+        public void SelectedDate_IsNullForTextOutsideTheFormat() { WebHost.SetUp.Run(SelectedDate_IsNullForTextOutsideTheFormatInWeb); }
 
         private static void SelectedDate_IsNullForTextOutsideTheFormatInWeb()
         {
@@ -57,7 +57,7 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
-        public void Validator_RejectsADateOutsideTheFormat() { WebHost.Run(Validator_RejectsADateOutsideTheFormatInWeb); }
+        public void Validator_RejectsADateOutsideTheFormat() { WebHost.SetUp.Run(Validator_RejectsADateOutsideTheFormatInWeb); }
 
         private static void Validator_RejectsADateOutsideTheFormatInWeb()
         {

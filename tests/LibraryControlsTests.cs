@@ -10,7 +10,7 @@ namespace MediaLibrarian.Tests
     /// </summary>
     public class LibraryControlsTests
     {
-        private static readonly HostResponse _page = WebHost.Get("/TestPages/Libraries.aspx");
+        private static readonly HostResponse _page = WebHost.SetUp.Get("/TestPages/Libraries.aspx");
 
         [Fact]
         public void DatePicker_RendersWithItsScriptAndSkin()
@@ -20,7 +20,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains(".dpTitleTD {background-color: #5a9a3c", _page.Text);
             Match script = Regex.Match(_page.Text, "src=\"/?WebResource.axd\\?([^\"]+)\"");
             Assert.True(script.Success, _page.Text);
-            HostResponse js = WebHost.Get("/WebResource.axd", HttpUtility.HtmlDecode(script.Groups[1].Value));
+            HostResponse js = WebHost.SetUp.Get("/WebResource.axd", HttpUtility.HtmlDecode(script.Groups[1].Value));
             Assert.Contains("function displayDatePicker(", js.Text);
         }
 

@@ -24,12 +24,12 @@ public class PortalHttpModule : IHttpModule
         int index = file.IndexOf(@"/default.aspx/", StringComparison.OrdinalIgnoreCase);
 
         if (index >= 0)
-            context.RewritePath(file.Substring(0, index + 5), file.Substring(index + 5), context.Request.QueryString.ToString());
+            context.RewritePath(file.Substring(0, index + 13), file.Substring(index + 13), context.Request.QueryString.ToString());
 
         int index2 = file.IndexOf(@"/login.aspx/", StringComparison.OrdinalIgnoreCase);
 
         if (index2 >= 0)
-            context.RewritePath(file.Substring(0, index2 + 5), file.Substring(index2 + 5), context.Request.QueryString.ToString());
+            context.RewritePath(file.Substring(0, index2 + 11), file.Substring(index2 + 11), context.Request.QueryString.ToString());
     }
     #endregion
 }

@@ -56,10 +56,19 @@ namespace MediaLibrarian.Tests.Host
         {
             var writer = new StringWriter();
             var culture = Thread.CurrentThread.CurrentCulture;
-            HttpContext.Current = new HttpContext(new HttpRequest(path.TrimStart('/'), "http://localhost" + path, ""), new HttpResponse(writer));
+            HttpContext.Current = NewContext(path, writer);
             try { code(); return null; }
             catch (Exception ex) { return ex.ToString(); }
             finally { HttpContext.Current = null; Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        /// <summary>
+        /// A request context of the web app for an app path with an optional query ("/a.aspx?q=1").
+        /// </summary>
+        public static HttpContext NewContext(string path, TextWriter output)
+        {
+            string[] parts = path.Split(new[] { '?' }, 2);
+            return new HttpContext(new SimpleWorkerRequest(parts[0].TrimStart('/'), parts.Length > 1 ? parts[1] : "", output));
         }
     }
 

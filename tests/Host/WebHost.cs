@@ -6,49 +6,59 @@ using Xunit;
 namespace MediaLibrarian.Tests.Host
 {
     /// <summary>
-    /// One copy of web/ in a temporary folder, hosted in-process for the whole test run: the
-    /// host's assembly (this one) and the test dlls are copied into its bin/.
+    /// A copy of web/ in a temporary folder, hosted in-process for the whole test run: the
+    /// host's assembly (this one) and the test dlls are copied into its bin/. SetUp is a copy
+    /// whose Web.config says setup has run; NotSetUp is one as shipped.
     /// </summary>
-    public static class WebHost
+    public class WebHost
     {
-        private static readonly object _lock = new object();
-        private static InProcessHost _host;
+        private static readonly Lazy<WebHost> _setUp = new Lazy<WebHost>(() => new WebHost(true));
+        private static readonly Lazy<WebHost> _notSetUp = new Lazy<WebHost>(() => new WebHost(false));
 
-        public static string PhysicalRoot { get; private set; }
+        public static WebHost SetUp { get { return _setUp.Value; } }
+        public static WebHost NotSetUp { get { return _notSetUp.Value; } }
 
-        public static InProcessHost Host
+        private readonly InProcessHost _host;
+
+        /// <summary>Where the SetUp copy mails its errors.</summary>
+        public const string ErrorsTo = "errors@localhost";
+
+        public string PhysicalRoot { get; private set; }
+
+        private WebHost(bool setupRun)
         {
-            get
-            {
-                lock (_lock)
-                {
-                    if (_host == null)
-                    {
-                        Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
-                        string web = FindWebRoot();
-                        PhysicalRoot = Path.Combine(Path.GetTempPath(), "ml-web-" + Guid.NewGuid().ToString("N"));
-                        CopyDirectory(web, PhysicalRoot);
-                        CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "web"), PhysicalRoot);
-                        foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
-                            File.Copy(dll, Path.Combine(PhysicalRoot, "bin", Path.GetFileName(dll)), true);
-                        _host = (InProcessHost)ApplicationHost.CreateApplicationHost(typeof(InProcessHost), "/", PhysicalRoot);
-                    }
-                    return _host;
-                }
-            }
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
+            PhysicalRoot = Path.Combine(Path.GetTempPath(), "ml-web-" + Guid.NewGuid().ToString("N"));
+            CopyDirectory(FindWebRoot(), PhysicalRoot);
+            CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "web"), PhysicalRoot);
+            foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+                File.Copy(dll, Path.Combine(PhysicalRoot, "bin", Path.GetFileName(dll)), true);
+            string config = Path.Combine(PhysicalRoot, "Web.config");
+            string text = File.ReadAllText(config);
+            if (setupRun)
+                text = text.Replace("key=\"MediaLibrarian.SetupRun\" value=\"false\"", "key=\"MediaLibrarian.SetupRun\" value=\"true\"")
+                    .Replace("key=\"MediaLibrarian.Application.EmailErrors\" value=\"false\"", "key=\"MediaLibrarian.Application.EmailErrors\" value=\"true\"")
+                    .Replace("key=\"MediaLibrarian.Application.EmailErrorsTo\" value=\"\"", "key=\"MediaLibrarian.Application.EmailErrorsTo\" value=\"" + ErrorsTo + "\"");
+            File.WriteAllText(config, text);
+            _host = (InProcessHost)ApplicationHost.CreateApplicationHost(typeof(InProcessHost), "/", PhysicalRoot);
         }
 
         /// <summary>Runs static test code inside the web app with a request context.</summary>
-        public static void Run(Action code, string path = "/Default.aspx")
+        public void Run(Action code, string path = "/Default.aspx")
         {
-            string failure = Host.Run(code, path);
+            string failure = _host.Run(code, path);
             if (failure != null)
                 Assert.Fail(failure);
         }
 
-        public static HostResponse Get(string path, string query = "")
+        public HostResponse Get(string path, string query = "")
         {
-            return Host.Process(new HostRequest { Path = path, Query = query });
+            return _host.Process(new HostRequest { Path = path, Query = query });
+        }
+
+        public HostResponse Process(HostRequest request)
+        {
+            return _host.Process(request);
         }
 
         private static string FindWebRoot()
@@ -64,10 +74,13 @@ namespace MediaLibrarian.Tests.Host
         private static void CopyDirectory(string from, string to)
         {
             Directory.CreateDirectory(to);
+            // the site's own database and mails stay behind: every copy starts empty
             foreach (string file in Directory.GetFiles(from))
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+                if (!file.EndsWith(".db"))
+                    File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
             foreach (string dir in Directory.GetDirectories(from))
-                CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
+                if (Path.GetFileName(dir) != "Mail")
+                    CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
     }
 }

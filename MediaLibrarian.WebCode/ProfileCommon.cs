@@ -1,0 +1,8 @@
+using System.Web.Profile;
+
+/// <summary>
+/// The typed Profile of the web application (Web.config: profile inherits="ProfileCommon").
+/// </summary>
+public class ProfileCommon : ProfileBase
+{
+}

@@ -1,0 +1,9 @@
+namespace MediaLibrarian.Core
+{
+    /// <summary>
+    /// The input of a workflow run by WorkflowHelper.
+    /// </summary>
+    public interface IWorkflowInput
+    {
+    }
+}

@@ -1,0 +1,3 @@
+<%@ Page Language="C#" %>
+<%-- Test page: shows the request's UI culture. --%>
+<%= System.Threading.Thread.CurrentThread.CurrentUICulture.Name %>

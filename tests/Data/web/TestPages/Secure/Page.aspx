@@ -1,0 +1,3 @@
+<%@ Page Language="C#" %>
+<%-- Test page behind forms authentication. --%>
+<%= MediaLibrarianCore.Helpers.SiteHelper.GetCurrentSiteName() %>

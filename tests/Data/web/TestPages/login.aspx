@@ -1,0 +1,3 @@
+<%@ Page Language="C#" %>
+<%-- Test page: shows the path and path info the request reaches the page with. --%>
+<%= Request.FilePath %>|<%= Request.PathInfo %>
