@@ -4,7 +4,7 @@ namespace MediaLibrarianCore
     /// Query parameter names and fixed texts shared by the portal (the query names match
     /// QueryParams of the web code).
     /// </summary>
-    public static class Constants
+    public static partial class Constants
     {
         public const string CHUserGuid = "uid";
         public const string CHFormGuid = "FormID";

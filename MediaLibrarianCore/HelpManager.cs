@@ -9,7 +9,7 @@ namespace MediaLibrarianCore
     /// The help of the portal, read from ~/App_Data/Help/Help.xml: topics (id, title, anchor and
     /// the file of their content) with their videos (title and the HTML that shows them).
     /// </summary>
-    public sealed class HelpManager
+    public sealed partial class HelpManager
     {
         public const string HelpFileURL = "~/App_Data/Help/Help.xml";
 

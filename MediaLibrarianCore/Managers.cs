@@ -6,7 +6,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The sites of the portal.
     /// </summary>
-    public sealed class SiteManager : ORMapperBasedManager<Site, string>
+    public sealed partial class SiteManager : ORMapperBasedManager<Site, string>
     {
         private static readonly object _syncLock = new object();
         private static SiteManager _instance;
@@ -26,12 +26,70 @@ namespace MediaLibrarianCore
                 return _instance;
             }
         }
+
+        /// <summary>
+        /// The number of sites of the portal.
+        /// </summary>
+        public int GetTotalNumber()
+        {
+            return Count(null);
+        }
+
+        /// <summary>
+        /// Gives a site without a subscription level the free default level, when there is one
+        /// that isn't retired.
+        /// </summary>
+        public void AssignFreeSubscriptionLevelWhenPossible(Site site)
+        {
+            if (site == null) throw new ArgumentNullException("site", "site can't be null");
+            if (site.SubscriptionLevelID.HasValue)
+                return;
+            SubscriptionLevel level = SubscriptionLevelManager.Instance.GetFreeDefaultLevel();
+            if (level == null)
+                return;
+            site.SubscriptionLevelID = level.SubscriptionLevelID;
+            site.SubscriptionEnds = null;
+            Save(site);
+        }
+    }
+
+    /// <summary>
+    /// The subscription levels of the portal.
+    /// </summary>
+    public sealed partial class SubscriptionLevelManager : ORMapperBasedManager<SubscriptionLevel, Guid>
+    {
+        private static readonly object _syncLock = new object();
+        private static SubscriptionLevelManager _instance;
+
+        private SubscriptionLevelManager()
+        {
+        }
+
+        public static SubscriptionLevelManager Instance
+        {
+            get
+            {
+                if (_instance == null)
+                    lock (_syncLock)
+                        if (_instance == null)
+                            _instance = new SubscriptionLevelManager();
+                return _instance;
+            }
+        }
+
+        /// <summary>
+        /// The free default level that isn't retired, or null.
+        /// </summary>
+        public SubscriptionLevel GetFreeDefaultLevel()
+        {
+            return RetrieveScalar("IsDefault = 1 AND IsFree = 1 AND IsRetired = 0");
+        }
     }
 
     /// <summary>
     /// The media of the sites.
     /// </summary>
-    public sealed class MediaManager : ORMapperBasedManager<Media, Guid>
+    public sealed partial class MediaManager : ORMapperBasedManager<Media, Guid>
     {
         private static readonly object _syncLock = new object();
         private static MediaManager _instance;
@@ -56,7 +114,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The media categories of the sites.
     /// </summary>
-    public sealed class MediaCategoryManager : ORMapperBasedManager<MediaCategory, Guid>
+    public sealed partial class MediaCategoryManager : ORMapperBasedManager<MediaCategory, Guid>
     {
         private static readonly object _syncLock = new object();
         private static MediaCategoryManager _instance;
@@ -81,7 +139,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The blog posts of the sites.
     /// </summary>
-    public sealed class BlogPostManager : ORMapperBasedManager<BlogPost, Guid>
+    public sealed partial class BlogPostManager : ORMapperBasedManager<BlogPost, Guid>
     {
         private static readonly object _syncLock = new object();
         private static BlogPostManager _instance;
@@ -106,7 +164,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The classified ads of the sites.
     /// </summary>
-    public sealed class ClassifiedManager : ORMapperBasedManager<Classified, Guid>
+    public sealed partial class ClassifiedManager : ORMapperBasedManager<Classified, Guid>
     {
         private static readonly object _syncLock = new object();
         private static ClassifiedManager _instance;
@@ -131,7 +189,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The forms of the sites.
     /// </summary>
-    public sealed class FormManager : ORMapperBasedManager<Form, Guid>
+    public sealed partial class FormManager : ORMapperBasedManager<Form, Guid>
     {
         private static readonly object _syncLock = new object();
         private static FormManager _instance;
@@ -154,9 +212,20 @@ namespace MediaLibrarianCore
     }
 
     /// <summary>
+    /// Names of the actions of a site, used as keys.
+    /// </summary>
+    public static class SiteActions
+    {
+        /// <summary>
+        /// The header image of a site (with the site name appended).
+        /// </summary>
+        public const string HeaderImageControl = "HeaderImage_";
+    }
+
+    /// <summary>
     /// The portal's event log.
     /// </summary>
-    public sealed class EventLogManager : ORMapperBasedManager<EventLog, Guid>
+    public sealed partial class EventLogManager : ORMapperBasedManager<EventLog, Guid>
     {
         private static readonly object _syncLock = new object();
         private static EventLogManager _instance;

@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using zalnoRo.Web;
 using MediaLibrarianCore;
 using MediaLibrarianWeb;
 using System.Web.Services;

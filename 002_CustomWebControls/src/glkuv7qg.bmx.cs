@@ -16,7 +16,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Services;
 using System.Web.Script.Services;
-using zalnoRo.Web;
 using MediaLibrarianCore;
 using MediaLibrarianWeb;
 using PrinoRen;

@@ -1,12 +1,7 @@
 using System;
 using MediaLibrarianCore;
-using MediaLibrarianWeb.Lib;
-using LicenseManager;
-using MediaLibrarianWeb.Worker;
+using MediaLibrarian.WebCode;
 using PrinoRen.Security;
-using MediaLibrarianWeb.PermissionHandlers;
-using MediaLibrarianWeb.UICustomizers;
-using PermissionsHelper;
 
 public partial class Root_License_LicenseLimit : BaseRootPage
 {

@@ -3,18 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Moxiecode.TinyMCE.Web;
-using MediaLibrarianCore.Data.LinqToSQL;
-using MediaLibrarianCore.Data.Repositories;
-using MediaLibrarianCore.Entity.Account;
-using MediaLibrarianCore.Entity.Infrastructure;
-using MediaLibrarianCore.Entity.MediaContent;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Model;
-using MediaLibrarianCore.Model.Enum;
-using MediaLibrarianCore.Model.QueryType;
-using MediaLibrarianCore.Services;
-using MediaLibrarianCore.Tasks;
-using MediaLibrarianCore.Util;
 
 namespace UserControls
 {

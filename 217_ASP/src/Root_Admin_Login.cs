@@ -45,7 +45,7 @@ namespace ASP {
             // Starts as null, and Authenticate may fill it through the ref argument. If a failure
             // leaves it unset, the label below receives null.
             string errorMessage = null;
-            bool authenticated = global::RootAdminAuthentication.Authenticate(txtUserName.Text, txtPassword.Text, ref errorMessage);
+            bool authenticated = global::RootAdminAuthentication.Authenticate(txtUserName.Text, txtPassword.Text, out errorMessage);
             if (!authenticated) {
                 // Shows the returned message in place, and the return keeps a failed sign-in from
                 // reaching the redirect.

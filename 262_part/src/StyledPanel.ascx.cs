@@ -9,12 +9,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Security.Principal;
 
-using MediaLibrarian.Services;
-using MediaLibrarian.WebCode.AjaxControlToolkit;
 
 using Resources;
-using MB.Controls;
-using MediaLibrarian.Settings;
+using MediaLibrarian.WebCode;
 
 
 public class Controls_StyledPanel : BoxUserControl

@@ -5,6 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web;
 using System.IO;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public abstract class BaseRootMasterPage : MasterPage
 {

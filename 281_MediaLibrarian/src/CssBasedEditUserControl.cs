@@ -4,8 +4,7 @@ using System.Security.Principal;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using PrinoRen.HelperTypes;
-using PrinoRen.CriticalErrorHandling;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Base class to be used for ASCX controls in the context of CSS based divs (not tables)

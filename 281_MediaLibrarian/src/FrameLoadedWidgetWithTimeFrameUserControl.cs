@@ -3,6 +3,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using zalnoRo.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Basic class for the App based on Widgets that are clickable (doesn't necesarly work with iframes but only with UserControls)

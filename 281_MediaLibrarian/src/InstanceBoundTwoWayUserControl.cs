@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using MediaLibrarianCore;
 using Wilson.ORMapper;
+using MediaLibrarian.WebCode;
 
 /* 
  * Two way user controls will use editbox controls and will allow editing of the bound data instance

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Provides ability to pick up any record amongst table entries during Full CRUD operations

@@ -5,6 +5,7 @@ public abstract class WindowUserControl : System.Web.UI.UserControl
 {
     public const string OpenWindowMethodName = "OpenIFrameWindow";
     public const string CloseWindowMethodName = "CloseIFrameWindow";
+    public const string SetupSiteWizardWindowsName = "SetupSiteWizard";
 
     public string URL { get; set; }
 

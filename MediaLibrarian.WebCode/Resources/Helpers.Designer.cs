@@ -1,6 +1,6 @@
 namespace MediaLibrarian.WebCode.Resources {
     /// <summary>
-    ///   A strongly-typed resource class for the helpers' texts (Helpers.restext).
+    ///   A strongly-typed resource class for the Helpers texts (Helpers.restext).
     /// </summary>
     internal class Helpers {
         

@@ -10,7 +10,7 @@ namespace MediaLibrarianCore
     /// A manager over DataManager.ObjectSpace: retrieval by key, OPath where/sort queries with
     /// paging, counts, saves and deletes of one entity type.
     /// </summary>
-    public abstract class ORMapperBasedManager<T, K> : BaseManager<T, K> where T : class, new()
+    public abstract class ORMapperBasedManager<T, K> : BaseManager<T, K> where T : class
     {
         /// <summary>
         /// The total count of the last page query, for object data sources.

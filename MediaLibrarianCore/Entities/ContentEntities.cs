@@ -6,18 +6,32 @@ namespace MediaLibrarianCore
     /// <summary>
     /// A picture, audio or video file of a site's media library.
     /// </summary>
-    public class Media
+    public partial class Media
     {
         [DataObjectField(true)]
         public Guid MediaID { get; set; }
 
         public string SiteName { get; set; }
+
+        public string Title { get; set; }
+
+        public string Description { get; set; }
+
+        /// <summary>
+        /// The app-relative path of the media file.
+        /// </summary>
+        public string FilePath { get; set; }
+
+        /// <summary>
+        /// The position of the media among its category's.
+        /// </summary>
+        public int Order { get; set; }
     }
 
     /// <summary>
     /// A category of a site's media library.
     /// </summary>
-    public class MediaCategory
+    public partial class MediaCategory
     {
         [DataObjectField(true)]
         public Guid MediaCategoryID { get; set; }
@@ -28,7 +42,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// A post of a site's blog.
     /// </summary>
-    public class BlogPost
+    public partial class BlogPost
     {
         [DataObjectField(true)]
         public Guid BlogPostID { get; set; }
@@ -39,7 +53,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// A classified ad of a site.
     /// </summary>
-    public class Classified
+    public partial class Classified
     {
         [DataObjectField(true)]
         public Guid ClassifiedID { get; set; }
@@ -50,7 +64,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// A form of a site.
     /// </summary>
-    public class Form
+    public partial class Form
     {
         [DataObjectField(true)]
         public Guid FormID { get; set; }
@@ -61,7 +75,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// An entry of the portal's event log.
     /// </summary>
-    public class EventLog
+    public partial class EventLog
     {
         [DataObjectField(true)]
         public Guid EventLogID { get; set; }

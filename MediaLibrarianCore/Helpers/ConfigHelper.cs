@@ -9,7 +9,7 @@ namespace MediaLibrarianCore.Helpers
     /// with a default for each missing or unreadable value. Values are read on every call, so a
     /// saved Web.config applies at once.
     /// </summary>
-    public static class ConfigHelper
+    public static partial class ConfigHelper
     {
         #region generic access
 
@@ -18,6 +18,14 @@ namespace MediaLibrarianCore.Helpers
             if (key == null) throw new ArgumentNullException("key", "key can't be null");
             string value = WebConfigurationManager.AppSettings[key];
             return String.IsNullOrEmpty(value) ? defaultValue : value;
+        }
+
+        /// <summary>
+        /// The boolean setting; false when it is missing or not a boolean.
+        /// </summary>
+        public static bool GetAppSettingBool(string key)
+        {
+            return GetAppSettingOrDefaultBool(key, false);
         }
 
         public static bool GetAppSettingOrDefaultBool(string key, bool defaultValue)
@@ -42,8 +50,40 @@ namespace MediaLibrarianCore.Helpers
             get { return GetAppSettingOrDefaultBool("MediaLibrarian.SetupRun", false); }
         }
 
-        public static class RootSite
+        /// <summary>
+        /// The template of sites that name none.
+        /// </summary>
+        public static string DefaultTemplate
         {
+            get { return GetAppSettingOrDefault("MediaLibrarian.DefaultTemplate", "The_Winter"); }
+        }
+
+        /// <summary>
+        /// Where feedback and questions are sent.
+        /// </summary>
+        public static string FeedbackEmail
+        {
+            get { return GetAppSettingOrDefault("MediaLibrarian.FeedbackEmail", Smtp.From); }
+        }
+
+        public static partial class RootSite
+        {
+            /// <summary>
+            /// Whether the root portal uses the custom template in ~/Custom/RootTemplate.
+            /// </summary>
+            public static bool UseCustomTemplate
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.RootSite.UseCustomTemplate", false); }
+            }
+
+            /// <summary>
+            /// The root portal's template (a folder of ~/_template/Root).
+            /// </summary>
+            public static string Template
+            {
+                get { return GetAppSettingOrDefault("MediaLibrarian.RootSite.Template", null); }
+            }
+
             /// <summary>
             /// The root portal's name, shown as the site name of the root.
             /// </summary>
@@ -65,7 +105,56 @@ namespace MediaLibrarianCore.Helpers
             }
         }
 
-        public static class Smtp
+        public static partial class Subscriptions
+        {
+            /// <summary>
+            /// Whether sites need a subscription.
+            /// </summary>
+            public static bool Enable
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.Subscriptions.Enable", false); }
+            }
+
+            /// <summary>
+            /// Days a new site may be used before it needs a subscription.
+            /// </summary>
+            public static int TrialPeriodInDays
+            {
+                get { return GetAppSettingOrDefaultInt("MediaLibrarian.Subscriptions.TrialPeriodInDays", 30); }
+            }
+        }
+
+        public static partial class Classifieds
+        {
+            public static bool Enable
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.Classifieds.Enable", true); }
+            }
+        }
+
+        public static partial class SEO
+        {
+            /// <summary>
+            /// Whether public sites may set their own meta tags.
+            /// </summary>
+            public static bool AllowForPublicSites
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.SEO.AllowForPublicSites", true); }
+            }
+        }
+
+        public static partial class PayPal
+        {
+            /// <summary>
+            /// Whether the HTML editors offer a PayPal button to insert.
+            /// </summary>
+            public static bool SupportHtmlEditors
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.PayPal.SupportHtmlEditors", false); }
+            }
+        }
+
+        public static partial class Smtp
         {
             /// <summary>
             /// The sender of the portal's mails.
@@ -76,7 +165,7 @@ namespace MediaLibrarianCore.Helpers
             }
         }
 
-        public static class Jobs
+        public static partial class Jobs
         {
             /// <summary>
             /// Whether the scheduled jobs run in this application.

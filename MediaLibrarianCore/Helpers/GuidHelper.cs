@@ -8,6 +8,12 @@ namespace MediaLibrarianCore
     /// </summary>
     public static class GuidHelper
     {
+        public static bool TryParseGuid(string text)
+        {
+            Guid guid;
+            return TryParseGuid(text, out guid);
+        }
+
         public static bool TryParseGuid(string text, out Guid guid)
         {
             guid = Guid.Empty;

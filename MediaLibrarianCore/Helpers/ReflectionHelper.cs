@@ -22,6 +22,11 @@ namespace MediaLibrarianCore.Helpers
             return GetIDProperty(instance.GetType()).GetValue(instance, null);
         }
 
+        public static K GetID<T, K>(T instance)
+        {
+            return (K)GetID(instance);
+        }
+
         private static PropertyInfo GetIDProperty(Type type)
         {
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))

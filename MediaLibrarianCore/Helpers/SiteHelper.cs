@@ -10,7 +10,7 @@ namespace MediaLibrarianCore.Helpers
     /// "~/{SiteName}/{page}"; SiteUrlModule rewrites them to the page at the application root and
     /// keeps the site name for the request.
     /// </summary>
-    public class SiteHelper
+    public partial class SiteHelper
     {
         #region constants
 
@@ -23,6 +23,11 @@ namespace MediaLibrarianCore.Helpers
         /// Query parameter that carries the site name (e.g. to the login page).
         /// </summary>
         public const string QuerySiteName = "sn";
+
+        /// <summary>
+        /// Context item set when a page changed the title the master page shows.
+        /// </summary>
+        public const string ContextTitleChanged = "MediaLibrarian.TitleChanged";
 
         #endregion
 
@@ -92,6 +97,21 @@ namespace MediaLibrarianCore.Helpers
         public string External_RetrievePasswordURL
         {
             get { return URLs.ResolveToExternal(RetrievePasswordURL); }
+        }
+
+        public string SubscribeURL
+        {
+            get { return GetSiteURL("subscribe.aspx"); }
+        }
+
+        public string SubscriptionExpiredURL
+        {
+            get { return GetSiteURL("SubscriptionExpired.aspx"); }
+        }
+
+        public string ContentPages_SetupSiteURL
+        {
+            get { return GetSiteURL("ContentPages/SetupSite.aspx"); }
         }
 
         #endregion

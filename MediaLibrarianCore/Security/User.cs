@@ -9,7 +9,7 @@ namespace MediaLibrarianCore
     /// gives it. The data layer stores it in the table User; the members MembershipUser only
     /// reads are kept in the non-public columns below.
     /// </summary>
-    public class User : MembershipUser
+    public partial class User : MembershipUser
     {
         public User()
         {

@@ -6,7 +6,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The users of the portal's sites.
     /// </summary>
-    public sealed class UserManager : ORMapperBasedManager<User, Guid>
+    public sealed partial class UserManager : ORMapperBasedManager<User, Guid>
     {
         private static readonly object _syncLock = new object();
         private static UserManager _instance;

@@ -66,9 +66,9 @@ namespace Wilson.ORMapper
         /// <summary>
         /// Returns a new object of type T, tracked as Inserted. An empty Guid key gets a new Guid.
         /// </summary>
-        public T GetObject<T>() where T : new()
+        public T GetObject<T>()
         {
-            T entity = new T();
+            T entity = (T)Activator.CreateInstance(typeof(T), true);
             EntityMap map = GetMap(typeof(T));
             AssignNewKey(map, entity);
             Track(entity, ObjectState.Inserted, null);

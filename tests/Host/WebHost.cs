@@ -35,6 +35,7 @@ namespace MediaLibrarian.Tests.Host
                 File.Copy(dll, Path.Combine(PhysicalRoot, "bin", Path.GetFileName(dll)), true);
             string config = Path.Combine(PhysicalRoot, "Web.config");
             string text = File.ReadAllText(config);
+            text = text.Replace("<appSettings>", "<appSettings><add key=\"Test.On\" value=\"true\" /><add key=\"Test.AlsoOn\" value=\"true\" /><add key=\"Test.Off\" value=\"false\" />");
             if (setupRun)
                 text = text.Replace("key=\"MediaLibrarian.SetupRun\" value=\"false\"", "key=\"MediaLibrarian.SetupRun\" value=\"true\"")
                     .Replace("key=\"MediaLibrarian.Application.EmailErrors\" value=\"false\"", "key=\"MediaLibrarian.Application.EmailErrors\" value=\"true\"")

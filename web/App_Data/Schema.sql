@@ -3,7 +3,31 @@
 
 CREATE TABLE [Site] (
   [SiteName] TEXT NOT NULL PRIMARY KEY COLLATE NOCASE,
-  [Created] TEXT NOT NULL
+  [Created] TEXT NOT NULL,
+  [TemplateName] TEXT,
+  [IsDemo] INTEGER,
+  [IsHidden] INTEGER,
+  [RunSetupSiteWizard] INTEGER,
+  [SeoMetaTags] TEXT,
+  [HeaderTitle] TEXT,
+  [HeaderSubTitle] TEXT,
+  [HeaderShortInfo] TEXT,
+  [HeaderIsImage] INTEGER,
+  [HeaderImage] BLOB,
+  [HeaderImageType] TEXT,
+  [SubscriptionLevelID] TEXT,
+  [SubscriptionEnds] TEXT,
+  [SubscriptionNoLimits] INTEGER
+);
+
+CREATE TABLE [SubscriptionLevel] (
+  [SubscriptionLevelID] TEXT NOT NULL PRIMARY KEY,
+  [Name] TEXT,
+  [Description] TEXT,
+  [IsRetired] INTEGER NOT NULL,
+  [IsFree] INTEGER,
+  [IsDefault] INTEGER,
+  [IncludePayPal] INTEGER
 );
 
 CREATE TABLE [User] (
@@ -38,7 +62,11 @@ CREATE TABLE [EventLog] (
 
 CREATE TABLE [Media] (
   [MediaID] TEXT NOT NULL PRIMARY KEY,
-  [SiteName] TEXT COLLATE NOCASE
+  [SiteName] TEXT COLLATE NOCASE,
+  [Title] TEXT,
+  [Description] TEXT,
+  [FilePath] TEXT,
+  [Order] INTEGER NOT NULL DEFAULT 0
 );
 
 CREATE TABLE [MediaCategory] (

@@ -11,7 +11,6 @@ namespace MediaLibrarianWeb.CustomWebControls {
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using System.Linq;
-    using zalnoRo.Web;
     using MediaLibrarianCore;
     using MediaLibrarianCore.Helpers;
     using PrinoRen;

@@ -11,7 +11,6 @@ namespace MediaLibrarianWeb.CustomWebControls {
     using System.Web.UI.HtmlControls;
     using System.Xml.XPath;
     using System.Xml.Xsl;
-    using zalnoRo.Web;
     using MediaLibrarianCore;
     using MediaLibrarianCore.Helpers;
     

@@ -66,6 +66,7 @@ public abstract class InstanceEditUserControl<InstanceType, KeyType> : InstanceB
     #endregion
 
     #region Members
+    private const string ViewStateFieldToDenoteShowSaveCancel = "ShowSaveCancel";
     private Panel _panelSaveCancel; // Panel for the Save/Cancel buttons;
     private Button _btnSave; // Button for saving the changes
     private Button _btnCancel; // Button for canceling the changes

@@ -1,0 +1,85 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using MediaLibrarianCore.Helpers;
+using PrinoRen.Cryptography;
+
+/// <summary>
+/// Signs the root administrator in and out. The name and the encrypted password are the
+/// Web.config settings "MediaLibrarian.RootAdmin.UserName" and "MediaLibrarian.RootAdmin.Password"
+/// (written by the setup wizard); a signed-in administrator carries an encrypted forms ticket in
+/// the cookie RootAdminCookieName.
+/// </summary>
+public static class RootAdminAuthentication
+{
+    public const string RootAdminCookieName = ".MEDIALIBRARIANROOTADMIN";
+    public const string RootAdminLoginURL = "~/Root/Admin/Login.aspx";
+    public const string SuccessDescription = "Success";
+
+    /// <summary>
+    /// The encryption of the stored password.
+    /// </summary>
+    public static Symmetric GetEncrypter()
+    {
+        return new Symmetric();
+    }
+
+    public static string GetRootAdminUserName()
+    {
+        return ConfigHelper.GetAppSettingOrDefault("MediaLibrarian.RootAdmin.UserName", null);
+    }
+
+    /// <summary>
+    /// Signs the administrator in when the name and password match the settings; the
+    /// description is "Success" or why it failed.
+    /// </summary>
+    public static bool Authenticate(string userName, string password, out string description)
+    {
+        string storedName = GetRootAdminUserName();
+        string storedPassword = ConfigHelper.GetAppSettingOrDefault("MediaLibrarian.RootAdmin.Password", null);
+        if (String.IsNullOrEmpty(storedName) || String.IsNullOrEmpty(storedPassword))
+        {
+            description = MediaLibrarianCore.TH.Translate("RootAdminAuthentication", "Text_NoRootAdmin");
+            return false;
+        }
+        if (String.Compare(userName, storedName, true) != 0 || String.IsNullOrEmpty(password) || GetEncrypter().Encrypt(password) != storedPassword)
+        {
+            description = MediaLibrarianCore.TH.Translate("RootAdminAuthentication", "Text_WrongUserNameOrPassword");
+            return false;
+        }
+        var ticket = new FormsAuthenticationTicket(1, storedName, DateTime.Now, DateTime.Now.AddMinutes(60), false, "RootAdmin");
+        HttpContext.Current.Response.Cookies.Add(new HttpCookie(RootAdminCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true });
+        description = SuccessDescription;
+        return true;
+    }
+
+    /// <summary>
+    /// Whether the request carries the ticket of the configured root administrator.
+    /// </summary>
+    public static bool AuthorizeRequest()
+    {
+        HttpCookie cookie = HttpContext.Current.Request.Cookies[RootAdminCookieName];
+        if (cookie == null || String.IsNullOrEmpty(cookie.Value))
+            return false;
+        FormsAuthenticationTicket ticket;
+        try
+        {
+            ticket = FormsAuthentication.Decrypt(cookie.Value);
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+        return ticket != null && !ticket.Expired && ticket.UserData == "RootAdmin" && String.Compare(ticket.Name, GetRootAdminUserName(), true) == 0;
+    }
+
+    /// <summary>
+    /// Removes the ticket and sends the request to the root admin login page.
+    /// </summary>
+    public static void SignOut()
+    {
+        HttpContext context = HttpContext.Current;
+        context.Response.Cookies.Add(new HttpCookie(RootAdminCookieName, String.Empty) { Expires = DateTime.Now.AddYears(-1) });
+        context.Response.Redirect(RootAdminLoginURL);
+    }
+}
