@@ -1,5 +1,4 @@
 using System;
-using MediaLibrarian.Installer.Sql;
 
 
 namespace MediaLibrarian.Installer
