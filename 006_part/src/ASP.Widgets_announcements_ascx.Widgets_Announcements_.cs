@@ -2,6 +2,7 @@ using System.Linq;
 using System.Web.UI.WebControls.WebParts;
 using zalnoRo.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 /// <summary>
 /// Dashboard widget listing recent announcements from sites that are not hidden. Implements
 /// IWebPart so the Web Parts framework can read and set its title, description and icons.

@@ -1,6 +1,7 @@
 using System;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public partial class AnnouncementsPage : BaseComponentPage
 {

@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Web.UI;
-using Vestris.MediaLibrarian;
-using Vestris.MediaLibrarian.MediaLibrarianCore;
+using MediaLibrarian.WebCode;
+using MediaLibrarianCore;
 
 /// <summary>
 /// User control for the help section: a topic list plus one content area that shows a video, a
@@ -48,17 +48,17 @@ public class Controls_helpContent : UserControl
     /// </summary>
     private bool _hideHelpContentTable;
     
-    private global::System.Collections.ObjectModel.Collection<global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpTopic> _dataSource;
+    private global::System.Collections.ObjectModel.Collection<global::HelpTopic> _dataSource;
     
     /// <summary>
     /// Help Topic to display (if not set then grab it from State)
     /// </summary>
-    private global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpTopic _helpTopic;
+    private global::HelpTopic _helpTopic;
     
     /// <summary>
     /// Help video to display (if not set then grab it from State)
     /// </summary>
-    private global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpVideo _helpVideo;
+    private global::HelpVideo _helpVideo;
     
     public bool HideHelpContentTable
     {
@@ -72,7 +72,7 @@ public class Controls_helpContent : UserControl
         }
     }
     
-    public global::System.Collections.ObjectModel.Collection<global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpTopic> DataSource
+    public global::System.Collections.ObjectModel.Collection<global::HelpTopic> DataSource
     {
         get
         {
@@ -84,7 +84,7 @@ public class Controls_helpContent : UserControl
         }
     }
     
-    public global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpTopic HelpTopic
+    public global::HelpTopic HelpTopic
     {
         get
         {
@@ -96,7 +96,7 @@ public class Controls_helpContent : UserControl
         }
     }
     
-    public global::Vestris.MediaLibrarian.MediaLibrarianCore.HelpVideo HelpVideo
+    public global::HelpVideo HelpVideo
     {
         get
         {

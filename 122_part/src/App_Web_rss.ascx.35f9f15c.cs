@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Drawing;
+using MediaLibrarian.WebCode;
 
 public class usercontrols_rss : System.Web.UI.UserControl
 {

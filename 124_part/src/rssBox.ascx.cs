@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Exposes display options and content of a feed box; the properties forward to child controls, so

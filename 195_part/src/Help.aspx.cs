@@ -3,6 +3,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Collections.ObjectModel;
+using MediaLibrarian.WebCode;
+using MediaLibrarianCore;
 
 public partial class Root_Help : BaseRootPage
 {

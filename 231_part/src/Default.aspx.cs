@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarianCore;
 
 public partial class Help_Default : System.Web.UI.Page
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public partial class FunFacts_Default : BaseComponentPage, System.Web.SessionState.IRequiresSessionState
 {

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI;
 
 using MediaLibrarianCore;
-using MediaLibrarianWebCode;
+using MediaLibrarian.WebCode;
 
 public partial class ContentPages_SingleHelpTopic : ContentPage
 {

@@ -26,6 +26,7 @@ namespace UserControls
             }
         }
 
+        private Collection<HelpTopic> _dataSource;
         public Collection<HelpTopic> DataSource { get { return _dataSource; } set { _dataSource = value; } }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.Xml;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Collections;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// RSS Reader

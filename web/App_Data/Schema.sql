@@ -88,3 +88,24 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- content
+CREATE TABLE [Announcement] (
+  [AnnouncementID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT NOT NULL COLLATE NOCASE,
+  [Description] TEXT,
+  [CreatedTime] TEXT NOT NULL,
+  [Via] TEXT,
+  [IsPrivate] INTEGER NOT NULL
+);
+
+CREATE TABLE [FunFact] (
+  [FunFactID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT NOT NULL COLLATE NOCASE,
+  [DateTime] TEXT NOT NULL,
+  [Description] TEXT,
+  [MembershipID] TEXT
+);
+
+ALTER TABLE [Site] ADD COLUMN [FunFact_HideDates] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [IsEntireSitePublic] INTEGER NOT NULL DEFAULT 0;

@@ -1,0 +1,4 @@
+public partial class Root_RSS
+{
+    protected usercontrols_rss rss1;
+}

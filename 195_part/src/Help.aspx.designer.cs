@@ -1,0 +1,4 @@
+public partial class Root_Help
+{
+    protected Controls_helpContent helpContent1;
+}

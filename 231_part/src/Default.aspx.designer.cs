@@ -1,0 +1,4 @@
+public partial class Help_Default
+{
+    protected Controls_helpContent helpContent1;
+}
