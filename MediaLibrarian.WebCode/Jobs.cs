@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Threading;
+using System.Web;
+using System.Web.Hosting;
 using MediaLibrarianCore.Helpers;
 using Quartz;
 using Quartz.Impl;
@@ -12,11 +15,14 @@ public abstract class BaseJob
 {
     /// <summary>
     /// Runs the job in the UI culture stored in its job data (JobDataMapProperties.UICulture),
-    /// so mails it sends use the portal's language.
+    /// so mails it sends use the portal's language; and, as Mono maps virtual paths
+    /// (HostingEnvironment.MapPath) only within a request, with a context of the application.
     /// </summary>
     protected void SetCurrentUICulture(JobExecutionContext context)
     {
         if (context == null) throw new ArgumentNullException("context", "context can't be null");
+        if (HttpContext.Current == null && HostingEnvironment.IsHosted)
+            HttpContext.Current = new HttpContext(new SimpleWorkerRequest(String.Empty, String.Empty, TextWriter.Null));
         string culture = context.MergedJobDataMap[JobDataMapProperties.UICulture] as string;
         if (!String.IsNullOrEmpty(culture))
             Thread.CurrentThread.CurrentUICulture = CultureInfo.CreateSpecificCulture(culture);

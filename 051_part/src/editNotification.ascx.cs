@@ -3,6 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public partial class Controls_Notifications_editNotification : InstanceBoundTwoWayUserControl<Notification, Guid>
 {
@@ -50,7 +51,7 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
         NotificationSerial serial = default(NotificationSerial);
         // If parsing fails the value stays at the enum default, so a missing or altered hidden
         // field yields the default serial instead of an exception.
-        EnumHelper.TryParseEnum(hfSerial.Value, true, ref serial);
+        EnumHelper.TryParseEnum(hfSerial.Value, true, out serial);
         instance.Serial = serial;
 
         bool isOutbound = false;
@@ -58,7 +59,7 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
         instance.IsOutbound = isOutbound;
 
         NotificationRecipient recipient = default(NotificationRecipient);
-        EnumHelper.TryParseEnum(hfRecipient.Value, true, ref recipient);
+        EnumHelper.TryParseEnum(hfRecipient.Value, true, out recipient);
         instance.Recipient = recipient;
     }
 

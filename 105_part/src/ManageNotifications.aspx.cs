@@ -1,7 +1,7 @@
 using System;
 using MediaLibrarianCore;
-using MediaLibrarianCore.Home;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 using System.Linq;
 
@@ -23,17 +23,17 @@ public partial class Admin_ManageNotifications : BaseAdminPage
 
         
 
-        // Whenever registration is not required, both ItemRemovedFromLibrary and ItemAddWhenReady
+        // Whenever registration is not required, both UserJoinedApprovalNeeded and UserJoinedOnlyInfo
         // are hidden, whether or not the site is public.
         if ((_publicResource && !_registered) || (!_publicResource && !_registered))
-            inboundNotifications = inboundNotifications.Where(n => n.Serial != InfoItemsType.ItemRemovedFromLibrary && n.Serial != InfoItemsType.ItemAddWhenReady);
-        // With registration, a public site hides only ItemRemovedFromLibrary and a private site
-        // hides only ItemAddWhenReady.
+            inboundNotifications = inboundNotifications.Where(n => n.Serial != NotificationSerial.UserJoinedApprovalNeeded && n.Serial != NotificationSerial.UserJoinedOnlyInfo);
+        // With registration, a public site hides only UserJoinedApprovalNeeded and a private site
+        // hides only UserJoinedOnlyInfo.
         if (_registered)
             if (_publicResource)
-                inboundNotifications = inboundNotifications.Where(n => n.Serial != InfoItemsType.ItemRemovedFromLibrary);
+                inboundNotifications = inboundNotifications.Where(n => n.Serial != NotificationSerial.UserJoinedApprovalNeeded);
             else // private
-                inboundNotifications = inboundNotifications.Where(n => n.Serial != InfoItemsType.ItemAddWhenReady);
+                inboundNotifications = inboundNotifications.Where(n => n.Serial != NotificationSerial.UserJoinedOnlyInfo);
 
         
         rptNotificationsInbound.DataSource = inboundNotifications;

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Summary description for NotificationQueueItemsRuntimeManager

@@ -28,6 +28,17 @@ namespace MediaLibrarianCore.Helpers
         }
 
         /// <summary>
+        /// Reads a defined enum value from its name or number; on failure the value is the enum's default.
+        /// </summary>
+        public static bool TryParseEnum<T>(string text, bool ignoreCase, out T value) where T : struct
+        {
+            if (Enum.TryParse(text, ignoreCase, out value) && Enum.IsDefined(typeof(T), value))
+                return true;
+            value = default(T);
+            return false;
+        }
+
+        /// <summary>
         /// The first day of the period that ends today.
         /// </summary>
         public static DateTime GetDateBasedOnTimePeriod(ContextTimePeriod timePeriod)

@@ -3,9 +3,10 @@
 // original's mapping file: one table per entity class, named after the class, one column per public
 // read/write property of a simple type (and per non-public one marked [DataObjectField]), the key found by [DataObjectField(true)], "ID" or
 // "<ClassName>ID". Values are stored as: Guid as text, DateTime as invariant ISO-8601 text
-// ("yyyy-MM-dd HH:mm:ss.fffffff"), bool and enums as integers, decimal as invariant text (declare
-// such a column TEXT to keep every digit; NUMERIC stores it as a number), TimeSpan as ticks,
-// float and double as reals. Only the members the code calls.
+// ("yyyy-MM-dd HH:mm:ss.fffffff"), bool and enums as integers (a where string may name an enum
+// value in quotes), decimal as invariant text (declare such a column TEXT to keep every digit;
+// NUMERIC stores it as a number), TimeSpan as ticks, float and double as reals. Only the members
+// the code calls.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -18,6 +19,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace Wilson.ORMapper
@@ -333,7 +335,8 @@ namespace Wilson.ORMapper
         /// </summary>
         public int ExecuteDelete<T>(string whereClause)
         {
-            string sql = "DELETE FROM " + GetMap(typeof(T)).Table + (IsEmpty(whereClause) ? string.Empty : " WHERE (" + whereClause + "\n)");
+            EntityMap map = GetMap(typeof(T));
+            string sql = "DELETE FROM " + map.Table + (IsEmpty(whereClause) ? string.Empty : " WHERE (" + EnumNamesToNumbers(map, whereClause) + "\n)");
             return Execute(command =>
             {
                 command.CommandText = sql;
@@ -493,9 +496,29 @@ namespace Wilson.ORMapper
         private static string BuildSelect(EntityMap map, string selectList, string whereClause, string sortClause)
         {
             StringBuilder sql = new StringBuilder("SELECT ").Append(selectList).Append(" FROM ").Append(map.Table);
-            if (!IsEmpty(whereClause)) sql.Append(" WHERE (").Append(whereClause).Append("\n)");
+            if (!IsEmpty(whereClause)) sql.Append(" WHERE (").Append(EnumNamesToNumbers(map, whereClause)).Append("\n)");
             if (!IsEmpty(sortClause)) sql.Append(" ORDER BY ").Append(sortClause).Append("\n");
             return sql.ToString();
+        }
+
+        /// <summary>
+        /// OPath compares an enum member with the name of a value ("Type = 'Error'"); the column
+        /// holds the number, so such a quoted name is replaced by its number.
+        /// </summary>
+        private static string EnumNamesToNumbers(EntityMap map, string whereClause)
+        {
+            foreach (PropertyInfo column in map.Columns)
+            {
+                Type type = Nullable.GetUnderlyingType(column.PropertyType) ?? column.PropertyType;
+                if (!type.IsEnum) continue;
+                string pattern = @"(?<![\w.])(\[" + column.Name + @"\]|" + column.Name + @")(\s*(?:=|<>|!=)\s*)'([^']*)'";
+                whereClause = Regex.Replace(whereClause, pattern, m =>
+                {
+                    string name = Enum.GetNames(type).FirstOrDefault(n => string.Equals(n, m.Groups[3].Value, StringComparison.OrdinalIgnoreCase));
+                    return name == null ? m.Value : m.Groups[1].Value + m.Groups[2].Value + Convert.ToInt64(Enum.Parse(type, name), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+                }, RegexOptions.IgnoreCase);
+            }
+            return whereClause;
         }
 
         private static bool IsEmpty(string clause)

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web.Hosting;
 using Xunit;
 
@@ -14,9 +15,12 @@ namespace MediaLibrarian.Tests.Host
     {
         private static readonly Lazy<WebHost> _setUp = new Lazy<WebHost>(() => new WebHost(true));
         private static readonly Lazy<WebHost> _notSetUp = new Lazy<WebHost>(() => new WebHost(false));
+        private static readonly Lazy<WebHost> _withJobs = new Lazy<WebHost>(() => new WebHost(true, true));
 
         public static WebHost SetUp { get { return _setUp.Value; } }
         public static WebHost NotSetUp { get { return _notSetUp.Value; } }
+        /// <summary>A SetUp copy whose jobs are enabled, each to run every minute.</summary>
+        public static WebHost WithJobs { get { return _withJobs.Value; } }
 
         private readonly InProcessHost _host;
 
@@ -25,7 +29,7 @@ namespace MediaLibrarian.Tests.Host
 
         public string PhysicalRoot { get; private set; }
 
-        private WebHost(bool setupRun)
+        private WebHost(bool setupRun, bool jobsEnabled = false)
         {
             Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
             PhysicalRoot = Path.Combine(Path.GetTempPath(), "ml-web-" + Guid.NewGuid().ToString("N"));
@@ -40,6 +44,11 @@ namespace MediaLibrarian.Tests.Host
                 text = text.Replace("key=\"MediaLibrarian.SetupRun\" value=\"false\"", "key=\"MediaLibrarian.SetupRun\" value=\"true\"")
                     .Replace("key=\"MediaLibrarian.Application.EmailErrors\" value=\"false\"", "key=\"MediaLibrarian.Application.EmailErrors\" value=\"true\"")
                     .Replace("key=\"MediaLibrarian.Application.EmailErrorsTo\" value=\"\"", "key=\"MediaLibrarian.Application.EmailErrorsTo\" value=\"" + ErrorsTo + "\"");
+            if (jobsEnabled)
+                text = text.Replace("key=\"MediaLibrarian.Jobs.Enable\" value=\"false\"", "key=\"MediaLibrarian.Jobs.Enable\" value=\"true\"")
+                    .Replace("<appSettings>", "<appSettings>" + String.Concat(typeof(JobsManager).Assembly.GetTypes()
+                        .Where(t => typeof(Quartz.IJob).IsAssignableFrom(t) && !t.IsAbstract)
+                        .Select(t => "<add key=\"MediaLibrarian.Jobs." + t.Name + ".IntervalInMinutes\" value=\"1\" />")));
             File.WriteAllText(config, text);
             _host = (InProcessHost)ApplicationHost.CreateApplicationHost(typeof(InProcessHost), "/", PhysicalRoot);
         }

@@ -88,3 +88,32 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- notifications
+ALTER TABLE [Site] ADD COLUMN [IsEntireSitePublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Site] ADD COLUMN [RequiresRegistration] INTEGER;
+
+CREATE TABLE [MessageTemplate] (
+  [MessageTemplateID] TEXT NOT NULL PRIMARY KEY,
+  [Subject] TEXT,
+  [Body] TEXT,
+  [IsBodyHtml] INTEGER
+);
+
+CREATE TABLE [Notification] (
+  [NotificationID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Serial] INTEGER NOT NULL,
+  [Recipient] INTEGER NOT NULL,
+  [Name] TEXT,
+  [IsDisabled] INTEGER NOT NULL,
+  [IsOutbound] INTEGER NOT NULL,
+  [MessageTemplateID] TEXT
+);
+
+CREATE TABLE [NotificationQueueItem] (
+  [NotificationQueueItemID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Serial] INTEGER NOT NULL,
+  [Created] TEXT NOT NULL
+);

@@ -121,6 +121,17 @@ namespace MediaLibrarian.WebCode
 		}
 
 		/// <summary>
+		/// Sends the system (not personalized) notifications by given serial about any entity; one
+		/// that is an IComponent gives the [[ComponentPermalink]].
+		/// </summary>
+		/// <exception cref="ArgumentNullException"><paramref name="componentManager"/> or <paramref name="siteHelper"/> is null.</exception>
+		/// <exception cref="InvalidOperationException">When no system notification with <paramref name="serial"/> was found.</exception>
+		public void SendNotifications<T>(NotificationSerial serial, IComponentManager componentManager, T component, string data, SiteHelper siteHelper) where T : class
+		{
+			SendNotifications(serial, componentManager, component as IComponent, data, siteHelper);
+		}
+
+		/// <summary>
 		/// Sends the single notification by email. Does not check for IsOutbound property.
 		/// </summary>
 		/// <param name="notification">The notification.</param>
@@ -167,8 +178,7 @@ namespace MediaLibrarian.WebCode
 			// and the caller sees the whole notification as failed.
 			foreach (User recipient in recipients)
 			{
-				// A null opt-out counts as not opted out.
-				if (!recipient.NotificationsOptOut.GetValueOrDefault(false))
+				if (!recipient.NotificationsOptOut)
 					sendSingleEmail(recipient, notification, componentManager, component, data, siteHelper);
 				// The delay runs after every recipient, including those skipped for opting out.
 				// For example, 10 users and a 500 ms setting block this thread for 5 seconds.
@@ -372,8 +382,8 @@ namespace MediaLibrarian.WebCode
 
 			// somebody commented a media item
 			Notification notification = new Notification(true);
-			notification.Serial = NotificationSerial.SomebodyCommentedMedia;
-			notification.Recipient = NotificationRecipient.AnyUser;
+			notification.Serial = NotificationSerial.MediaFeedback;
+			notification.Recipient = NotificationRecipient.AnyAdmin;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_SomebodyCommentedOnMy, MediaManager.Instance.GetComponentName(siteHelper));
 			notification.IsDisabled = false;
 			notification.IsOutbound = false;
@@ -382,8 +392,8 @@ namespace MediaLibrarian.WebCode
 
 			// somebody commented a blog post
 			notification = new Notification(true);
-			notification.Serial = NotificationSerial.SomebodyCommentedBlogPost;
-			notification.Recipient = NotificationRecipient.AnyUser;
+			notification.Serial = NotificationSerial.NewBlogPostFeedback;
+			notification.Recipient = NotificationRecipient.AnyAdmin;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_SomebodyCommentedOnMy, BlogPostManager.Instance.GetComponentName(siteHelper));
 			notification.IsDisabled = false;
 			notification.IsOutbound = false;
@@ -396,8 +406,8 @@ namespace MediaLibrarian.WebCode
 			{
 				// somebody commented a classified
 				notification = new Notification(true);
-				notification.Serial = NotificationSerial.SomebodyCommentedClassified;
-				notification.Recipient = NotificationRecipient.AnyUser;
+				notification.Serial = NotificationSerial.ClassifiedFeedback;
+				notification.Recipient = NotificationRecipient.AnyAdmin;
 				notification.Name = String.Format(Resources.RuntimeManagers.Text_SomebodyCommentedOnMy, ClassifiedManager.Instance.GetComponentName(siteHelper));
 				notification.IsDisabled = false;
 				notification.IsOutbound = false;
@@ -407,8 +417,8 @@ namespace MediaLibrarian.WebCode
 
 			// somebody rated a media item
 			notification = new Notification(true);
-			notification.Serial = NotificationSerial.SomebodyRatedMedia;
-			notification.Recipient = NotificationRecipient.AnyUser;
+			notification.Serial = NotificationSerial.MediaRating;
+			notification.Recipient = NotificationRecipient.AnyAdmin;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_SomebodyRatedMy, MediaManager.Instance.GetComponentName(siteHelper));
 			// Rating notifications are defined but start disabled, so they are never sent unless a
 			// personalized version enables them.
@@ -419,8 +429,8 @@ namespace MediaLibrarian.WebCode
 
 			// somebody creates a new user
 			notification = new Notification(true);
-			notification.Serial = NotificationSerial.SomebodyCreatedUser;
-			notification.Recipient = NotificationRecipient.AnyUser;
+			notification.Serial = NotificationSerial.UserJoinedOnlyInfo;
+			notification.Recipient = NotificationRecipient.AnyAdmin;
 			notification.Name = Resources.RuntimeManagers.Text_NewUser;
 			notification.IsDisabled = false;
 			notification.IsOutbound = false;
@@ -429,8 +439,8 @@ namespace MediaLibrarian.WebCode
 
 			// a user is pending approval
 			notification = new Notification(true);
-			notification.Serial = NotificationSerial.UserPendingApproval;
-			notification.Recipient = NotificationRecipient.AnyUser;
+			notification.Serial = NotificationSerial.UserJoinedApprovalNeeded;
+			notification.Recipient = NotificationRecipient.AnyAdmin;
 			notification.Name = Resources.RuntimeManagers.Text_UserPendingApproval;
 			notification.IsDisabled = false;
 			notification.IsOutbound = false;
@@ -444,7 +454,7 @@ namespace MediaLibrarian.WebCode
 			// new blog post was added
 			notification = new Notification(true);
 			notification.Serial = NotificationSerial.NewBlogPost;
-			notification.Recipient = NotificationRecipient.AnyAdmin;
+			notification.Recipient = NotificationRecipient.AnyUser;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_NewAdded, BlogPostManager.Instance.GetComponentName(siteHelper));
 			notification.IsDisabled = false;
 			notification.IsOutbound = true;
@@ -454,7 +464,7 @@ namespace MediaLibrarian.WebCode
 			// new media item was added
 			notification = new Notification(true);
 			notification.Serial = NotificationSerial.NewMedia;
-			notification.Recipient = NotificationRecipient.AnyAdmin;
+			notification.Recipient = NotificationRecipient.AnyUser;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_NewAdded, MediaManager.Instance.GetComponentName(siteHelper));
 			notification.IsDisabled = false;
 			notification.IsOutbound = true;
@@ -464,7 +474,7 @@ namespace MediaLibrarian.WebCode
 			// new fun fact was added
 			notification = new Notification(true);
 			notification.Serial = NotificationSerial.NewFunFact;
-			notification.Recipient = NotificationRecipient.AnyAdmin;
+			notification.Recipient = NotificationRecipient.AnyUser;
 			notification.Name = String.Format(Resources.RuntimeManagers.Text_NewAdded, FunFactManager.Instance.GetComponentName(siteHelper));
 			notification.IsDisabled = false;
 			notification.IsOutbound = true;

@@ -1,0 +1,22 @@
+using System;
+
+namespace MediaLibrarianCore
+{
+    public partial class Site
+    {
+        /// <summary>
+        /// Whether anybody may see the site; members joining it are approved at once.
+        /// </summary>
+        public bool IsEntireSitePublic { get; set; }
+
+        /// <summary>
+        /// Whether visitors must register as members to use the site; null when never set.
+        /// </summary>
+        public bool? RequiresRegistration { get; set; }
+
+        public bool RequiresRegistrationOrDefault
+        {
+            get { return RequiresRegistration.GetValueOrDefault(false); }
+        }
+    }
+}
