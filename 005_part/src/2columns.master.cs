@@ -4,6 +4,7 @@ using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public class _template_Root_IntegralGreen_2Columns : BaseRootMasterPage
 {

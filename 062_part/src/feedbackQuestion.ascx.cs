@@ -4,7 +4,7 @@ using System.Web.UI.HtmlControls;
 using zalnoRo.WebControls;
 using MediaLibrarianCore.Helpers;
 using MediaLibrarianCore;
-using MediaLibrarianCore.Constants;
+using MediaLibrarian.WebCode;
 using System.Net.Mail;
 using MediaLibrarianCore.Mail;
 using System.Text;

@@ -1,6 +1,6 @@
 using System;
 
-public partial class Controls_Media_singleThumb : MediaLibrarianCore.InstanceBoundUserControl<MediaLibrarianCore.Media, Guid>
+public partial class Controls_Media_singleThumb : MediaLibrarian.WebCode.InstanceBoundUserControl<MediaLibrarianCore.Media, Guid>
 {
     /// <summary>
     /// Auto-generated field.

@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using MediaLibrarian.WebCode;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore.Helpers;

@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.Profile;
 using System.Web.Security;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Two-column master page showing the logo or site name, a resource-based subtitle and a breadcrumb

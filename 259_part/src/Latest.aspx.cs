@@ -5,9 +5,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DataAccessLayer.Common;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Settings;
 
 public partial class Root_Latest : BaseRootPage
 {

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public partial class Controls_Announcement_listAnnouncements : DataBoundUserControl<Announcement, Guid>
 {

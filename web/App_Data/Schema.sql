@@ -88,3 +88,43 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- portal
+ALTER TABLE [Site] ADD COLUMN [Author] TEXT;
+ALTER TABLE [Site] ADD COLUMN [FooterText] TEXT;
+ALTER TABLE [Media] ADD COLUMN [ThumbnailFilePath] TEXT;
+ALTER TABLE [Media] ADD COLUMN [Created] TEXT;
+ALTER TABLE [Media] ADD COLUMN [Views] INTEGER;
+
+CREATE TABLE [MediaRating] (
+  [MediaRatingID] TEXT NOT NULL PRIMARY KEY,
+  [MediaID] TEXT NOT NULL,
+  [RatingValue] INTEGER NOT NULL,
+  [Created] TEXT NOT NULL
+);
+CREATE INDEX [IX_MediaRating_Media] ON [MediaRating] ([MediaID]);
+
+CREATE TABLE [Announcement] (
+  [AnnouncementID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Description] TEXT,
+  [CreatedTime] TEXT NOT NULL,
+  [IsPrivate] INTEGER NOT NULL DEFAULT 0,
+  [Via] TEXT
+);
+
+CREATE TABLE [CustomPage] (
+  [CustomPageID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Path] TEXT COLLATE NOCASE,
+  [Title] TEXT,
+  [Hide] INTEGER NOT NULL DEFAULT 0
+);
+
+CREATE TABLE [PaymentSchema] (
+  [PaymentSchemaID] TEXT NOT NULL PRIMARY KEY,
+  [Period] INTEGER NOT NULL,
+  [PeriodUnit] INTEGER NOT NULL,
+  [PricePerPeriod] TEXT NOT NULL,
+  [Currency] INTEGER NOT NULL
+);
