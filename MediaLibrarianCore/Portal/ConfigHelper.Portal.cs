@@ -19,7 +19,7 @@ namespace MediaLibrarianCore.Helpers
             /// </summary>
             public static string LogoURL
             {
-                get { return GetAppSettingOrDefault("MediaLibrarian.RootSite.LogoURL", "~/RootData/Logo.png"); }
+                get { return GetAppSettingOrDefault("MediaLibrarian.RootSite.LogoURL", null); }
             }
 
             /// <summary>
