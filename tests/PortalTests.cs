@@ -106,6 +106,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains("Media sites for everyone", page.Text);
             Assert.Contains("<meta name=\"description\" content=\"Create your own media site\" />", page.Text);
             Assert.Contains("href=\"/Root/Contact.aspx\">Contact</a>", page.Text);
+            Assert.DoesNotContain("LicenseLimit.aspx", page.Text);
             Assert.Contains("href=\"mailto:portal@localhost?subject=Feedback on MediaLibrarian.\"", page.Text);
             Assert.DoesNotContain("class=\"subTabs\"", page.Text);
             Assert.Contains("main content", page.Text);

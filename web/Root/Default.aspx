@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Root_Default" MasterPageFile="~/_template/Root/Default/1Column.master" RuntimeMasterPageFile="1Column.master" HideBreadcrumbNavigation="true" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Root_Default" MasterPageFile="~/_template/Root/Default/1Column.master" RuntimeMasterPageFile="1Column.master" %>
 <%@ Register TagPrefix="uc" TagName="txtSiteName" Src="~/Controls/txtSiteName.ascx" %>
 <%@ Register TagPrefix="uc" TagName="InlineMessage" Src="~/UserControls/inlinemessage.ascx" %>
 <%@ Register TagPrefix="uc" TagName="singleThumb" Src="~/Controls/Media/singleThumb.ascx" %>
