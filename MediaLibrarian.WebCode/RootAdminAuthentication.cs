@@ -1,14 +1,17 @@
 using System;
 using System.Web;
+using System.Web.Hosting;
 using System.Web.Security;
+using System.Xml;
 using MediaLibrarianCore.Helpers;
 using PrinoRen.Cryptography;
 
 /// <summary>
-/// Signs the root administrator in and out. The name and the encrypted password are the
-/// Web.config settings "MediaLibrarian.RootAdmin.UserName" and "MediaLibrarian.RootAdmin.Password"
-/// (written by the setup wizard); a signed-in administrator carries an encrypted forms ticket in
-/// the cookie RootAdminCookieName.
+/// Signs the root administrator in and out. The name is the Web.config setting
+/// "MediaLibrarian.RootAdmin.UserName"; the encrypted password is the setting "RootAdminPassword"
+/// of the root admin folder's Web.config (URLs.RootAdminWebConfigURL, written by the setup
+/// wizard); a signed-in administrator carries an encrypted forms ticket in the cookie
+/// RootAdminCookieName.
 /// </summary>
 public static class RootAdminAuthentication
 {
@@ -36,7 +39,7 @@ public static class RootAdminAuthentication
     public static bool Authenticate(string userName, string password, out string description)
     {
         string storedName = GetRootAdminUserName();
-        string storedPassword = ConfigHelper.GetAppSettingOrDefault("MediaLibrarian.RootAdmin.Password", null);
+        string storedPassword = getStoredPassword();
         if (String.IsNullOrEmpty(storedName) || String.IsNullOrEmpty(storedPassword))
         {
             description = MediaLibrarianCore.TH.Translate("RootAdminAuthentication", "Text_NoRootAdmin");
@@ -51,6 +54,14 @@ public static class RootAdminAuthentication
         HttpContext.Current.Response.Cookies.Add(new HttpCookie(RootAdminCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true });
         description = SuccessDescription;
         return true;
+    }
+
+    private static string getStoredPassword()
+    {
+        var webConfig = new XmlDocument();
+        webConfig.Load(HostingEnvironment.MapPath(URLs.RootAdminWebConfigURL));
+        XmlNode passwordEntry = webConfig.SelectSingleNode("configuration/appSettings/add[@key=\"RootAdminPassword\"]/@value");
+        return passwordEntry == null ? null : passwordEntry.Value;
     }
 
     /// <summary>

@@ -4,8 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using MediaLibrarian.Services;
-using MediaLibrarian.WebCode.Com.ZalnoRo.Services;
 using PrinoRen;
 
 

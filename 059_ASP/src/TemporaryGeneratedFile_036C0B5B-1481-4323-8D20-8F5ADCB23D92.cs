@@ -1,9 +1,6 @@
-namespace ASP {
     using System;
     using System.Web;
     using System.Web.Caching;
-    using System.Web.DynamicData;
-    using System.Web.HtmlControls;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.SessionState;
@@ -14,14 +11,6 @@ namespace ASP {
     using System.Web.Routing;
     using AjaxControlToolkit;
     using zalnoRo.WebControls;
-    using MediaLibrarianService;
-    using MediaLibrarianService.Entities;
-    using MediaLibrarianService.Entities.Datacontext;
-    using MediaLibrarianService.Entities.Helpers;
-    using MediaLibrarianWeb.Helpers;
-    using Microsoft.AspNet.FriendlyUrls;
-    using MediaLibrarianCore.Helpers.Enums;
-    using MediaLibrarianService.Entities.OMDB;
     
     #line 1 "h:\SourceSafe\WeatherPortal\Root_Setup_Controls\editTextFile.ascx"
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -42,36 +31,8 @@ namespace ASP {
             }
         }
     }
-}
-
-namespace ASP {
-    using System;
-    using System.Web;
-    using System.Web.Caching;
-    using System.Web.DynamicData;
-    using System.Web.HtmlControls;
-    using System.Web.Profile;
-    using System.Web.Security;
-    using System.Web.SessionState;
-    using System.Web.UI;
-    using System.Web.UI.HtmlControls;
-    using System.Web.UI.WebControls;
-    using System.Web.UI.WebControls.WebParts;
-    using System.Web.Routing;
-    using AjaxControlToolkit;
-    using zalnoRo.WebControls;
-    using MediaLibrarianService;
-    using MediaLibrarianService.Entities;
-    using MediaLibrarianService.Entities.Datacontext;
-    using MediaLibrarianService.Entities.Helpers;
-    using MediaLibrarianWeb.Helpers;
-    using Microsoft.AspNet.FriendlyUrls;
-    using MediaLibrarianCore.Helpers.Enums;
-    using MediaLibrarianService.Entities.OMDB;
     
     #line 1 "h:\SourceSafe\WeatherPortal\Root_Setup_Controls\editTextFile.ascx"
-    [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public partial class Root_Setup_Controls_editTextFile : global::System.Web.UI.UserControl {
         /// <summary>
         /// DataSourceFilePath property.
@@ -167,4 +128,3 @@ namespace ASP {
             this.txtContent.Text = System.IO.File.ReadAllText(filePath);
         }
     }
-}

@@ -1,5 +1,6 @@
 using System;
 using PrinoRen.Cryptography;
+using MediaLibrarianCore.Helpers;
 
 public class Root_Admin_Controls_passwordRootAdmin : System.Web.UI.UserControl
 {

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Helpers.SiteMapController;
 
 public partial class Root_Setup_Controls_SetupMenu : SiteMapUserControl
 {

@@ -3,7 +3,6 @@ namespace MasterPages {
     using System;
     using System.Web;
     using System.Web.Security;
-    using System.Web.HtmlControls;
     using System.Web.Profile;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;

@@ -6,7 +6,7 @@ namespace ASP {
     /// <summary>
     /// login class.
     /// </summary>
-    public partial class Root_Admin_Login : global::BaseRootAdminPage, global::System.Web.SessionState.IRequiresSessionState {
+    public partial class Root_Admin_Login : MediaLibrarian.WebCode.BaseRootAdminPage, global::System.Web.SessionState.IRequiresSessionState {
         
         /// <summary>
         /// Profile property.

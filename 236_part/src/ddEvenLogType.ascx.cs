@@ -3,6 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using System.Web.UI.HtmlControls;
 
 public partial class Admin_Controls_ddEvenLogType : EnumDropDownList<MediaLibrarianCore.EventLogType>

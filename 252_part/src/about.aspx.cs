@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
+using MediaLibrarian.WebCode;
 
 
 // ReSharper disable CheckNamespace

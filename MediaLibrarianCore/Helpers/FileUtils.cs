@@ -10,7 +10,7 @@ namespace MediaLibrarianCore.Helpers
     /// <summary>
     /// File helpers of the web application.
     /// </summary>
-    public static class FileUtils
+    public static partial class FileUtils
     {
         /// <summary>
         /// The text of the file at an app-relative URL (e.g. an e-mail template under ~/App_Data).

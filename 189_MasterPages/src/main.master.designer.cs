@@ -1,0 +1,7 @@
+namespace MasterPages
+{
+    public partial class RootSetupTemplateMain
+    {
+        protected System.Web.UI.WebControls.Panel navigateAway1;
+    }
+}

@@ -1,0 +1,23 @@
+using System.Web.UI;
+
+namespace MediaLibrarianCore.Helpers
+{
+    public static partial class ClientScriptHelper
+    {
+        public const string JQuery142ScriptURL = "~/js/jquery-1.4.2.min.js";
+        public const string JQueryDPasswordScriptURL = "~/js/jquery.dPassword.js";
+
+        public static void RegisterJQuery142Include(Page page)
+        {
+            registerInclude(page, "JQuery142", JQuery142ScriptURL);
+        }
+
+        /// <summary>
+        /// The jQuery plug-in that shows a password box's last typed character only (dPassword).
+        /// </summary>
+        public static void RegisterJQueryDPasswordInclude(Page page)
+        {
+            registerInclude(page, "JQueryDPassword", JQueryDPasswordScriptURL);
+        }
+    }
+}
