@@ -85,11 +85,14 @@ public static class RootAdminAuthentication
     }
 
     /// <summary>
-    /// Removes the ticket and sends the request to the root admin login page.
+    /// Removes the ticket and sends the request to the root admin login page; a request for the
+    /// login page itself is left as it is.
     /// </summary>
     public static void SignOut()
     {
         HttpContext context = HttpContext.Current;
+        if (String.Compare(context.Request.AppRelativeCurrentExecutionFilePath, RootAdminLoginURL, true) == 0)
+            return;
         context.Response.Cookies.Add(new HttpCookie(RootAdminCookieName, String.Empty) { Expires = DateTime.Now.AddYears(-1) });
         context.Response.Redirect(RootAdminLoginURL);
     }

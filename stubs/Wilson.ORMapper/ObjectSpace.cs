@@ -3,7 +3,8 @@
 // original's mapping file: one table per entity class, named after the class, one column per public
 // read/write property of a simple type (and per non-public one marked [DataObjectField]), the key found by [DataObjectField(true)], "ID" or
 // "<ClassName>ID". Values are stored as: Guid as text, DateTime as invariant ISO-8601 text
-// ("yyyy-MM-dd HH:mm:ss.fffffff"), bool and enums as integers, decimal as invariant text (declare
+// ("yyyy-MM-dd HH:mm:ss.fffffff"), bool as integers, enums as their names (the code's OPath compares them so:
+// "Type = 'Error'"), decimal as invariant text (declare
 // such a column TEXT to keep every digit; NUMERIC stores it as a number), TimeSpan as ticks,
 // float and double as reals. Only the members the code calls.
 using System;
@@ -560,7 +561,7 @@ namespace Wilson.ORMapper
             if (value is Guid) return ((Guid)value).ToString();
             if (value is DateTime) return ((DateTime)value).ToString(DateTimeFormat, CultureInfo.InvariantCulture);
             if (value is bool) return (bool)value ? 1L : 0L;
-            if (value is Enum) return Convert.ToInt64(value, CultureInfo.InvariantCulture);
+            if (value is Enum) return value.ToString();
             if (value is decimal) return ((decimal)value).ToString(CultureInfo.InvariantCulture);
             if (value is TimeSpan) return ((TimeSpan)value).Ticks;
             if (value is float) return (double)(float)value;

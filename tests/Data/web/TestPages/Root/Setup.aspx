@@ -1,0 +1,3 @@
+<%@ Page Language="C#" Inherits="MediaLibrarian.WebCode.BaseSetupPage" %>
+<%-- Test page: a page of the root setup. --%>
+setup content
