@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Compilation;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -73,6 +74,30 @@ namespace MediaLibrarian.Tests
             HttpCookie removed = HttpContext.Current.Response.Cookies[RootAdminAuthentication.RootAdminCookieName];
             Assert.Equal("", removed.Value);
             Assert.True(removed.Expires < DateTime.Now);
+        }
+
+        [Fact]
+        public void ToolsMenu_OffersTheLogoutOnRootAdminPagesOnly()
+        {
+            WebHost.SetUp.Run(ToolsMenu_OffersTheLogoutOnRootAdminPagesOnlyInWeb);
+        }
+
+        private static void ToolsMenu_OffersTheLogoutOnRootAdminPagesOnlyInWeb()
+        {
+            Assert.IsAssignableFrom<Root_Admin_Controls_Logout>(Assert.Single(toolsMenuRight((Page)BuildManager.CreateInstanceFromVirtualPath("~/Root/Admin/About.aspx", typeof(Page)))));
+            Assert.Empty(toolsMenuRight(new Page()));
+        }
+
+        /// <summary>
+        /// The controls the tools menu puts on its right when it loads on the page (the page is
+        /// not run).
+        /// </summary>
+        private static ControlCollection toolsMenuRight(Page page)
+        {
+            Control menu = page.LoadControl("~/Controls/ToolsMenu.ascx");
+            page.Controls.Add(menu);
+            typeof(Controls_ToolsMenu).GetMethod("Page_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { menu, EventArgs.Empty });
+            return menu.FindControl("phRightToolsMenu").Controls;
         }
 
         [Fact]
