@@ -8,11 +8,6 @@ namespace MediaLibrarianCore.Helpers
         public const string RootTOSURL = "~/Root/TOS.aspx";
         public const string RootCreateSiteURL = "~/Root/Create.aspx";
 
-        public static partial class Controls
-        {
-            public const string RootAdminLogoutControlURL = "~/Root/Admin/Controls/logout.ascx";
-        }
-
         /// <summary>
         /// The client URL of a media file given by its app-relative path; empty for no path.
         /// </summary>
