@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Caching;
 using System.Web.DynamicData;
-using System.Web.Helpers;
 using System.Web.Profile;
 using System.Web.Security;
 using System.Web.SessionState;
@@ -12,8 +11,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using System.Web.WebPages;
-using System.ComponentModel.DataAnnotations;
 using MediaLibrarianCore;
 
 public class Controls_Form_ddForms : System.Web.UI.UserControl

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
-using MediaLibrarianGUI.DNNWorkarounds;
 
 /// <summary>
 /// The control used to create and edit a FormField instance of type FieldMultipleLineText.

@@ -43,7 +43,7 @@ public class Controls_Form_FormFields_fieldName : FormFieldBoundUserControl
 
         string firstName = null;
         string lastName = null;
-        MediaLibrarianCore.FormFieldManager.Instance.ParseForTwoValues(instance.DefaultValues, ref firstName, ref lastName);
+        MediaLibrarianCore.FormFieldManager.Instance.ParseForTwoValues(instance.DefaultValues, out firstName, out lastName);
         txtFirstName.Text = firstName;
         txtLastName.Text = lastName;
         panelName.ToolTip = instance.Hint;

@@ -5,8 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using zalnoRo.WebControls;
 using MediaLibrarianCore;
-using MediaLibrarianWebCode;
-using MediaLibrarianWebCode.Util;
 
 public class Controls_Form_FormFields_fieldNumber : FormFieldBoundUserControl
 {

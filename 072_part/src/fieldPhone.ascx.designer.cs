@@ -4,7 +4,7 @@
 /// <remarks>
 /// Auto-generated class.
 /// </remarks>
-public partial class Controls_Form_FormFields_fieldPhone : global::MediaLibrarian.WebCode.FormFieldBoundUserControl {
+public partial class Controls_Form_FormFields_fieldPhone : global::FormFieldBoundUserControl {
     /// <summary>
     /// txtPhone control.
     /// </summary>

@@ -8,15 +8,14 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
 using MediaLibrarian.WebCode;
-using Components.Utilities;
 using MediaLibrarianCore.Helpers;
 using MediaLibrarianCore.Mail;
 using System.Text;
-using MediaLibrarian.Code;
 using PrinoRen;
 using System.Net.Mail;
 
 
+namespace MediaLibrarian.WebCode.Pages {
 public class Form : BaseComponentPage
 {
     public const int MaxCharsInSubjectFirstEntry = 40;
@@ -231,4 +230,5 @@ public class Form : BaseComponentPage
         // Anonymous users get access only when the site does not require login.
         return !this.SiteHelperObject.SiteObject.RequiresLogin() || SecurityHelper.IsCurrentRequestAuthenticated();
     }
+}
 }

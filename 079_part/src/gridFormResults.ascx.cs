@@ -3,6 +3,7 @@ using System.Text;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Code behind for grid user control of FormResults

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using MediaLibrarianWeb.WebControls;
+using MediaLibrarian.WebCode;
 using MediaLibrarianWeb.CustomWebControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;

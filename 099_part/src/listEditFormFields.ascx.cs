@@ -9,6 +9,7 @@ using AjaxControlToolkit;
 
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 
 public class Controls_Form_listEditFormFields : DataBoundTwoWayUserControl<FormField, Guid>

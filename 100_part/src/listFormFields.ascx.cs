@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
 using PrinoRen;
+using MediaLibrarian.WebCode;
 
 public partial class Controls_Form_listFormFields : DataBoundUserControl<FormField, Guid>
 {

@@ -5,6 +5,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using TokBox;
 using zalnoRo.WebControls.WebParts;
+using MediaLibrarian.WebCode;
+using MediaLibrarianCore.Helpers;
 
 public partial class Widgets_VideoChat : WidgetUserControl
 {

@@ -1,4 +1,5 @@
 using System.Web.UI;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// The list's choices come from the values of MediaLibrarianCore.FormFieldType, supplied through

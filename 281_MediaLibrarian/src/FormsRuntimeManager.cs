@@ -7,6 +7,7 @@ using System.Web;
 
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Summary description for FormsManager

@@ -9,16 +9,18 @@ namespace MediaLibrarianCore.Helpers
     /// <summary>
     /// Files and settings by the current UI culture.
     /// </summary>
-    public static class LocalizationHelper
+    public static partial class LocalizationHelper
     {
         /// <summary>
         /// The file of the current UI culture beside the given one ("Page.de-DE.aspx", then
-        /// "Page.de.aspx") when it exists, else the given one.
+        /// "Page.de.aspx") when it exists, else the given one. A path that names an existing file is
+        /// taken as physical (as the forms' paths are), any other as virtual.
         /// </summary>
         public static string GetLocalizedFilePath(string virtualPath)
         {
             if (String.IsNullOrEmpty(virtualPath)) throw new ArgumentNullException("virtualPath", "virtualPath can't be null");
             CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            bool isPhysical = File.Exists(virtualPath);
             string extension = Path.GetExtension(virtualPath);
             string stem = virtualPath.Substring(0, virtualPath.Length - extension.Length);
             foreach (string name in new[] { culture.Name, culture.TwoLetterISOLanguageName })
@@ -26,7 +28,7 @@ namespace MediaLibrarianCore.Helpers
                 if (String.IsNullOrEmpty(name) || name == "iv")
                     continue;
                 string localized = String.Format("{0}.{1}{2}", stem, name, extension);
-                string physical = HostingEnvironment.MapPath(localized);
+                string physical = isPhysical ? localized : HostingEnvironment.MapPath(localized);
                 if (physical != null && File.Exists(physical))
                     return localized;
             }
