@@ -109,6 +109,14 @@ namespace MediaLibrarianCore
         }
 
         /// <summary>
+        /// The total of the last page query: the count method of the object data sources.
+        /// </summary>
+        public int Count()
+        {
+            return GetTotalCount();
+        }
+
+        /// <summary>
         /// The total of the last page query.
         /// </summary>
         public int GetTotalCount()

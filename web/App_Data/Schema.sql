@@ -109,3 +109,42 @@ CREATE TABLE [FunFact] (
 
 ALTER TABLE [Site] ADD COLUMN [FunFact_HideDates] INTEGER;
 ALTER TABLE [Site] ADD COLUMN [IsEntireSitePublic] INTEGER NOT NULL DEFAULT 0;
+
+-- forms
+ALTER TABLE [Form] ADD COLUMN [Name] TEXT;
+ALTER TABLE [Form] ADD COLUMN [Description] TEXT;
+ALTER TABLE [Form] ADD COLUMN [InstructionsTopText] TEXT;
+ALTER TABLE [Form] ADD COLUMN [InstructionsBottomText] TEXT;
+ALTER TABLE [Form] ADD COLUMN [SubmitButtonText] TEXT;
+ALTER TABLE [Form] ADD COLUMN [ConfirmationText] TEXT;
+ALTER TABLE [Form] ADD COLUMN [ResultsEmailAddress] TEXT;
+ALTER TABLE [Form] ADD COLUMN [StoreResultsInDatabase] INTEGER;
+ALTER TABLE [Form] ADD COLUMN [IsLocked] INTEGER;
+ALTER TABLE [Form] ADD COLUMN [HideVideoChat] INTEGER;
+ALTER TABLE [Form] ADD COLUMN [CreatedTime] TEXT;
+
+CREATE TABLE [FormField] (
+  [FormFieldID] TEXT NOT NULL PRIMARY KEY,
+  [FormID] TEXT NOT NULL,
+  [Type] INTEGER NOT NULL,
+  [Name] TEXT,
+  [DefaultValues] TEXT,
+  [Length] INTEGER,
+  [IsRequired] INTEGER NOT NULL,
+  [ValidationRegEx] TEXT,
+  [ValidationError] TEXT,
+  [Hint] TEXT,
+  [WebOrder] INTEGER NOT NULL
+);
+CREATE INDEX [IX_FormField_Form] ON [FormField] ([FormID], [WebOrder]);
+
+CREATE TABLE [FormResults] (
+  [FormResultsID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT NOT NULL COLLATE NOCASE,
+  [FormName] TEXT,
+  [Results] TEXT,
+  [CreatedTime] TEXT NOT NULL
+);
+
+ALTER TABLE [Site] ADD COLUMN [CurrentFormID] TEXT;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeForms] INTEGER NOT NULL DEFAULT 0;
