@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using MediaLibrarianCore.Helpers;
 using PrinoRen;
@@ -97,7 +98,7 @@ namespace MediaLibrarianCore
             {
                 string value = result.Second == null ? null : result.Second.Value;
                 if (value != null && !result.Second.IsHtml)
-                    value = value.Trim().Replace(Environment.NewLine, "<br/>").Replace("\n", "<br/>");
+                    value = Regex.Replace(value.Trim(), "\r\n|\n|\r", "<br/>");
                 html.AppendFormat("<tr><td valign=\"top\"><b>{0}</b></td><td>{1}</td></tr>", HttpUtility.HtmlEncode(result.First), value);
             }
             html.Append("</table>");
