@@ -11,14 +11,6 @@ namespace MediaLibrarianCore.Helpers
     public static partial class TextHelper
     {
         /// <summary>
-        /// The plain text of HTML.
-        /// </summary>
-        public static string Html2Text(string html)
-        {
-            return ConversionHelper.Html2Text(html);
-        }
-
-        /// <summary>
         /// The text up to its first line break, or its first characters up to the number.
         /// </summary>
         public static string CutText(string text, int maxNumberOfCharacters)
