@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore.Helpers;
 using DataPaths;
+using MediaLibrarian.WebCode;
 
 
 

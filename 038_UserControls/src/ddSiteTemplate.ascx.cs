@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using zalnoRo.WebControls.WebParts;
-using MediaLibrarianCore.DataUiBindings;
 using System.Collections.Generic;
 using MediaLibrarianCore.Helpers;
 

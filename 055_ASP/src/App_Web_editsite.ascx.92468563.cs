@@ -10,17 +10,14 @@ namespace ASP {
     using System.Web.Caching;
     using System.Web.DynamicData;
     using System.Web.Hosting;
-    using System.Web.Mobile;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.Services;
     using System.Web.SessionState;
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
-    using System.Web.UI.MobileControls;
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
-    using System.Web.UI.WebControls.Expressions;
 
     using MediaLibrarianCore;
 
@@ -44,7 +41,6 @@ namespace ASP {
     #line hidden
 
     #line 3 "E:\MyDevArea\MediaLibrarianWeb\Controls\Site\editSite.ascx"
-    using MediaLibrarianCore.HelperExtensions;
 
     #line default
     #line hidden
@@ -61,7 +57,6 @@ namespace ASP {
     #line hidden
 
     #line 11 "E:\MyDevArea\MediaLibrarianWeb\Controls\Site\editSite.ascx"
-    using zalnoRo.HelperExtensions;
 
     #line default
     #line hidden
@@ -78,13 +73,11 @@ namespace ASP {
     #line hidden
 
     #line 4 "E:\MyDevArea\MediaLibrarianWeb\Controls\Site\editSite.ascx"
-    using MediaLibrarianCore.Controls;
 
     #line default
     #line hidden
 
     #line 5 "E:\MyDevArea\MediaLibrarianWeb\Controls\Site\editSite.ascx"
-    using MediaLibrarianCore.Audit;
 
     #line default
     #line hidden
@@ -138,9 +131,9 @@ namespace ASP {
         /// Typed access to the current request's profile. The cast fails if the configured profile
         /// is of another type.
         /// </summary>
-        protected new ASP.ProfileCommon Profile {
+        protected new global::ProfileCommon Profile {
             get {
-                return ((ASP.ProfileCommon)(this.Context.Profile));
+                return ((global::ProfileCommon)(this.Context.Profile));
             }
         }
         

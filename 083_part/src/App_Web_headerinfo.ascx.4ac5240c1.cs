@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using PrinoRen;
-using DownloadManager;
 using System.Drawing.Imaging;
 
 /// <summary>

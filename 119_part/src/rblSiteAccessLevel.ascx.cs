@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using PriviRel_privirelmedialibrary;
+using MediaLibrarianCore.Helpers;
 
 public partial class Controls_Site_rblSiteAccessLevel : System.Web.UI.UserControl
 {

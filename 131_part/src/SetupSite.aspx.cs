@@ -2,6 +2,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public partial class ContentPages_SetupSite : ContentPage
 {

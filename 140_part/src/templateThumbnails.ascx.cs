@@ -4,6 +4,7 @@ using System.Linq;
 using System.Web.UI;
 using MediaLibrarianCore;
 using Telerik.Web.UI;
+using MediaLibrarianCore.Helpers;
 
 public class Controls_templateThumbnails : UserControl
 {

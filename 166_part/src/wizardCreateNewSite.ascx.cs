@@ -162,8 +162,8 @@ public partial class Controls_wizardCreateNewSite : System.Web.UI.UserControl
         // create the admin role if it doesn't exist
         try
         {
-            if (!roleProvider.RoleExists("Admin", siteObject.SiteName))
-                roleProvider.CreateRole("Admin", siteObject.SiteName);
+            if (!roleProvider.RoleExists("Administrators", siteObject.SiteName))
+                roleProvider.CreateRole("Administrators", siteObject.SiteName);
         }
         catch (Exception ex)
         {
@@ -175,7 +175,7 @@ public partial class Controls_wizardCreateNewSite : System.Web.UI.UserControl
 
         try
         {
-            roleProvider.AddUserToRole(adminUser.UserName, "Admin", siteObject.SiteName);
+            roleProvider.AddUserToRole(adminUser.UserName, "Administrators", siteObject.SiteName);
         }
         catch (Exception ex)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 public class _template_The_Winter_Main_NoSide : BaseMasterPage
 {

@@ -1,4 +1,4 @@
-public class _template_The_Spring_Main : global::BaseMasterPage {
+public class _template_The_Spring_Main : MediaLibrarian.WebCode.BaseMasterPage {
     
     /// <summary>
     /// Direct cast: throws InvalidCastException if the context profile is not a ProfileCommon.

@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 public partial class _template_BabyGreen_Main_NoSide : BaseMasterPage
 {

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
+using MediaLibrarian.WebCode;
 
 public partial class _template_Aquatic_Plants_Main_NoSide : BaseMasterPage {
 

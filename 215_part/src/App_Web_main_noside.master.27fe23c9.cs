@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+using MediaLibrarian.WebCode;
 
 public class _template_QuaroTro_Main_NoSide : BaseMasterPage
 {

@@ -2,6 +2,7 @@ using System;
 using System.Resources;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using MediaLibrarian.WebCode;
 
 public partial class _template_The_Autumn_Main_WithSide : BaseMasterPage
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Web.UI;
+using MediaLibrarian.WebCode;
 
 public partial class _template_The_Summer_Main_WithSide : BaseMasterPage
 {

@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Profile;
+using MediaLibrarian.WebCode;
 
 public partial class _template_The_Winter_Main_WithSide : BaseMasterPage
 {

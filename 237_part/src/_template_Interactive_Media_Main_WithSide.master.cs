@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 public class _template_Interactive_Media_Main_WithSide : BaseMasterPage
 {

@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using MediaLibrarian.WebCode;
 
 public class _template_The_Summer_Main : BaseMasterPage
 {

@@ -11,6 +11,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
+using MediaLibrarian.WebCode;
 
 public partial class _template_Touch_Main : BaseMasterPage {
 

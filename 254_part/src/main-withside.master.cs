@@ -1,3 +1,4 @@
+using MediaLibrarian.WebCode;
 public class _template_The_Spring_Main_WithSide : BaseMasterPage {
     protected System.Web.UI.WebControls.ContentPlaceHolder cphMain;
     protected System.Web.UI.WebControls.ContentPlaceHolder cphSideNavigation;

@@ -14,7 +14,7 @@ namespace MediaLibrarianCore.Helpers
     /// template is ~/_template/Root/{name}/ with its master pages and CSS files; a custom root
     /// template lives in ~/Custom/RootTemplate/.
     /// </summary>
-    public static class TemplateHelper
+    public static partial class TemplateHelper
     {
         public const string TemplateFolder = "~/_template";
         public const string CustomRootTemplateFolder = "~/Custom/RootTemplate";

@@ -13,7 +13,7 @@ namespace MediaLibrarianCore
     /// site; calls without a site name work on the current request's site, where master users
     /// are found as well. Passwords are stored encrypted, so they can be mailed back.
     /// </summary>
-    public class MediaLibrarianMembershipProvider : MembershipProvider
+    public partial class MediaLibrarianMembershipProvider : MembershipProvider
     {
         private readonly Symmetric _symmetric = new Symmetric();
         private string _applicationName = "/";

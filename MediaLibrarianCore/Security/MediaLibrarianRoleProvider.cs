@@ -11,7 +11,7 @@ namespace MediaLibrarianCore
     /// The portal's fixed roles, kept with each user of a site: Administrators (site admins) and
     /// SiteOwners. Calls without a site name work on the current request's site.
     /// </summary>
-    public class MediaLibrarianRoleProvider : RoleProvider
+    public partial class MediaLibrarianRoleProvider : RoleProvider
     {
         public const string AdministratorsRole = "Administrators";
         public const string SiteOwnersRole = "SiteOwners";

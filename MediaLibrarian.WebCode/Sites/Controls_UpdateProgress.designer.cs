@@ -1,0 +1,4 @@
+public partial class Controls_UpdateProgress
+{
+    protected global::System.Web.UI.UpdateProgress UpdateProgress1;
+}
