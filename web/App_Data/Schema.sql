@@ -88,3 +88,27 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- sites
+ALTER TABLE [Site] ADD COLUMN [Author] TEXT;
+ALTER TABLE [Site] ADD COLUMN [IsEntireSitePublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Site] ADD COLUMN [RequiresRegistration] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [DisablePublicComments] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [FooterText] TEXT;
+ALTER TABLE [Site] ADD COLUMN [HomePagerTextMain] TEXT;
+ALTER TABLE [Site] ADD COLUMN [HomePageTextSide] TEXT;
+ALTER TABLE [Site] ADD COLUMN [LoginPageText] TEXT;
+
+CREATE TABLE [MessageTemplate] (
+  [MessageTemplateID] TEXT NOT NULL PRIMARY KEY,
+  [Subject] TEXT,
+  [Body] TEXT,
+  [IsBodyHtml] INTEGER
+);
+
+CREATE TABLE [MembershipInvitation] (
+  [MembershipInvitationID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Name] TEXT,
+  [MessageTemplateID] TEXT
+);
