@@ -269,6 +269,105 @@ namespace MediaLibrarian.Tests
                 return stream.ToArray();
             }
         }
+        [Fact]
+        public void SetupWizard_SavesTheTitleAndHomeText_AndEitherWayStopsShowing()
+        {
+            WebHost.SetUp.Run(SetupWizard_TwoNewSitesInWeb);
+            const string page = "/wizardplace/ContentPages/SetupSite.aspx";
+            HostResponse form = WebHost.SetUp.Get(page);
+            Assert.Equal(200, form.Status);
+            HostResponse saved = Forms.Post(page, new Dictionary<string, string>
+            {
+                { "txtHeaderTitle", "Our place" },
+                { Regex.Match(form.Text, "name=\"(txtHtml1\\$[^\"]*)\"").Groups[1].Value, "<p>Welcome</p>" },
+                { "btnSaveChanges", "Save" },
+            }, form);
+            Assert.Contains(RadAjaxHelper.CloseCurrentWindowScript, saved.Text);
+            Forms.Post("/cancelplace/ContentPages/SetupSite.aspx", new Dictionary<string, string> { { "txtHeaderTitle", "Not saved" }, { "btnCancelChanges", "Not now" } });
+            WebHost.SetUp.Run(SetupWizard_SavesTheTitleAndHomeText_AndEitherWayStopsShowingInWeb);
+        }
+
+        private static void SetupWizard_TwoNewSitesInWeb()
+        {
+            foreach (string name in new[] { "wizardplace", "cancelplace" })
+                SiteManager.Instance.Save(new Site(true) { SiteName = name, HeaderTitle = "New site", RunSetupSiteWizard = true });
+        }
+
+        private static void SetupWizard_SavesTheTitleAndHomeText_AndEitherWayStopsShowingInWeb()
+        {
+            Site saved = SiteManager.Instance.Retrieve("wizardplace");
+            Assert.Equal("Our place", saved.HeaderTitle);
+            Assert.Equal("<p>Welcome</p>", saved.HomePagerTextMain);
+            Assert.False(saved.RunSetupSiteWizard);
+            Site cancelled = SiteManager.Instance.Retrieve("cancelplace");
+            Assert.Equal("New site", cancelled.HeaderTitle);
+            Assert.False(cancelled.RunSetupSiteWizard);
+        }
+
+        [Fact]
+        public void PageSize_PreselectsTheDefault_AndReportsTheSizeClicked()
+        {
+            HostResponse sizes = WebHost.SetUp.Get("/TestPages/Sites/PageSize.aspx");
+            Assert.Contains("[selected 20]", sizes.Text);
+            Assert.Equal(new[] { "10", "20", "50", "100" }, Regex.Matches(sizes.Text, ">(\\d+)</a>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray());
+            string fifty = Regex.Match(sizes.Text, "__doPostBack\\(&#39;([^&]*)&#39;[^>]*>50</a>").Groups[1].Value;
+            HostResponse changed = Forms.Post("/TestPages/Sites/PageSize.aspx", new Dictionary<string, string> { { "__EVENTTARGET", fifty } }, sizes);
+            Assert.Contains("[changed 50][selected 50]", changed.Text);
+        }
+        [Fact]
+        public void SiteTemplates_HaveTheirThemeThumbnailsAndDescription_AndTheirHeaderAndTheSiteEditorAreLicensed()
+        {
+            WebHost.SetUp.Run(SiteTemplates_ASiteInWeb);
+            HostResponse skinned = WebHost.SetUp.Get("/skinplace/TestPages/Sites/Skin.aspx");
+            Assert.Equal(500, skinned.Status);
+            Assert.Contains("LicenseException", skinned.Text);
+            Assert.DoesNotContain("skinned content", skinned.Text);
+            WebHost.SetUp.Run(SiteTemplates_HaveTheirThemeThumbnailsAndDescription_AndTheSiteEditorIsLicensedInWeb);
+        }
+
+        private static void SiteTemplates_ASiteInWeb()
+        {
+            SiteManager.Instance.Save(new Site(true) { SiteName = "skinplace", TemplateName = "The_Winter" });
+        }
+
+        private static void SiteTemplates_HaveTheirThemeThumbnailsAndDescription_AndTheSiteEditorIsLicensedInWeb()
+        {
+            List<string> categories;
+            List<SiteTemplateUI> templates = TemplateHelper.GetAllTemplatesCached(null, out categories);
+            Assert.Equal(13, templates.Count);
+            foreach (SiteTemplateUI template in templates)
+            {
+                Assert.NotEmpty(TemplateHelper.GetCssFilePathsForSiteTemplateCached(template.Name));
+                Assert.True(File.Exists(HttpContext.Current.Server.MapPath(template.ThumbnailAppRelativeURL)), template.Name);
+                Assert.True(File.Exists(HttpContext.Current.Server.MapPath(template.BigThumbnailAppRelativeURL)), template.Name);
+                Assert.NotEmpty(template.Description.CategoriesList);
+            }
+            Assert.Equal(categories.Distinct().Count(), categories.Count);
+            foreach (string master in new[] { "Main.master", "Main_WithSide.master", "Main_NoSide.master" })
+                Assert.True(File.Exists(HttpContext.Current.Server.MapPath(TemplateHelper.ResolveRuntimeMasterPageFileForTemplate(master, TemplateHelper.DefaultTemplateName))), master);
+
+            Exception refused = Record.Exception(() => new Page().LoadControl("~/Controls/Site/editSite.ascx"));
+            while (refused != null && !(refused is LicenseException))
+                refused = refused.InnerException;
+            Assert.NotNull(refused);
+        }
+
+        [Fact]
+        public void TabStrip_ShowsTheRootPagesAndMarksTheCurrentOne()
+        {
+            WebHost.SetUp.Run(TabStrip_ShowsTheRootPagesAndMarksTheCurrentOneInWeb);
+        }
+
+        private static void TabStrip_ShowsTheRootPagesAndMarksTheCurrentOneInWeb()
+        {
+            var html = new StringWriter();
+            HttpContext.Current = InProcessHost.NewContext("/Root/Create.aspx", html);
+            var page = (IHttpHandler)System.Web.Compilation.BuildManager.CreateInstanceFromVirtualPath("~/TestPages/Sites/TabStrip.aspx", typeof(Page));
+            page.ProcessRequest(HttpContext.Current);
+            HttpContext.Current.Response.Flush();
+            Assert.Matches("<li class=\"currentTab\">\\s*<a[^>]*href=\"/Root/Create.aspx\"", html.ToString());
+            Assert.Matches("<li class=\"\">\\s*<a[^>]*href=\"/Root/Latest.aspx\"", html.ToString());
+        }
     }
 
     /// <summary>

@@ -1,10 +1,11 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="ContentPages_SetupSite" Title="Site Setup Wizard" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ContentPages_SetupSite" Title="Site Setup Wizard" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="txtHtmlSimple" Src="~/Controls/txtHtmlSimple.ascx" %>
 <!DOCTYPE html>
 <html>
 <head runat="server"><title></title></head>
 <body class="setupSite">
     <form id="form1" runat="server">
+        <telerik:RadScriptManager ID="ScriptManager1" runat="server" />
         <h2>Welcome to your new site</h2>
         <p>Give it a title and a text for its home page; you can change both later in the site's settings.</p>
         <p>

@@ -6,12 +6,12 @@
 <script runat="server">
 protected void PageSize1_SelectedPageSizeChanged(object sender, EventArgs e)
 {
-    Response.Write("[changed " + PageSize1.SelectedValue + "]");
+    Response.Write("[changed " + (int)PageSize1.SelectedValue + "]");
 }
 protected override void OnPreRender(EventArgs e)
 {
     base.OnPreRender(e);
-    Response.Write("[selected " + PageSize1.SelectedValue + "]");
+    Response.Write("[selected " + (int)PageSize1.SelectedValue + "]");
 }
 </script>
 </form></body></html>
