@@ -20,19 +20,12 @@ namespace UserControls
     {
         public const string UploadFolder = "~/Upload";
         public const string SmallerImageSuffix = "_small";
+        public const int MaxImageWidth = 500;
 
         private static readonly string[] _imageExtensions = { ".jpg", ".jpeg", ".gif", ".png", ".bmp" };
         private static readonly object _imageUploadedKey = new object();
 
-        private int _maxImageWidth = 500;
-
         public string DestinationFolderName { get; set; }
-
-        public int MaxImageWidth
-        {
-            get { return _maxImageWidth; }
-            set { _maxImageWidth = value; }
-        }
 
         public event EventHandler<ImageFileUploadedArgs> ImageUploaded
         {
