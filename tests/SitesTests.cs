@@ -254,7 +254,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains("Only JPG, GIF, PNG and BMP images can be uploaded.", notAnImage.Text);
             Assert.False(Directory.Exists(Path.Combine(WebHost.SetUp.PhysicalRoot, "Upload", "headerplace")));
 
-            HostResponse uploaded = Forms.PostFile(page, stored, upload + "FileUpload1", "wide.png", Png(600, 300), new Dictionary<string, string> { { upload + "btnUpload", "Upload" }, { tabs, "1" } });
+            HostResponse uploaded = Forms.PostFile(page, stored, upload + "FileUpload1", "C:\\pictures\\wide.png", Png(600, 300), new Dictionary<string, string> { { upload + "btnUpload", "Upload" }, { tabs, "1" } });
             string folder = Path.Combine(WebHost.SetUp.PhysicalRoot, "Upload", "headerplace", "Header");
             string original = Directory.GetFiles(folder, "wide_*.png").Single(f => !f.EndsWith("_small.png"));
             using (Image smaller = Image.FromFile(Path.ChangeExtension(original, null) + "_small.png"))

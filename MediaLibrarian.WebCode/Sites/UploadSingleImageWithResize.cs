@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.UI;
 using MediaLibrarianCore;
@@ -12,9 +13,9 @@ using PrinoRen;
 namespace UserControls
 {
     /// <summary>
-    /// Uploads one image into a folder of the current site, ~/Upload/{SiteName}/{DestinationFolderName}/;
-    /// an image wider than MaxImageWidth also gets a smaller copy, which the HTML to show it
-    /// displays, linked to the original.
+    /// Uploads one image into a folder of the current site, ~/Upload/{SiteName}/{DestinationFolderName}/,
+    /// under its name made safe for URLs with a random suffix; an image wider than MaxImageWidth
+    /// also gets a smaller copy, which the HTML to show it displays, linked to the original.
     /// </summary>
     public partial class UploadSingleImageWithResize : UserControl
     {
@@ -56,7 +57,8 @@ namespace UserControls
             }
             string folder = Server.MapPath(String.Format("{0}/{1}/{2}", UploadFolder, SiteHelper.GetCurrentSiteName(), DestinationFolderName));
             Directory.CreateDirectory(folder);
-            string fileName = Path.GetFileNameWithoutExtension(postedFile.FileName) + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + extension;
+            string clientName = Path.GetFileNameWithoutExtension(postedFile.FileName.Substring(postedFile.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1));
+            string fileName = Regex.Replace(clientName, "[^A-Za-z0-9_-]", "_") + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + extension;
             string filePath = Path.Combine(folder, fileName);
             postedFile.SaveAs(filePath);
             OnImageUploaded(createArgs(filePath));

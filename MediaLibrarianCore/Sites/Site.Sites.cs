@@ -74,5 +74,24 @@ namespace MediaLibrarianCore
         public string LoginPageText { get; set; }
 
         #endregion
+
+        #region components
+
+        /// <summary>
+        /// Whether the fun facts are shown without their dates.
+        /// </summary>
+        public bool? FunFact_HideDates { get; set; }
+
+        /// <summary>
+        /// How many blog posts a page shows; null for the blog's default.
+        /// </summary>
+        public int? Blog_PostsPerPage { get; set; }
+
+        /// <summary>
+        /// Whether the blog lists its posts with a preview of their text.
+        /// </summary>
+        public bool? Blog_ShowPostPreviews { get; set; }
+
+        #endregion
     }
 }

@@ -98,6 +98,9 @@ ALTER TABLE [Site] ADD COLUMN [FooterText] TEXT;
 ALTER TABLE [Site] ADD COLUMN [HomePagerTextMain] TEXT;
 ALTER TABLE [Site] ADD COLUMN [HomePageTextSide] TEXT;
 ALTER TABLE [Site] ADD COLUMN [LoginPageText] TEXT;
+ALTER TABLE [Site] ADD COLUMN [FunFact_HideDates] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [Blog_PostsPerPage] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [Blog_ShowPostPreviews] INTEGER;
 
 CREATE TABLE [MessageTemplate] (
   [MessageTemplateID] TEXT NOT NULL PRIMARY KEY,
