@@ -379,6 +379,30 @@ namespace MediaLibrarian.Tests
             Assert.Matches("<li class=\"currentTab\">\\s*<a[^>]*href=\"/Root/Create.aspx\"", html.ToString());
             Assert.Matches("<li class=\"\">\\s*<a[^>]*href=\"/Root/Latest.aspx\"", html.ToString());
         }
+        [Fact]
+        public void AccountForm_CreatesTheMasterAdministratorOnce()
+        {
+            var fields = new Dictionary<string, string>
+            {
+                { "createNewUserSmall1$txtUserName", "chiefadmin" },
+                { "createNewUserSmall1$txtEmail", "chief@sites.example.com" },
+                { "createNewUserSmall1$txtPassword", "secret1" },
+                { "createNewUserSmall1$txtPasswordConfirm", "secret1" },
+                { "btnCreate", "Create" },
+            };
+            Assert.Contains("[created chiefadmin False]", Forms.Post("/TestPages/Sites/MasterAdmin.aspx", fields).Text);
+            string again = Forms.Post("/TestPages/Sites/MasterAdmin.aspx", fields).Text;
+            Assert.Contains("[not created]", again);
+            Assert.Contains("This user name is taken", again);
+            WebHost.SetUp.Run(AccountForm_CreatesTheMasterAdministratorOnceInWeb);
+        }
+
+        private static void AccountForm_CreatesTheMasterAdministratorOnceInWeb()
+        {
+            User master = UserManager.Instance.RetrieveMaster("chiefadmin");
+            Assert.Null(master.SiteName);
+            Assert.True(((MediaLibrarianMembershipProvider)Membership.Provider).ValidateUser("chiefadmin", "secret1", "anysite"));
+        }
     }
 
     /// <summary>
