@@ -180,6 +180,7 @@ namespace MediaLibrarian.Tests
         private static void MasterAdmin_IsCreatedOnceInWeb()
         {
             var form = (Controls_createNewUserSmall)new Page().LoadControl("~/Controls/createNewUserSmall.ascx");
+            ((TextBox)form.FindControl("txtUserName")).Text = "MasterAdmin";
             ((TextBox)form.FindControl("txtEmail")).Text = "master@localhost";
             ((TextBox)form.FindControl("txtPassword")).Text = "abc";
             string password = null;

@@ -10,19 +10,6 @@ using MediaLibrarianCore.Mail;
 
 namespace MediaLibrarianCore
 {
-    public partial class Site
-    {
-        /// <summary>
-        /// The author the site's footer names.
-        /// </summary>
-        public string Author { get; set; }
-
-        /// <summary>
-        /// The text of the site's footer.
-        /// </summary>
-        public string FooterText { get; set; }
-    }
-
     public sealed partial class SiteManager
     {
         /// <summary>

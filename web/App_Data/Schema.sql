@@ -112,6 +112,15 @@ ALTER TABLE [Site] ADD COLUMN [IsEntireSitePublic] INTEGER NOT NULL DEFAULT 0;
 
 -- notifications
 ALTER TABLE [Site] ADD COLUMN [RequiresRegistration] INTEGER;
+-- sites
+ALTER TABLE [Site] ADD COLUMN [Author] TEXT;
+ALTER TABLE [Site] ADD COLUMN [DisablePublicComments] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [FooterText] TEXT;
+ALTER TABLE [Site] ADD COLUMN [HomePagerTextMain] TEXT;
+ALTER TABLE [Site] ADD COLUMN [HomePageTextSide] TEXT;
+ALTER TABLE [Site] ADD COLUMN [LoginPageText] TEXT;
+ALTER TABLE [Site] ADD COLUMN [Blog_PostsPerPage] INTEGER;
+ALTER TABLE [Site] ADD COLUMN [Blog_ShowPostPreviews] INTEGER;
 
 CREATE TABLE [MessageTemplate] (
   [MessageTemplateID] TEXT NOT NULL PRIMARY KEY,
@@ -138,8 +147,6 @@ CREATE TABLE [NotificationQueueItem] (
   [Created] TEXT NOT NULL
 );
 -- portal
-ALTER TABLE [Site] ADD COLUMN [Author] TEXT;
-ALTER TABLE [Site] ADD COLUMN [FooterText] TEXT;
 ALTER TABLE [Media] ADD COLUMN [ThumbnailFilePath] TEXT;
 ALTER TABLE [Media] ADD COLUMN [Created] TEXT;
 ALTER TABLE [Media] ADD COLUMN [Views] INTEGER;
@@ -205,3 +212,9 @@ CREATE TABLE [FormResults] (
 
 ALTER TABLE [Site] ADD COLUMN [CurrentFormID] TEXT;
 ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeForms] INTEGER NOT NULL DEFAULT 0;
+CREATE TABLE [MembershipInvitation] (
+  [MembershipInvitationID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Name] TEXT,
+  [MessageTemplateID] TEXT
+);

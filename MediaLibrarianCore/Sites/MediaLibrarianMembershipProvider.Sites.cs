@@ -1,0 +1,8 @@
+using System;
+
+namespace MediaLibrarianCore
+{
+    public partial class MediaLibrarianMembershipProvider
+    {
+    }
+}

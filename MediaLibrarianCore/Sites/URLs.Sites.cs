@@ -1,0 +1,6 @@
+namespace MediaLibrarianCore.Helpers
+{
+    public static partial class URLs
+    {
+    }
+}
