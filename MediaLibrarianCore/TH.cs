@@ -15,7 +15,7 @@ namespace MediaLibrarianCore
     /// A key its group lacks is looked up in the group "Common"; a key found nowhere is
     /// returned as it is.
     /// </summary>
-    public static class TH
+    public static partial class TH
     {
         public const string CommonGroup = "Common";
 

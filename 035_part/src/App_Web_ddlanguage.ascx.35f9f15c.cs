@@ -7,6 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
+using MediaLibrarian.WebCode;
 
 public class Controls_ddCulture : System.Web.UI.UserControl {
     protected System.Web.UI.WebControls.DropDownList ddLanguage;

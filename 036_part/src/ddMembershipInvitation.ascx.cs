@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 
 public partial class Controls_ddMembershipInvitation : SingleDropDownUserControl<MembershipInvitation, Guid>

@@ -12,9 +12,7 @@ using MediaLibrarianCore;
 using System.Data.SqlClient;
 using MediaLibrarianCore;
 using System.Web.Security;
-using MediaLibrarianCore.Security;
 using ASP;
-using MediaLibrarianCore.Utilities;
 
 
 public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserControl<User, Guid>

@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
+using MediaLibrarian.WebCode;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;

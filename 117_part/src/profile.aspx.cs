@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Runtime;
 using MediaLibrarian.WebCode;
 
 public partial class ProfilePage : BasePage {

@@ -73,7 +73,7 @@ public partial class Controls_Membership_retrievePassword : UserControl
             return;
         }
 
-        InlineMessage1.Type = InlineMessageType.Success;
+        InlineMessage1.Type = InlineMessageType.Info;
         InlineMessage1.Text = TH.Translate(this, "Text_PasswordSuccessfullyRetrieved");
         panelMain.Visible = false;
     }

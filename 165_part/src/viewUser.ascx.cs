@@ -2,6 +2,8 @@ using System;
 using System.Web;
 using MediaLibrarianCore;
 using PrinoRen;
+using MediaLibrarian.WebCode;
+using MediaLibrarianCore.Helpers;
 
 /// <summary>
 /// View a registered user's details

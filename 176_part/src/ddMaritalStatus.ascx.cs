@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 
 public class Controls_ddMaritalStatus : EnumDropDownListNullable<MediaLibrarianCore.MaritalStatus>
 {

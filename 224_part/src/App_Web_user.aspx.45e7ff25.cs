@@ -1,5 +1,6 @@
 using System;
 using System.Web.SessionState;
+using MediaLibrarian.WebCode;
 
 
 public partial class ContentPages_User : ContentPage, IRequiresSessionState {

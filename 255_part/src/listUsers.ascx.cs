@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public class Controls_Membership_listUsers : DataBoundUserControl<User, Guid>
 {

@@ -1,5 +1,6 @@
 using System;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public partial class Controls_ddGender : EnumDropDownListNullable<Gender>
 {

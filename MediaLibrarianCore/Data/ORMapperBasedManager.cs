@@ -38,14 +38,14 @@ namespace MediaLibrarianCore
         /// <summary>
         /// The entities matching the OPath where expression (null or empty for all), in the sort order.
         /// </summary>
-        public Collection<T> RetrieveQuery(string whereExpression, string sortExpression)
+        public Collection<T> RetrieveQuery(string whereClause, string sortClause)
         {
-            return ObjectSpace.GetCollection<T>(whereExpression, sortExpression);
+            return ObjectSpace.GetCollection<T>(whereClause, sortClause);
         }
 
-        public Collection<T> RetrieveQuery(string whereExpression)
+        public Collection<T> RetrieveQuery(string whereClause)
         {
-            return RetrieveQuery(whereExpression, null);
+            return RetrieveQuery(whereClause, null);
         }
 
         public Collection<T> RetrieveAll(string sortExpression)

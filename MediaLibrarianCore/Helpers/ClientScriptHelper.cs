@@ -6,7 +6,7 @@ namespace MediaLibrarianCore.Helpers
     /// <summary>
     /// Script files shared by the portal's pages, each included once per page.
     /// </summary>
-    public static class ClientScriptHelper
+    public static partial class ClientScriptHelper
     {
         public const string CommonScriptURL = "~/js/common.js";
         public const string JQueryScriptURL = "~/js/jquery.js";

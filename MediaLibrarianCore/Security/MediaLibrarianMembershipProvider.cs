@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Configuration.Provider;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Web.Security;
 using MediaLibrarianCore.Helpers;
@@ -140,6 +141,38 @@ namespace MediaLibrarianCore
             User stored = user as User;
             if (stored == null) throw new ProviderException("Only users of type User can be updated.");
             UserManager.Instance.Save(stored);
+        }
+
+        /// <summary>
+        /// Saves a user of the site (or a master user, who may be edited from any site).
+        /// </summary>
+        public void UpdateUser(User user, string siteName)
+        {
+            if (user == null) throw new ArgumentNullException("user", "user can't be null");
+            if (!user.IsMaster && String.Compare(user.SiteName, siteName, true) != 0)
+                throw new ProviderException(String.Format("User {0} is not a user of the site {1}.", user.UserName, siteName));
+            UserManager.Instance.Save(user);
+        }
+
+        /// <summary>
+        /// The user of the site with the name, else the first one with the e-mail address; null
+        /// when none.
+        /// </summary>
+        public User GetUserByNameOrEmail(string userNameOrEmail, string siteName)
+        {
+            if (String.IsNullOrEmpty(userNameOrEmail) || String.IsNullOrEmpty(siteName))
+                return null;
+            return UserManager.Instance.Retrieve(userNameOrEmail, siteName)
+                ?? UserManager.Instance.GetAllUsers(siteName).FirstOrDefault(u => String.Compare(u.Email, userNameOrEmail, true) == 0);
+        }
+
+        /// <summary>
+        /// The password of the site's user (or of a master user); null when there is no such user.
+        /// </summary>
+        public string GetPasswordForUser(string username, string siteName)
+        {
+            User user = GetUser(username, siteName, false);
+            return user == null ? null : decrypt(user);
         }
 
         public override bool DeleteUser(string username, bool deleteAllRelatedData)

@@ -7,9 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.Security;
-using PrinoRen.HelperTypes;
-using PrinoRen.CriticalErrorHandling;
-using GridViewEx;
 using System.Web;
 
 namespace MembershipUtilities

@@ -179,7 +179,7 @@ public abstract class InstanceEditUserControl<InstanceType, KeyType> : InstanceB
         _btnSave.ID = "_btnSave";
         _btnSave.CommandName = "Save";
         _btnSave.CssClass = "button";
-        _btnSave.Text = BaseControls.Save;
+        _btnSave.Text = Resources.BaseControls.Save;
         // Save runs only the validators in this control's group, while Cancel skips validation
         // entirely.
         _btnSave.CausesValidation = true;
@@ -194,7 +194,7 @@ public abstract class InstanceEditUserControl<InstanceType, KeyType> : InstanceB
         _btnCancel.ID = "_btnCancel";
         _btnCancel.CommandName = "Cancel";
         _btnCancel.CssClass = "button";
-        _btnCancel.Text = BaseControls.Cancel;
+        _btnCancel.Text = Resources.BaseControls.Cancel;
         _btnCancel.Click += new EventHandler(this._btnCancel_Click);
         return _btnCancel;
     }

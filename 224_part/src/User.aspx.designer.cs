@@ -1,0 +1,4 @@
+public partial class ContentPages_User
+{
+    protected global::Controls_Membership_viewUser viewUser1;
+}
