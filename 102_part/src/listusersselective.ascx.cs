@@ -42,6 +42,16 @@ public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserC
         get { return false; }
     }
 
+    protected override string GridViewControlID
+    {
+        get { return "GridView1"; }
+    }
+
+    protected override string DataSourceControlID
+    {
+        get { return "ObjectDataSourceMembershipUser"; }
+    }
+
     #endregion
 
     #region Event Handlers
@@ -99,8 +109,8 @@ public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserC
         // other pages.
         foreach (GridViewRow row in myGridview.Rows)
         {
-            // Every data row must contain a checkbox with the ID cbSelect, or this throws.
-            CheckBox myCheckBox = (CheckBox)row.FindControl("cbSelect");
+            // Every data row must contain a checkbox with the ID selectedFlg, or this throws.
+            CheckBox myCheckBox = (CheckBox)row.FindControl("selectedFlg");
             myCheckBox.Checked = currentCheckbox.Checked;
         }
     }

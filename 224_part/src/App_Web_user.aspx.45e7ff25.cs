@@ -27,8 +27,8 @@ public partial class ContentPages_User : ContentPage, IRequiresSessionState {
     
     protected void Page_Load(object sender, global::System.EventArgs e) {
         var user = StateHelper.GetCurrentUser();
-        // Private or default profiles are never bound, so the view stays empty.
-        if (!user.IsPrivateOrDefault)
+        // Missing users and private or default profiles are never bound, so the view stays empty.
+        if (user != null && !user.IsPrivateOrDefault)
         {
             viewUser1.DataSource = StateHelper.GetCurrentUser();
             viewUser1.DataBind();

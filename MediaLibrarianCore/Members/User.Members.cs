@@ -46,11 +46,11 @@ namespace MediaLibrarianCore
         #endregion
 
         /// <summary>
-        /// A profile whose member never chose is public.
+        /// A profile whose member never chose counts as private.
         /// </summary>
         public bool IsPrivateOrDefault
         {
-            get { return IsPrivate.GetValueOrDefault(false); }
+            get { return IsPrivate.GetValueOrDefault(true); }
         }
 
         public DateTime CreatedTime

@@ -88,3 +88,31 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- members
+ALTER TABLE [User] ADD COLUMN [FirstName] TEXT;
+ALTER TABLE [User] ADD COLUMN [LastName] TEXT;
+ALTER TABLE [User] ADD COLUMN [Gender] INTEGER;
+ALTER TABLE [User] ADD COLUMN [MaritalStatus] INTEGER;
+ALTER TABLE [User] ADD COLUMN [Country] TEXT;
+ALTER TABLE [User] ADD COLUMN [City] TEXT;
+ALTER TABLE [User] ADD COLUMN [AboutMe] TEXT;
+ALTER TABLE [User] ADD COLUMN [IsPrivate] INTEGER;
+ALTER TABLE [User] ADD COLUMN [PictureFilePath] TEXT;
+ALTER TABLE [User] ADD COLUMN [PictureThumbFilePath] TEXT;
+
+CREATE TABLE [MembershipInvitation] (
+  [MembershipInvitationID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Name] TEXT
+);
+
+CREATE TABLE [MediaFeedback] (
+  [MediaFeedbackID] TEXT NOT NULL PRIMARY KEY,
+  [MembershipID] TEXT
+);
+
+CREATE TABLE [MediaRating] (
+  [MediaRatingID] TEXT NOT NULL PRIMARY KEY,
+  [MembershipID] TEXT
+);
