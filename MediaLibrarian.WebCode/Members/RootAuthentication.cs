@@ -10,6 +10,7 @@ using System.Web.Security;
 public static class RootAuthentication
 {
     public const string RootAuthenticationCookieName = ".MEDIALIBRARIANMEMBER";
+    public static readonly TimeSpan TicketLifetime = TimeSpan.FromMinutes(30);
 
     /// <summary>
     /// Gives the browser the ticket of the site's user.
@@ -18,7 +19,7 @@ public static class RootAuthentication
     {
         if (String.IsNullOrEmpty(userName)) throw new ArgumentNullException("userName", "userName can't be null");
         if (String.IsNullOrEmpty(siteName)) throw new ArgumentNullException("siteName", "siteName can't be null");
-        var ticket = new FormsAuthenticationTicket(1, userName, DateTime.Now, DateTime.Now.Add(FormsAuthentication.Timeout), false, siteName);
+        var ticket = new FormsAuthenticationTicket(1, userName, DateTime.Now, DateTime.Now.Add(TicketLifetime), false, siteName);
         HttpContext.Current.Response.Cookies.Add(new HttpCookie(RootAuthenticationCookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true, Path = "/" });
     }
 

@@ -119,8 +119,6 @@ namespace MediaLibrarian.WebCode.HttpHandlers
             if (response == null) throw new ArgumentNullException("response");
             if (String.IsNullOrEmpty(imageFilePath)) throw new ArgumentNullException("imageFilePath");
 
-            imageFilePath = imageFilePath.ToLower();
-            
             var fileExtension = imageFilePath.Substring(imageFilePath.LastIndexOf(".") + 1);
 
             if (String.Compare(fileExtension, TextHelper.Ico, true) == 0)
