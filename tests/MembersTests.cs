@@ -54,6 +54,17 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
+        public void MemberPages_AnswerTheLicenceRefusal()
+        {
+            foreach (string page in new[] { "Approve.aspx", "optout.aspx", "ChangePassword.aspx", "RetrievePassword.aspx", "Members.aspx" })
+            {
+                HostResponse response = WebHost.SetUp.Get("/pages-site/" + page);
+                Assert.Equal(500, response.Status);
+                Assert.Contains("LicenseException", response.Text);
+            }
+        }
+
+        [Fact]
         public void RetrievePassword_MailsThePasswordOfTheSitesUser()
         {
             WebHost.SetUp.Run(() => NewUser("retrieve-site", "rita", "rita@example.com", true));
