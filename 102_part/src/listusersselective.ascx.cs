@@ -12,9 +12,7 @@ using MediaLibrarianCore;
 using System.Data.SqlClient;
 using MediaLibrarianCore;
 using System.Web.Security;
-using MediaLibrarianCore.Security;
 using ASP;
-using MediaLibrarianCore.Utilities;
 
 
 public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserControl<User, Guid>
@@ -42,6 +40,16 @@ public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserC
     protected override bool AutoBindManagerDuringObjectCreating
     {
         get { return false; }
+    }
+
+    protected override string GridViewControlID
+    {
+        get { return "GridView1"; }
+    }
+
+    protected override string DataSourceControlID
+    {
+        get { return "ObjectDataSourceMembershipUser"; }
     }
 
     #endregion
@@ -101,8 +109,8 @@ public class Controls_Membership_listUsersSelective : SelectiveFullGridViewUserC
         // other pages.
         foreach (GridViewRow row in myGridview.Rows)
         {
-            // Every data row must contain a checkbox with the ID cbSelect, or this throws.
-            CheckBox myCheckBox = (CheckBox)row.FindControl("cbSelect");
+            // Every data row must contain a checkbox with the ID selectedFlg, or this throws.
+            CheckBox myCheckBox = (CheckBox)row.FindControl("selectedFlg");
             myCheckBox.Checked = currentCheckbox.Checked;
         }
     }

@@ -9,6 +9,7 @@ using System.Web.UI;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
 using PrinoRen;
+using ImageHelper = PrinoRen.ImageHelper;
 
 namespace UserControls
 {
@@ -27,6 +28,16 @@ namespace UserControls
         private static readonly object _imageUploadedKey = new object();
 
         public string DestinationFolderName { get; set; }
+
+        /// <summary>
+        /// Whether the uploaded image is kept beside its smaller copy (the default); otherwise the
+        /// smaller copy replaces it.
+        /// </summary>
+        public bool KeepOriginal
+        {
+            get { return ViewState["KeepOriginal"] == null || (bool)ViewState["KeepOriginal"]; }
+            set { ViewState["KeepOriginal"] = value; }
+        }
 
         public event EventHandler<ImageFileUploadedArgs> ImageUploaded
         {
@@ -49,24 +60,52 @@ namespace UserControls
                 labError.Text = TH.Translate(this, "Error_ChooseImage");
                 return;
             }
-            string extension = Path.GetExtension(postedFile.FileName).ToLowerInvariant();
-            if (Array.IndexOf(_imageExtensions, extension) < 0)
+            byte[] content = new byte[postedFile.ContentLength];
+            postedFile.InputStream.Read(content, 0, content.Length);
+            ImageFileUploadedArgs args = SaveImage(postedFile.FileName, content);
+            if (args == null)
             {
                 labError.Text = TH.Translate(this, "Error_NotAnImage");
                 return;
             }
+            OnImageUploaded(args);
+        }
+
+        /// <summary>
+        /// Stores the image into the current site's folder; null when the file isn't an image.
+        /// </summary>
+        public ImageFileUploadedArgs SaveImage(string clientFileName, byte[] content)
+        {
+            if (clientFileName == null) throw new ArgumentNullException("clientFileName", "clientFileName can't be null");
+            if (content == null) throw new ArgumentNullException("content", "content can't be null");
+            string extension = Path.GetExtension(clientFileName).ToLowerInvariant();
+            if (Array.IndexOf(_imageExtensions, extension) < 0 || !isImage(content))
+                return null;
             string folder = Server.MapPath(String.Format("{0}/{1}/{2}", UploadFolder, SiteHelper.GetCurrentSiteName(), DestinationFolderName));
             Directory.CreateDirectory(folder);
-            string clientName = Path.GetFileNameWithoutExtension(postedFile.FileName.Substring(postedFile.FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1));
+            string clientName = Path.GetFileNameWithoutExtension(clientFileName.Substring(clientFileName.LastIndexOfAny(new[] { '\\', '/' }) + 1));
             string fileName = Regex.Replace(clientName, "[^A-Za-z0-9_-]", "_") + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + extension;
             string filePath = Path.Combine(folder, fileName);
-            postedFile.SaveAs(filePath);
-            OnImageUploaded(createArgs(filePath));
+            File.WriteAllBytes(filePath, content);
+            return createArgs(filePath);
+        }
+
+        private static bool isImage(byte[] content)
+        {
+            try
+            {
+                using (Image.FromStream(new MemoryStream(content)))
+                    return true;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
 
         private ImageFileUploadedArgs createArgs(string filePath)
         {
-            string rootOperatorFilePath = PathHelper.ConvertPhysicalPathToRootOperatorPath(filePath, Request.PhysicalApplicationPath);
+            string rootOperatorFilePath = PathHelper.ConvertPhysicalPathToRootOperatorPath(filePath, HttpRuntime.AppDomainAppPath);
             ImageFormat format = ImageHelper.GetImageFormat(filePath);
             string mimeType = ImageHelper.GetMIMEType(format);
             string smallerFilePath = null;
@@ -87,7 +126,14 @@ namespace UserControls
             if (smallerFilePath == null)
                 return new ImageFileUploadedArgs(filePath, rootOperatorFilePath, String.Format("<img src=\"{0}\" alt=\"\" />", ResolveUrl(rootOperatorFilePath)),
                     null, null, false, mimeType);
-            string rootOperatorSmallerFilePath = PathHelper.ConvertPhysicalPathToRootOperatorPath(smallerFilePath, Request.PhysicalApplicationPath);
+            if (!KeepOriginal)
+            {
+                File.Delete(filePath);
+                File.Move(smallerFilePath, filePath);
+                return new ImageFileUploadedArgs(filePath, rootOperatorFilePath, String.Format("<img src=\"{0}\" alt=\"\" />", ResolveUrl(rootOperatorFilePath)),
+                    null, null, true, mimeType);
+            }
+            string rootOperatorSmallerFilePath = PathHelper.ConvertPhysicalPathToRootOperatorPath(smallerFilePath, HttpRuntime.AppDomainAppPath);
             return new ImageFileUploadedArgs(filePath, rootOperatorFilePath,
                 String.Format("<a href=\"{0}\"><img src=\"{1}\" alt=\"\" /></a>", ResolveUrl(rootOperatorFilePath), ResolveUrl(rootOperatorSmallerFilePath)),
                 smallerFilePath, rootOperatorSmallerFilePath, true, mimeType);

@@ -160,7 +160,7 @@ namespace MediaLibrarianCore
             {
                 if (!Provider.EnableLocalization || String.IsNullOrEmpty(ResourceKey))
                     return null;
-                return Resources.Web.sitemap.ResourceManager.GetString(ResourceKey + "." + attribute, Thread.CurrentThread.CurrentUICulture);
+                return global::Resources.Web.sitemap.ResourceManager.GetString(ResourceKey + "." + attribute, Thread.CurrentThread.CurrentUICulture);
             }
         }
 

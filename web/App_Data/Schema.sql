@@ -218,3 +218,23 @@ CREATE TABLE [MembershipInvitation] (
   [Name] TEXT,
   [MessageTemplateID] TEXT
 );
+
+-- members
+ALTER TABLE [User] ADD COLUMN [FirstName] TEXT;
+ALTER TABLE [User] ADD COLUMN [LastName] TEXT;
+ALTER TABLE [User] ADD COLUMN [Gender] INTEGER;
+ALTER TABLE [User] ADD COLUMN [MaritalStatus] INTEGER;
+ALTER TABLE [User] ADD COLUMN [Country] TEXT;
+ALTER TABLE [User] ADD COLUMN [City] TEXT;
+ALTER TABLE [User] ADD COLUMN [AboutMe] TEXT;
+ALTER TABLE [User] ADD COLUMN [IsPrivate] INTEGER;
+ALTER TABLE [User] ADD COLUMN [PictureFilePath] TEXT;
+ALTER TABLE [User] ADD COLUMN [PictureThumbFilePath] TEXT;
+
+
+CREATE TABLE [MediaFeedback] (
+  [MediaFeedbackID] TEXT NOT NULL PRIMARY KEY,
+  [MembershipID] TEXT
+);
+
+ALTER TABLE [MediaRating] ADD COLUMN [MembershipID] TEXT;
