@@ -8,6 +8,7 @@ using Resources;
 using System.Globalization;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public class Widgets_Calendar : WidgetUserControl, IPostBackEventHandler
 {
@@ -16,7 +17,7 @@ public class Widgets_Calendar : WidgetUserControl, IPostBackEventHandler
     protected ObjectDataSource DataSource2;
     protected UpdatePanel updpanelCalendar;
 
-    private SchedulerViewTypeUI _schedulerViewType = SchedulerViewTypeUI.WeekView;
+    private SchedulerViewTypeUI _schedulerViewType = SchedulerViewTypeUI.Week;
 
 
     [LocalizedWebDisplayNameAttribute("DefaultView_Text"),
@@ -92,7 +93,7 @@ public class Widgets_Calendar : WidgetUserControl, IPostBackEventHandler
     private void EditorZone_ApplyOrOKClicked(object sender, EventArgs e)
     {
         RadScheduler1.ShowHeader = ShowHeader;
-        RadScheduler1.SelectedView = SchedulerViewType;
+        RadScheduler1.SelectedView = (Telerik.Web.UI.SchedulerViewType)SchedulerViewType;
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -113,7 +114,7 @@ public class Widgets_Calendar : WidgetUserControl, IPostBackEventHandler
         // postbacks is kept.
         if (!IsPostBack)
         {
-            RadScheduler1.SelectedView = SchedulerViewType;
+            RadScheduler1.SelectedView = (Telerik.Web.UI.SchedulerViewType)SchedulerViewType;
         }
     }
 

@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using zalnoRo.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public class Widgets_HomePageTextMain : WidgetUserControl
 {

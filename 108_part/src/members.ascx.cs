@@ -1,5 +1,6 @@
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 using System;
 using System.Linq;
 using System.Web.Security;

@@ -2,11 +2,12 @@ using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// The list items come from the ContextTimePeriod values through the EnumDropDownList base.
 /// </summary>
-public class Controls_ddContextTimePeriod : EnumDropDownList<ContextTimePeriod>
+public class Controls_ddContextTimePeriod : EnumDropDownList<ContextTimePeriod>, zalnoRo.WebControls.WebParts.IWebEditor
 {
     protected ProfileCommon Profile
     {

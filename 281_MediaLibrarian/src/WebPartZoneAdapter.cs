@@ -1,8 +1,6 @@
 using System;
-using PrinoRen.HelperTypes;
 using System.Web;
 using System.Web.UI;
-using PrinoRen.CriticalErrorHandling;
 using System.Web.UI.WebControls;
 
 public class WebPartZoneAdapter : System.Web.UI.Adapters.ControlAdapter

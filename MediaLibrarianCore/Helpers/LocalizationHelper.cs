@@ -42,5 +42,17 @@ namespace MediaLibrarianCore.Helpers
             string language = Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
             return language == "iv" ? "en" : language;
         }
+
+        /// <summary>
+        /// The culture itself when it is specific, else the specific culture of its language
+        /// ("de" gives "de-DE"); the invariant culture stays invariant.
+        /// </summary>
+        public static CultureInfo ConvertToCultureSpecific(CultureInfo culture)
+        {
+            if (culture == null) throw new ArgumentNullException("culture", "culture can't be null");
+            if (!culture.IsNeutralCulture)
+                return culture;
+            return CultureInfo.CreateSpecificCulture(culture.Name);
+        }
     }
 }

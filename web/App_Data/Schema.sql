@@ -88,3 +88,24 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- widgets
+ALTER TABLE [Site] ADD COLUMN [HomePagerTextMain] TEXT;
+
+CREATE TABLE [Appointment] (
+  [AppointmentID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [Subject] TEXT,
+  [Description] TEXT,
+  [Start] TEXT NOT NULL,
+  [End] TEXT NOT NULL
+);
+
+CREATE TABLE [PagePersonalization] (
+  [PagePersonalizationID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT NOT NULL COLLATE NOCASE,
+  [Path] TEXT NOT NULL COLLATE NOCASE,
+  [Data] TEXT,
+  [LastUpdated] TEXT NOT NULL
+);
+CREATE UNIQUE INDEX [IX_PagePersonalization_Site_Path] ON [PagePersonalization] ([SiteName], [Path]);

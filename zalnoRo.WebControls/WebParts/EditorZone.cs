@@ -12,7 +12,7 @@ namespace zalnoRo.WebControls.WebParts {
     /// sets WebPartToEdit; while it is null the zone renders nothing.
     /// </summary>
     [ParseChildren(true), PersistChildren(false)]
-    public class EditorZone : WebControl, INamingContainer {
+    public class EditorZone : EditorZoneBase {
 
         public const string OkButtonID = "btnOK";
         public const string ApplyButtonID = "btnApply";
@@ -50,7 +50,7 @@ namespace zalnoRo.WebControls.WebParts {
         /// by the end of Load for the editors to receive the posted values.
         /// </summary>
         [Browsable(false)]
-        public WebPart WebPartToEdit {
+        public override WebPart WebPartToEdit {
             get { return _webPartToEdit; }
             set {
                 if (_webPartToEdit == value)

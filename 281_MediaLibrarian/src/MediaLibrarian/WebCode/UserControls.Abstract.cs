@@ -713,7 +713,7 @@ namespace MediaLibrarian.WebCode
                 {
                     // Searched recursively from the page by the ID "EditorZone" and cached once
                     // found.
-                    _editorZone = ControlsHelper.FindControlRecursive(Page, "EditorZone") as EditorZone;
+                    _editorZone = ControlsHelper.FindControlRecursive(Page, "EditorZone1") as EditorZone;
                     if (_editorZone == null)
                         throw new HttpException("EditorZone not found!");
                 }

@@ -1,0 +1,4 @@
+public partial class Controls_contextTimePeriods
+{
+    protected System.Web.UI.WebControls.Repeater rptTimePeriods;
+}
