@@ -64,6 +64,16 @@ namespace System.Web.UI.WebControls.WebParts
             set { base.Title = value; }
         }
 
+        /// <summary>
+        /// Mono's WebPart.Direction throws NotImplementedException (and rendering reads it): the
+        /// part has no direction of its own.
+        /// </summary>
+        public override ContentDirection Direction
+        {
+            get { return ContentDirection.NotSet; }
+            set { throw new NotSupportedException("A GenericWebPart has no direction of its own."); }
+        }
+
         #region IWebEditable
 
         /// <summary>

@@ -457,6 +457,8 @@ namespace System.Web.UI.WebControls.WebParts
         {
             if (type == null) throw new ArgumentNullException("type", "type can't be null");
             WebPartAuthorizationEventArgs args = new WebPartAuthorizationEventArgs(type, path, authorizationFilter, isShared);
+            // Mono's arguments start unauthorized; the framework's start authorized.
+            args.IsAuthorized = true;
             OnAuthorizeWebPart(args);
             return args.IsAuthorized;
         }

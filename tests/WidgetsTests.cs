@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using MediaLibrarian.Tests.Host;
+using MediaLibrarianCore;
+using Xunit;
+
+namespace MediaLibrarian.Tests
+{
+    /// <summary>
+    /// A widget on the frame-loaded widget base with a time frame, for the test pages.
+    /// </summary>
+    public class TimeFrameTestWidget : FrameLoadedWidgetWithTimeFrameUserControl
+    {
+        protected override int GetDefaultNumber()
+        {
+            return 5;
+        }
+    }
+
+    /// <summary>
+    /// The site home page's web parts (zones, catalog, editor zone, settings kept per site), the
+    /// widgets and the widget property editors.
+    /// </summary>
+    public class WidgetsTests
+    {
+        private const string HomePage = "/TestPages/Widgets/Home.aspx";
+
+        #region Helpers
+
+        /// <summary>
+        /// A browser on one page: keeps the page's form fields and posts them back.
+        /// </summary>
+        private class Browser
+        {
+            private readonly string _path;
+            private readonly string _query;
+
+            public HostResponse Response;
+
+            public Browser(string siteName, bool admin)
+            {
+                _path = "/" + siteName + HomePage;
+                _query = admin ? "admin=1" : "";
+                HostRequest request = new HostRequest { Path = _path, Query = _query };
+                request.Headers.Add(new KeyValuePair<string, string>("User-Agent", "Mozilla/5.0 (X11; Linux x86_64; rv:115.0) Gecko/20100101 Firefox/115.0"));
+                Response = WebHost.SetUp.Process(request);
+                Assert.True(Response.Status == 200, Response.Text);
+            }
+
+            public string Text
+            {
+                get { return Response.Text; }
+            }
+
+            /// <summary>
+            /// The name of the form field whose name ends with the suffix.
+            /// </summary>
+            public string FieldName(string suffix)
+            {
+                Match match = Regex.Match(Text, "name=\"([^\"]*" + Regex.Escape(suffix) + ")\"");
+                Assert.True(match.Success, suffix + " not in " + Text);
+                return match.Groups[1].Value;
+            }
+
+            /// <summary>
+            /// The target of a postback link or button of the page with the argument.
+            /// </summary>
+            public string PostBackTarget(string argument)
+            {
+                Match match = Regex.Match(Text, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;" + Regex.Escape(argument) + "&#39;\\)|__doPostBack\\('([^']*)','" + Regex.Escape(argument) + "'\\)");
+                Assert.True(match.Success, argument + " not in " + Text);
+                return match.Groups[1].Success ? match.Groups[1].Value : match.Groups[2].Value;
+            }
+
+            /// <summary>
+            /// Posts the form as shown (text fields, selected options, ticked boxes) with the
+            /// changed fields and the event.
+            /// </summary>
+            public HostResponse Post(string eventTarget, string eventArgument = "", params string[] fields)
+            {
+                Dictionary<string, string> values = formValues(Text);
+                values["__EVENTTARGET"] = eventTarget ?? "";
+                values["__EVENTARGUMENT"] = eventArgument;
+                for (int i = 0; i < fields.Length; i += 2)
+                    values[fields[i]] = fields[i + 1];
+                string body = String.Join("&", values.Where(v => v.Value != null)
+                    .Select(v => HttpUtility.UrlEncode(v.Key) + "=" + HttpUtility.UrlEncode(v.Value)));
+                HostRequest request = new HostRequest { Method = "POST", Path = _path, Query = _query, Body = Encoding.UTF8.GetBytes(body) };
+                request.Headers.Add(new KeyValuePair<string, string>("Content-Type", "application/x-www-form-urlencoded"));
+                Response = WebHost.SetUp.Process(request);
+                return Response;
+            }
+
+            public void PostOk(string eventTarget, string eventArgument = "", params string[] fields)
+            {
+                Post(eventTarget, eventArgument, fields);
+                Assert.True(Response.Status == 200, Response.Text);
+            }
+
+            private static Dictionary<string, string> formValues(string html)
+            {
+                Dictionary<string, string> values = new Dictionary<string, string>();
+                foreach (Match input in Regex.Matches(html, "<input([^>]*)>"))
+                {
+                    string type = attribute(input.Groups[1].Value, "type") ?? "text";
+                    string name = attribute(input.Groups[1].Value, "name");
+                    if (name == null || type == "submit" || type == "image")
+                        continue;
+                    if ((type == "checkbox" || type == "radio") && !input.Groups[1].Value.Contains("checked"))
+                        continue;
+                    values[name] = attribute(input.Groups[1].Value, "value") ?? (type == "checkbox" ? "on" : "");
+                }
+                foreach (Match select in Regex.Matches(html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+                {
+                    Match option = Regex.Match(select.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected");
+                    if (!option.Success)
+                        option = Regex.Match(select.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+                    if (option.Success)
+                        values[attribute(select.Groups[1].Value, "name")] = HttpUtility.HtmlDecode(option.Groups[1].Success ? option.Groups[1].Value : option.Groups[2].Value);
+                }
+                return values;
+            }
+
+            private static string attribute(string attributes, string name)
+            {
+                Match match = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
+                return match.Success ? HttpUtility.HtmlDecode(match.Groups[1].Value) : null;
+            }
+        }
+
+        /// <summary>
+        /// Code run in the web app for one site (a delegate crossing into it must be serializable).
+        /// </summary>
+        [Serializable]
+        private class InSite
+        {
+            public string SiteName;
+            public string Text;
+
+            public void CreateSite()
+            {
+                SiteManager.Instance.Save(new Site { SiteName = SiteName, Created = DateTime.Now, HomePagerTextMain = Text });
+            }
+
+            /// <summary>Text is the saved state of the home page, or null for none.</summary>
+            public void AssertSavedState()
+            {
+                PagePersonalization saved = PagePersonalizationManager.Instance.Retrieve(SiteName, "~" + HomePage);
+                Assert.Equal(Text, saved == null ? null : saved.Data);
+            }
+        }
+
+        private static void createSite(string siteName, string homePageText)
+        {
+            WebHost.SetUp.Run(new InSite { SiteName = siteName, Text = homePageText }.CreateSite);
+        }
+
+        /// <summary>
+        /// The settings the test widgets show, in page order.
+        /// </summary>
+        private static string[] shownWidgets(string html)
+        {
+            return Regex.Matches(html, "<span class=\"settings\">\\[([^\\]]*)\\]</span>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+        }
+
+        #endregion
+
+        [Fact]
+        public void HomePage_RendersItsZoneAsDivsWithTheSiteText_AndLeavesUnauthorizedWidgetsOut()
+        {
+            createSite("wbrowse", "<p>Hello members</p>");
+
+            Browser browser = new Browser("wbrowse", false);
+
+            Assert.Contains("<div id=\"CenterZone\" class=\"dhe-tab-noframe\">", browser.Text);
+            Assert.Equal(2, Regex.Matches(browser.Text, "class=\"dhe-portlet\"").Count);
+            Assert.Contains("<p>Hello members</p>", browser.Text);
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(browser.Text));
+            Assert.DoesNotContain("WebPart_", browser.Text);
+        }
+    }
+}
