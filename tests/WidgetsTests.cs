@@ -95,6 +95,16 @@ namespace MediaLibrarian.Tests
                 return Response;
             }
 
+            /// <summary>
+            /// The name and value of the check box labelled with the text, as posted when ticked.
+            /// </summary>
+            public string[] CheckBox(string label)
+            {
+                Match match = Regex.Match(Text, "name=\"([^\"]*)\" value=\"([^\"]*)\" /><label for=\"[^\"]*\">" + Regex.Escape(label) + "</label>");
+                Assert.True(match.Success, label + " not in " + Text);
+                return new[] { match.Groups[1].Value, match.Groups[2].Value };
+            }
+
             public void PostOk(string eventTarget, string eventArgument = "", params string[] fields)
             {
                 Post(eventTarget, eventArgument, fields);
@@ -181,6 +191,102 @@ namespace MediaLibrarian.Tests
             Assert.Contains("<p>Hello members</p>", browser.Text);
             Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(browser.Text));
             Assert.DoesNotContain("WebPart_", browser.Text);
+        }
+    
+
+        [Fact]
+        public void AnAdministratorEditsAWidgetsSettings_WhichApplyToEveryVisitorOfThatSiteOnly()
+        {
+            createSite("wedit", "");
+            createSite("wother", "");
+            Browser admin = new Browser("wedit", true);
+
+            admin.PostOk("btnEdit");
+            Assert.Contains("id=\"WebPart_gwpTimeFrame1\"", admin.Text);
+            admin.PostOk(admin.PostBackTarget("edit:gwpTimeFrame1"), "edit:gwpTimeFrame1");
+            Assert.Contains("[selected gwpTimeFrame1]", admin.Text);
+            Assert.Contains("$edTimePeriod$ddEnum", admin.Text);
+            admin.PostOk(admin.FieldName("$btnOK"), "",
+                admin.FieldName("$edNumber$ddList"), "7",
+                admin.FieldName("$edUserControlHeight$txtUnit"), "300",
+                admin.FieldName("$edTimePeriod$ddEnum"), "7");
+
+            Assert.Contains("[selected none]", admin.Text);
+            Assert.DoesNotContain("$edNumber$ddList", admin.Text);
+            Assert.Contains("TimeFrame1 number=7 height=300px period=Week", shownWidgets(admin.Text));
+            Assert.Equal(new[] { "TimeFrame1 number=7 height=300px period=Week" }, shownWidgets(new Browser("wedit", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wother", false).Text));
+        }
+
+        [Fact]
+        public void AnInvalidSetting_IsNotApplied_AndTheEditorStaysOpen()
+        {
+            createSite("winvalid", "");
+            Browser admin = new Browser("winvalid", true);
+            admin.PostOk("btnEdit");
+            admin.PostOk(admin.PostBackTarget("edit:gwpTimeFrame1"), "edit:gwpTimeFrame1");
+
+            admin.PostOk(admin.FieldName("$btnApply"), "", admin.FieldName("$edUserControlHeight$txtUnit"), "tall");
+
+            Assert.Contains("$edUserControlHeight$txtUnit", admin.Text);
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("winvalid", false).Text));
+        }
+
+        [Fact]
+        public void WidgetsAreAddedFromTheCatalog_MovedClosedReopenedAndDeleted_AndTheLayoutIsKept()
+        {
+            createSite("wcatalog", "");
+            Browser admin = new Browser("wcatalog", true);
+            admin.PostOk("btnCatalog");
+            Assert.Contains(">Calendar</label>", admin.Text);
+            Assert.DoesNotContain("Hidden entry", admin.Text);
+
+            admin.PostOk(admin.FieldName("CatalogZone1$btnAdd"), "", admin.CheckBox("Top rated"));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays", "TimeFrame2 number=5 height=210px period=NinetyDays" }, shownWidgets(admin.Text));
+            admin.PostOk("btnEdit");
+            admin.PostOk("CenterZone", "drag:wp1:0");
+            admin.PostOk("CenterZone", "close:gwpTimeFrame1");
+            Assert.Equal(new[] { "TimeFrame2 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wcatalog", false).Text));
+
+            admin.PostOk("btnCatalog");
+            admin.PostOk(admin.FieldName("CatalogZone1$btnAdd"), "", admin.CheckBox("Latest"));
+            Assert.Equal(new[] { "TimeFrame2 number=5 height=210px period=NinetyDays", "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(admin.Text));
+            admin.PostOk("btnEdit");
+            admin.PostOk("CenterZone", "delete:wp1");
+            admin.PostOk("CenterZone", "delete:gwpTimeFrame1");
+
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wcatalog", false).Text));
+        }
+
+        [Fact]
+        public void OtherUsers_CanNeitherCustomizeNorChangeWidgets()
+        {
+            createSite("wvisitor", "");
+            Browser visitor = new Browser("wvisitor", false);
+
+            Assert.Equal(500, visitor.Post("btnEdit").Status);
+            Assert.Contains("needs a user who may modify", visitor.Text);
+            visitor = new Browser("wvisitor", false);
+            visitor.PostOk("CenterZone", "close:gwpTimeFrame1");
+
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(visitor.Text));
+            WebHost.SetUp.Run(new InSite { SiteName = "wvisitor" }.AssertSavedState);
+        }
+
+        [Fact]
+        public void ResettingTheLayout_BringsBackTheDeclaredWidgets()
+        {
+            createSite("wreset", "");
+            Browser admin = new Browser("wreset", true);
+            admin.PostOk("btnEdit");
+            admin.PostOk("CenterZone", "close:gwpTimeFrame1");
+            Assert.Empty(shownWidgets(new Browser("wreset", false).Text));
+
+            Assert.Equal(302, admin.Post("btnReset").Status);
+
+            Assert.Equal("/wreset" + HomePage + "?admin=1", admin.Response.Header("Location"));
+            WebHost.SetUp.Run(new InSite { SiteName = "wreset" }.AssertSavedState);
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wreset", false).Text));
         }
     }
 }
