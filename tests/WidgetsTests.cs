@@ -156,6 +156,20 @@ namespace MediaLibrarian.Tests
                 SiteManager.Instance.Save(new Site { SiteName = SiteName, Created = DateTime.Now, HomePagerTextMain = Text });
             }
 
+            /// <summary>An appointment of another site, this week.</summary>
+            public void CreateOtherSitesAppointment()
+            {
+                AppointmentManager.Instance.Save(new Appointment { SiteName = "wcalendar2", Subject = Text, Start = DateTime.Today.AddHours(8), End = DateTime.Today.AddHours(9) });
+            }
+
+            /// <summary>Text is the only appointment of the site.</summary>
+            public void AssertOnlyAppointment()
+            {
+                Appointment appointment = AppointmentManager.Instance.RetrieveAppointments("SiteName = '" + SiteName + "'").Single();
+                Assert.Equal(Text, appointment.Subject);
+                Assert.Equal(DateTime.Today.AddHours(10), appointment.Start);
+            }
+
             /// <summary>Text is the saved state of the home page, or null for none.</summary>
             public void AssertSavedState()
             {
@@ -287,6 +301,51 @@ namespace MediaLibrarian.Tests
             Assert.Equal("/wreset" + HomePage + "?admin=1", admin.Response.Header("Location"));
             WebHost.SetUp.Run(new InSite { SiteName = "wreset" }.AssertSavedState);
             Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wreset", false).Text));
+        }
+
+        [Fact]
+        public void TheCalendarWidget_KeepsTheSitesAppointments_WhichOnlyAdministratorsChange()
+        {
+            createSite("wcalendar", "");
+            WebHost.SetUp.Run(new InSite { Text = "Other site's meeting" }.CreateOtherSitesAppointment);
+            Browser admin = new Browser("wcalendar", true);
+            admin.PostOk("btnCatalog");
+            admin.PostOk(admin.FieldName("CatalogZone1$btnAdd"), "", admin.CheckBox("Calendar"));
+            string scheduler = admin.PostBackTarget("insert");
+            string day = DateTime.Today.ToString("yyyy-MM-dd");
+
+            admin.PostOk(scheduler, "insert", scheduler + "_new_subject", "Members' meeting",
+                scheduler + "_new_start", day + "T10:00", scheduler + "_new_end", day + "T11:00");
+
+            WebHost.SetUp.Run(new InSite { SiteName = "wcalendar", Text = "Members' meeting" }.AssertOnlyAppointment);
+            Browser visitor = new Browser("wcalendar", false);
+            Assert.Contains("Members&#39; meeting", visitor.Text);
+            Assert.DoesNotContain("Other site", visitor.Text);
+            Assert.DoesNotContain("rsInsertForm", visitor.Text);
+        }
+
+        [Theory]
+        [InlineData("~/Widgets/PropertyEditors/ddNumber.ascx", "100", "int", "100", "Int32:100")]
+        [InlineData("~/Widgets/PropertyEditors/ddNumber.ascx", "0", "int", "50", "Int32:50")]
+        [InlineData("~/Widgets/PropertyEditors/txtNumber.ascx", null, "string", "12", "Int32:12")]
+        [InlineData("~/Widgets/PropertyEditors/txtNumber.ascx", null, "string", "twelve", "null")]
+        [InlineData("~/Widgets/PropertyEditors/txtUnit.ascx", null, "unit", "50%", "Unit:50px")]
+        [InlineData("~/Widgets/PropertyEditors/cbTrueFalse.ascx", null, "string", "TRUE", "Boolean:True")]
+        [InlineData("~/Widgets/PropertyEditors/cbTrueFalse.ascx", null, "null", "", "Boolean:False")]
+        [InlineData("~/Widgets/PropertyEditors/txtPlainText.ascx", null, "null", "", "String:")]
+        [InlineData("~/Widgets/PropertyEditors/txtTag.ascx", null, "string", "  holiday  ", "String:holiday")]
+        [InlineData("~/Widgets/PropertyEditors/txtTime.ascx", null, "string", "10:30", @"DateTime:\d\d/\d\d/\d{4} 10:30:00")]
+        [InlineData("~/Widgets/PropertyEditors/txtTime.ascx", null, "int", "5", "null")]
+        [InlineData("~/Controls/ddContextTimePeriod.ascx", null, "int", "7", "ContextTimePeriod:Day")]
+        public void PropertyEditors_GiveBackTheValueOfTheirPropertyType(string path, string parameter, string kind, string value, string expectedPattern)
+        {
+            string query = "path=" + HttpUtility.UrlEncode(path) + "&kind=" + kind + "&value=" + HttpUtility.UrlEncode(value)
+                + (parameter == null ? "" : "&parameter=" + parameter);
+
+            HostResponse page = WebHost.SetUp.Get("/TestPages/Widgets/Editor.aspx", query);
+
+            Assert.True(page.Status == 200, page.Text);
+            Assert.Matches("^\\[" + expectedPattern + "\\]", page.Text);
         }
     }
 }
