@@ -41,14 +41,22 @@ namespace MediaLibrarian.Tests
 
             public HostResponse Response;
 
-            public Browser(string siteName, bool admin)
+            public Browser(string path, string query = "")
             {
-                _path = "/" + siteName + HomePage;
-                _query = admin ? "admin=1" : "";
+                _path = path;
+                _query = query;
                 HostRequest request = new HostRequest { Path = _path, Query = _query };
                 request.Headers.Add(new KeyValuePair<string, string>("User-Agent", "Mozilla/5.0 (X11; Linux x86_64; rv:115.0) Gecko/20100101 Firefox/115.0"));
                 Response = WebHost.SetUp.Process(request);
                 Assert.True(Response.Status == 200, Response.Text);
+            }
+
+            /// <summary>
+            /// The site's home page test page, as the site's administrator or a visitor.
+            /// </summary>
+            public static Browser Home(string siteName, bool admin)
+            {
+                return new Browser("/" + siteName + HomePage, admin ? "admin=1" : "");
             }
 
             public string Text
@@ -198,7 +206,7 @@ namespace MediaLibrarian.Tests
         {
             createSite("wbrowse", "<p>Hello members</p>");
 
-            Browser browser = new Browser("wbrowse", false);
+            Browser browser = Browser.Home("wbrowse", false);
 
             Assert.Contains("<div id=\"CenterZone\" class=\"dhe-tab-noframe\">", browser.Text);
             Assert.Equal(2, Regex.Matches(browser.Text, "class=\"dhe-portlet\"").Count);
@@ -213,7 +221,7 @@ namespace MediaLibrarian.Tests
         {
             createSite("wedit", "");
             createSite("wother", "");
-            Browser admin = new Browser("wedit", true);
+            Browser admin = Browser.Home("wedit", true);
 
             admin.PostOk("btnEdit");
             Assert.Contains("id=\"WebPart_gwpTimeFrame1\"", admin.Text);
@@ -228,29 +236,29 @@ namespace MediaLibrarian.Tests
             Assert.Contains("[selected none]", admin.Text);
             Assert.DoesNotContain("$edNumber$ddList", admin.Text);
             Assert.Contains("TimeFrame1 number=7 height=300px period=Week", shownWidgets(admin.Text));
-            Assert.Equal(new[] { "TimeFrame1 number=7 height=300px period=Week" }, shownWidgets(new Browser("wedit", false).Text));
-            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wother", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=7 height=300px period=Week" }, shownWidgets(Browser.Home("wedit", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(Browser.Home("wother", false).Text));
         }
 
         [Fact]
         public void AnInvalidSetting_IsNotApplied_AndTheEditorStaysOpen()
         {
             createSite("winvalid", "");
-            Browser admin = new Browser("winvalid", true);
+            Browser admin = Browser.Home("winvalid", true);
             admin.PostOk("btnEdit");
             admin.PostOk(admin.PostBackTarget("edit:gwpTimeFrame1"), "edit:gwpTimeFrame1");
 
             admin.PostOk(admin.FieldName("$btnApply"), "", admin.FieldName("$edUserControlHeight$txtUnit"), "tall");
 
             Assert.Contains("$edUserControlHeight$txtUnit", admin.Text);
-            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("winvalid", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(Browser.Home("winvalid", false).Text));
         }
 
         [Fact]
         public void WidgetsAreAddedFromTheCatalog_MovedClosedReopenedAndDeleted_AndTheLayoutIsKept()
         {
             createSite("wcatalog", "");
-            Browser admin = new Browser("wcatalog", true);
+            Browser admin = Browser.Home("wcatalog", true);
             admin.PostOk("btnCatalog");
             Assert.Contains(">Calendar</label>", admin.Text);
             Assert.DoesNotContain("Hidden entry", admin.Text);
@@ -260,7 +268,7 @@ namespace MediaLibrarian.Tests
             admin.PostOk("btnEdit");
             admin.PostOk("CenterZone", "drag:wp1:0");
             admin.PostOk("CenterZone", "close:gwpTimeFrame1");
-            Assert.Equal(new[] { "TimeFrame2 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wcatalog", false).Text));
+            Assert.Equal(new[] { "TimeFrame2 number=5 height=210px period=NinetyDays" }, shownWidgets(Browser.Home("wcatalog", false).Text));
 
             admin.PostOk("btnCatalog");
             admin.PostOk(admin.FieldName("CatalogZone1$btnAdd"), "", admin.CheckBox("Latest"));
@@ -269,18 +277,18 @@ namespace MediaLibrarian.Tests
             admin.PostOk("CenterZone", "delete:wp1");
             admin.PostOk("CenterZone", "delete:gwpTimeFrame1");
 
-            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wcatalog", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(Browser.Home("wcatalog", false).Text));
         }
 
         [Fact]
         public void OtherUsers_CanNeitherCustomizeNorChangeWidgets()
         {
             createSite("wvisitor", "");
-            Browser visitor = new Browser("wvisitor", false);
+            Browser visitor = Browser.Home("wvisitor", false);
 
             Assert.Equal(500, visitor.Post("btnEdit").Status);
             Assert.Contains("needs a user who may modify", visitor.Text);
-            visitor = new Browser("wvisitor", false);
+            visitor = Browser.Home("wvisitor", false);
             visitor.PostOk("CenterZone", "close:gwpTimeFrame1");
 
             Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(visitor.Text));
@@ -291,16 +299,16 @@ namespace MediaLibrarian.Tests
         public void ResettingTheLayout_BringsBackTheDeclaredWidgets()
         {
             createSite("wreset", "");
-            Browser admin = new Browser("wreset", true);
+            Browser admin = Browser.Home("wreset", true);
             admin.PostOk("btnEdit");
             admin.PostOk("CenterZone", "close:gwpTimeFrame1");
-            Assert.Empty(shownWidgets(new Browser("wreset", false).Text));
+            Assert.Empty(shownWidgets(Browser.Home("wreset", false).Text));
 
             Assert.Equal(302, admin.Post("btnReset").Status);
 
             Assert.Equal("/wreset" + HomePage + "?admin=1", admin.Response.Header("Location"));
             WebHost.SetUp.Run(new InSite { SiteName = "wreset" }.AssertSavedState);
-            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(new Browser("wreset", false).Text));
+            Assert.Equal(new[] { "TimeFrame1 number=5 height=210px period=NinetyDays" }, shownWidgets(Browser.Home("wreset", false).Text));
         }
 
         [Fact]
@@ -308,7 +316,7 @@ namespace MediaLibrarian.Tests
         {
             createSite("wcalendar", "");
             WebHost.SetUp.Run(new InSite { Text = "Other site's meeting" }.CreateOtherSitesAppointment);
-            Browser admin = new Browser("wcalendar", true);
+            Browser admin = Browser.Home("wcalendar", true);
             admin.PostOk("btnCatalog");
             admin.PostOk(admin.FieldName("CatalogZone1$btnAdd"), "", admin.CheckBox("Calendar"));
             string scheduler = admin.PostBackTarget("insert");
@@ -318,7 +326,7 @@ namespace MediaLibrarian.Tests
                 scheduler + "_new_start", day + "T10:00", scheduler + "_new_end", day + "T11:00");
 
             WebHost.SetUp.Run(new InSite { SiteName = "wcalendar", Text = "Members' meeting" }.AssertOnlyAppointment);
-            Browser visitor = new Browser("wcalendar", false);
+            Browser visitor = Browser.Home("wcalendar", false);
             Assert.Contains("Members&#39; meeting", visitor.Text);
             Assert.DoesNotContain("Other site", visitor.Text);
             Assert.DoesNotContain("rsInsertForm", visitor.Text);
@@ -346,6 +354,19 @@ namespace MediaLibrarian.Tests
 
             Assert.True(page.Status == 200, page.Text);
             Assert.Matches("^\\[" + expectedPattern + "\\]", page.Text);
+        }
+
+        [Fact]
+        public void TimePeriodLinks_StartOnThisYear_AndSwitchToTheClickedPeriod()
+        {
+            Browser page = new Browser("/TestPages/Widgets/TimePeriods.aspx");
+            Assert.Matches("class=\"[^\"]*btnDisabled\"[^>]*>This year<", page.Text);
+
+            HostResponse posted = page.Post(Regex.Match(page.Text, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">Last 7 days<").Groups[1].Value);
+
+            Assert.StartsWith("[chosen Week]", posted.Text);
+            Assert.Matches("class=\"[^\"]*btnDisabled\"[^>]*>Last 7 days<", posted.Text);
+            Assert.DoesNotMatch("class=\"[^\"]*btnDisabled\"[^>]*>This year<", posted.Text);
         }
     }
 }
