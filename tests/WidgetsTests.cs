@@ -45,9 +45,7 @@ namespace MediaLibrarian.Tests
             {
                 _path = path;
                 _query = query;
-                HostRequest request = new HostRequest { Path = _path, Query = _query };
-                request.Headers.Add(new KeyValuePair<string, string>("User-Agent", "Mozilla/5.0 (X11; Linux x86_64; rv:115.0) Gecko/20100101 Firefox/115.0"));
-                Response = WebHost.SetUp.Process(request);
+                Response = WebHost.SetUp.Process(request(new HostRequest { Path = _path, Query = _query }));
                 Assert.True(Response.Status == 200, Response.Text);
             }
 
@@ -97,10 +95,19 @@ namespace MediaLibrarian.Tests
                     values[fields[i]] = fields[i + 1];
                 string body = String.Join("&", values.Where(v => v.Value != null)
                     .Select(v => HttpUtility.UrlEncode(v.Key) + "=" + HttpUtility.UrlEncode(v.Value)));
-                HostRequest request = new HostRequest { Method = "POST", Path = _path, Query = _query, Body = Encoding.UTF8.GetBytes(body) };
-                request.Headers.Add(new KeyValuePair<string, string>("Content-Type", "application/x-www-form-urlencoded"));
-                Response = WebHost.SetUp.Process(request);
+                HostRequest post = new HostRequest { Method = "POST", Path = _path, Query = _query, Body = Encoding.UTF8.GetBytes(body) };
+                post.Headers.Add(new KeyValuePair<string, string>("Content-Type", "application/x-www-form-urlencoded"));
+                Response = WebHost.SetUp.Process(request(post));
                 return Response;
+            }
+
+            /// <summary>
+            /// The request as a browser sends it (browser definitions match on the user agent).
+            /// </summary>
+            private static HostRequest request(HostRequest request)
+            {
+                request.Headers.Add(new KeyValuePair<string, string>("User-Agent", "Mozilla/5.0 (X11; Linux x86_64; rv:115.0) Gecko/20100101 Firefox/115.0"));
+                return request;
             }
 
             /// <summary>
