@@ -243,9 +243,7 @@ namespace System.Web.UI.WebControls.WebParts
                     part = createDynamicWebPart(saved);
                 if (part == null)
                     continue;
-                PartState current = _states[part];
-                current.CopyPlacementFrom(saved, findZone(saved.ZoneID));
-                current.Properties = saved.Properties;
+                _states[part].CopyPlacementFrom(saved, findZone(saved.ZoneID));
                 PersonalizableProperties.Apply(part.WebBrowsableObject, saved.Properties);
             }
             foreach (WebPartZone zone in _zones)
@@ -378,7 +376,6 @@ namespace System.Web.UI.WebControls.WebParts
                 saved.Title = entry.Title;
                 saved.AuthorizationFilter = entry.AuthorizationFilter;
                 part = createDynamicWebPart(saved);
-                _states[part].IsAuthorized = true;
             }
             PartState state = _states[part];
             state.IsClosed = false;

@@ -70,11 +70,6 @@ namespace System.Web.UI.WebControls.WebParts
             get { return _manager == null ? new WebPartCollection() : _manager.GetWebPartsForZone(this); }
         }
 
-        internal WebPartManager WebPartManager
-        {
-            get { return _manager; }
-        }
-
         #endregion
 
         protected override void OnInit(EventArgs e)
