@@ -711,7 +711,7 @@ namespace MediaLibrarian.WebCode
             {
                 if (_editorZone == null)
                 {
-                    // Searched recursively from the page by the ID "EditorZone" and cached once
+                    // Searched recursively from the page by the ID "EditorZone1" and cached once
                     // found.
                     _editorZone = ControlsHelper.FindControlRecursive(Page, "EditorZone1") as EditorZone;
                     if (_editorZone == null)
