@@ -4,6 +4,12 @@
 <%@ Register TagPrefix="wp" Namespace="System.Web.UI.WebControls.WebParts" Assembly="Stubs" %>
 <%-- Test page: a site skin's menu and footer; ?edit=1 opens the menu in the edit display mode, btnDone leaves it. --%>
 <script runat="server">
+protected void Page_PreInit(object sender, EventArgs e)
+{
+    // the site's administrator, who may change the page's personalization, edits the menu
+    if (Request.QueryString["edit"] == "1" || IsPostBack)
+        Context.User = new System.Security.Principal.GenericPrincipal(new System.Security.Principal.GenericIdentity("admin"), new[] { "Administrators" });
+}
 protected void Page_Load(object sender, EventArgs e)
 {
     if (!IsPostBack && Request.QueryString["edit"] == "1")

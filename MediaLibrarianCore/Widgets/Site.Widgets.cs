@@ -1,0 +1,6 @@
+namespace MediaLibrarianCore
+{
+    public partial class Site
+    {
+    }
+}
