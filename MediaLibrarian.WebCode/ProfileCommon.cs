@@ -3,6 +3,6 @@ using System.Web.Profile;
 /// <summary>
 /// The typed Profile of the web application (Web.config: profile inherits="ProfileCommon").
 /// </summary>
-public class ProfileCommon : ProfileBase
+public partial class ProfileCommon : ProfileBase
 {
 }
