@@ -42,7 +42,7 @@ namespace MediaLibrarianCore
         public void AssignFreeSubscriptionLevelWhenPossible(Site site)
         {
             if (site == null) throw new ArgumentNullException("site", "site can't be null");
-            if (site.SubscriptionLevelID.HasValue)
+            if (!String.IsNullOrEmpty(site.SubscriptionLevelID))
                 return;
             SubscriptionLevel level = SubscriptionLevelManager.Instance.GetFreeDefaultLevel();
             if (level == null)
@@ -56,7 +56,7 @@ namespace MediaLibrarianCore
     /// <summary>
     /// The subscription levels of the portal.
     /// </summary>
-    public sealed partial class SubscriptionLevelManager : ORMapperBasedManager<SubscriptionLevel, Guid>
+    public sealed partial class SubscriptionLevelManager : ORMapperBasedManager<SubscriptionLevel, string>
     {
         private static readonly object _syncLock = new object();
         private static SubscriptionLevelManager _instance;

@@ -3,12 +3,7 @@ using System.Web.Configuration;
 using System.Web.UI.WebControls;
 using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
-using MediaLibrarianCore.Data;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Security;
-using MediaLibrarianCore.Services;
-using MediaLibrarianCore.Subscriptions;
-using MediaLibrarianCore.UserManagement;
 
 public partial class Root_Admin_Subscriptions_BasicSettings : BaseRootAdminPage
 {

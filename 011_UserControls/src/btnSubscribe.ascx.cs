@@ -6,6 +6,7 @@ namespace UserControls
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
+    using MediaLibrarian.WebCode;
     using MediaLibrarianCore;
     using MediaLibrarianCore.Helpers;
     using MediaLibrarianCore.PayPal;

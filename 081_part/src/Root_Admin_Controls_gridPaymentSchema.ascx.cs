@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 
 public partial class Root_Admin_Controls_gridPaymentSchema : BaseEditGridView<PaymentSchema, Guid>

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using MediaLibrarianCore;
-using MediaLibrarianCore.EventsArgs;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 
 using MediaLibrarianWeb.CustomWebControls;

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using zalnoRo.WebControls;
 using ASP;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 
 

@@ -1,4 +1,5 @@
 using System;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 
 public partial class Root_Admin_Controls_ddSubscriptionLevel:SingleDropDownUserControl<SubscriptionLevel, string>

@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 
 public partial class Root_Admin_Controls_mslPaymentSchema : MultipleSelectionListUserControl<PaymentSchema,Guid>

@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
 
-using MediaLibrarianWebCode.Core;
 
 public class _template_SubscriptionExpiresBanner : BaseUserControl
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Web.Security;
+using MediaLibrarian.WebCode;
 
 public partial class Root_Admin_Subscriptions_PaymentOptions : BaseRootAdminPage {
         /// <summary>

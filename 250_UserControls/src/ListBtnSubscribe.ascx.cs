@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
+using MediaLibrarian.WebCode;
 
 
 namespace UserControls
@@ -20,6 +21,8 @@ namespace UserControls
             }
         }
         
+        private MediaLibrarianCore.SubscriptionLevel _subscriptionLevel;
+
         /// <summary>
         /// Throws until FillControlsFromInstance has run with a non-null level, so use it only
         /// after data binding.

@@ -4,6 +4,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
 

@@ -54,7 +54,7 @@ namespace MediaLibrarianCore
 
         #region subscription
 
-        public Guid? SubscriptionLevelID { get; set; }
+        public string SubscriptionLevelID { get; set; }
 
         /// <summary>
         /// The last day of the paid subscription; null when it doesn't end.
@@ -68,7 +68,8 @@ namespace MediaLibrarianCore
 
         public SubscriptionLevel SubscriptionLevelObject
         {
-            get { return SubscriptionLevelID.HasValue ? SubscriptionLevelManager.Instance.Retrieve(SubscriptionLevelID.Value) : null; }
+            get { return String.IsNullOrEmpty(SubscriptionLevelID) ? null : SubscriptionLevelManager.Instance.Retrieve(SubscriptionLevelID); }
+            set { SubscriptionLevelID = value == null ? null : value.SubscriptionLevelID; }
         }
 
         /// <summary>
@@ -100,7 +101,7 @@ namespace MediaLibrarianCore
     public partial class SubscriptionLevel
     {
         [DataObjectField(true)]
-        public Guid SubscriptionLevelID { get; set; }
+        public string SubscriptionLevelID { get; set; }
 
         public string Name { get; set; }
 
@@ -113,7 +114,7 @@ namespace MediaLibrarianCore
         /// <summary>
         /// The level new sites get when they need one.
         /// </summary>
-        public bool? IsDefault { get; set; }
+        public bool IsDefault { get; set; }
 
         /// <summary>
         /// Whether the level's sites may put PayPal buttons into their pages.
@@ -122,7 +123,7 @@ namespace MediaLibrarianCore
 
         public bool IsFreeOrDefault
         {
-            get { return IsFree.GetValueOrDefault(false) || IsDefault.GetValueOrDefault(false); }
+            get { return IsFree.GetValueOrDefault(false) || IsDefault; }
         }
     }
 }

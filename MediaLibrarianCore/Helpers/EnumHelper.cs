@@ -7,7 +7,7 @@ namespace MediaLibrarianCore.Helpers
     /// <summary>
     /// Enum helpers of the portal.
     /// </summary>
-    public static class EnumHelper
+    public static partial class EnumHelper
     {
         /// <summary>
         /// The text of an enum value: the translation of its LocalizedDescription key (group

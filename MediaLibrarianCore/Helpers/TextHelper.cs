@@ -7,7 +7,7 @@ namespace MediaLibrarianCore.Helpers
     /// <summary>
     /// Text helpers of the portal.
     /// </summary>
-    public static class TextHelper
+    public static partial class TextHelper
     {
         public static string JoinString(IEnumerable<string> values, string delimiter)
         {

@@ -88,3 +88,74 @@ CREATE TABLE [Form] (
   [FormID] TEXT NOT NULL PRIMARY KEY,
   [SiteName] TEXT COLLATE NOCASE
 );
+
+-- subscriptions
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [GivesAccessToAll] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [NumberOfMedia] INTEGER;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [QuotaInMB] INTEGER;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [WebOrder] INTEGER;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeVideos] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeAudio] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeBlog] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeForms] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeUsers] INTEGER NOT NULL DEFAULT 0;
+
+CREATE TABLE [PaymentSchema] (
+  [PaymentSchemaID] TEXT NOT NULL PRIMARY KEY,
+  [Period] INTEGER NOT NULL,
+  [PeriodUnit] INTEGER NOT NULL,
+  [PricePerPeriod] TEXT NOT NULL,
+  [Currency] INTEGER NOT NULL,
+  [Description] TEXT,
+  [IsRecurring] INTEGER NOT NULL,
+  [Method] INTEGER NOT NULL
+);
+
+CREATE TABLE [SubscriptionLevelPaymentSchema] (
+  [SubscriptionLevelPaymentSchemaID] TEXT NOT NULL PRIMARY KEY,
+  [SubscriptionLevelID] TEXT NOT NULL,
+  [PaymentSchemaID] TEXT NOT NULL
+);
+CREATE INDEX [IX_SubscriptionLevelPaymentSchema_Level] ON [SubscriptionLevelPaymentSchema] ([SubscriptionLevelID]);
+
+CREATE TABLE [Customer] (
+  [CustomerID] TEXT NOT NULL PRIMARY KEY,
+  [FirstName] TEXT,
+  [LastName] TEXT,
+  [Email] TEXT,
+  [Street] TEXT,
+  [City] TEXT,
+  [State] TEXT,
+  [Zip] TEXT,
+  [Country] TEXT,
+  [AddressConfirmed] INTEGER NOT NULL
+);
+
+CREATE TABLE [CustomerSite] (
+  [CustomerSiteID] TEXT NOT NULL PRIMARY KEY,
+  [CustomerID] TEXT NOT NULL,
+  [SiteName] TEXT NOT NULL COLLATE NOCASE
+);
+CREATE INDEX [IX_CustomerSite_Customer] ON [CustomerSite] ([CustomerID]);
+
+CREATE TABLE [SubscriptionTransaction] (
+  [SubscriptionTransactionID] TEXT NOT NULL PRIMARY KEY,
+  [SiteName] TEXT COLLATE NOCASE,
+  [CustomerID] TEXT,
+  [SubscriptionLevelID] TEXT,
+  [TransactionType] INTEGER NOT NULL,
+  [StartOrCancelDate] TEXT,
+  [Period] INTEGER,
+  [PeriodUnit] INTEGER NOT NULL,
+  [Amount] TEXT,
+  [Currency] INTEGER NOT NULL,
+  [IsRecurring] INTEGER NOT NULL,
+  [PaymentDate] TEXT,
+  [PaymentType] INTEGER,
+  [PaymentStatus] INTEGER,
+  [PaymentPendingReason] INTEGER,
+  [PaymentFee] TEXT,
+  [PaymentGross] TEXT,
+  [PayPalSubscriptionID] TEXT
+);
+CREATE INDEX [IX_SubscriptionTransaction_Site] ON [SubscriptionTransaction] ([SiteName]);

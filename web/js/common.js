@@ -9,3 +9,21 @@ function CloseIFrameWindow() {
     if (window.parent && window.parent !== window)
         window.parent.location.reload();
 }
+
+// Posts a PayPal button inserted into a page's content (PayPalHelper.ConvertExistingButtonCodeSafe)
+// to PayPal: only the fields inside the button's wrapper (the element of the class around it) go,
+// as the page's other fields are disabled, and the page's form is sent to url.
+function PayPalSubmit(button, wrapperClass, formId, url) {
+    var wrapper = button.parentNode;
+    while (wrapper && (' ' + wrapper.className + ' ').indexOf(' ' + wrapperClass + ' ') < 0)
+        wrapper = wrapper.parentNode;
+    var form = document.getElementById(formId);
+    if (!wrapper || !form)
+        return;
+    for (var i = 0; i < form.elements.length; i++) {
+        if (!wrapper.contains(form.elements[i]))
+            form.elements[i].disabled = true;
+    }
+    form.action = url;
+    form.onsubmit = null;
+}

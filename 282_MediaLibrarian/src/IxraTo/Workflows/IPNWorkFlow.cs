@@ -14,12 +14,14 @@ using System.Workflow.ComponentModel;
 using System.Workflow.Runtime;
 
 using Wilson.ORMapper;
-using IxraToCore;
-using IxraToCore.Mail;
-using IxraToCore.Helpers;
-using IxraToCore.PayPal;
+using MediaLibrarianCore;
+using MediaLibrarianCore.Mail;
+using MediaLibrarianCore.Helpers;
+using MediaLibrarianCore.PayPal;
+using IxraToMailMessage = MediaLibrarianCore.Mail.MediaLibrarianMailMessage;
+using IxraToSmtpClient = MediaLibrarianCore.Mail.MediaLibrarianSmtpClient;
 
-namespace IxraTo.Workflows
+namespace MediaLibrarian.Workflows
 {
     public sealed class IPNWorkFlow : SequentialWorkflowActivity
     {
@@ -374,7 +376,7 @@ namespace IxraTo.Workflows
             if (string.IsNullOrEmpty(id)) throw new ArgumentNullException("id", "Invalid SubscriptionTransaction ID while creating SubscriptionTransaction.");
             SubscriptionTransaction subscriptionTransaction = new SubscriptionTransaction(id, false);
             subscriptionTransaction.TransactionType = subscriptionTransactionType;
-            subscriptionTransaction.StartOrCancelDate = PayPalHelper.ParseDate("payment_date");
+            subscriptionTransaction.StartOrCancelDate = PayPalHelper.ParseDate(getFormData("payment_date"));
 
             subscriptionTransaction.Period = getPeriod(paymentSchema);
             Int16? period;
@@ -389,7 +391,7 @@ namespace IxraTo.Workflows
             }
             subscriptionTransaction.Currency = EnumHelper.GetEnumOrDefault(getFormData("mc_currency"), true, ConfigHelper.DefaultCurrency);
             subscriptionTransaction.IsRecurring = true;
-            subscriptionTransaction.PaymentDate = PayPalHelper.ParseDate("payment_date");
+            subscriptionTransaction.PaymentDate = PayPalHelper.ParseDate(getFormData("payment_date"));
             subscriptionTransaction.PaymentType = EnumHelper.GetEnumOrNull<PaymentType>(getFormData("payment_type"), true);
             subscriptionTransaction.PaymentStatus = EnumHelper.GetEnumOrNull<PaymentStatus>(getFormData("payment_status"), true);
             subscriptionTransaction.PaymentPendingReason = EnumHelper.GetEnumOrNull<PaymentPendingReason>(getFormData("pending_reason"), true);
@@ -441,7 +443,7 @@ namespace IxraTo.Workflows
         private void parsePeriodAndUnit(string text, PaymentSchema paymentSchema, out Int16? period, out PaymentPeriodUnit unit)
         {
             period = null;
-            unit = PaymentPeriodUnit.Month; // default to month
+            unit = PaymentPeriodUnit.M; // default to month
             string p3 = getFormData("period3");
             if(string.IsNullOrEmpty(p3))
             {

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="./MasterPage/Main.master" Inherits="Subscribe" ValidateRequest="false" CodeFile="subscribe.aspx.cs" %>
+<%@ Page Language="C#" MasterPageFile="./MasterPage/Main.master" Inherits="Subscribe" ValidateRequest="false" %>
 
 <%@ Register TagPrefix="uc" TagName="InlineMessage" Src="~/UserControls/inlinemessage.ascx" %>
 

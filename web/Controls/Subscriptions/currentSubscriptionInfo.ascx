@@ -1,5 +1,5 @@
 <%@ Import namespace="MediaLibrarianCore" %>
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="currentSubscriptionInfo.ascx.cs" Inherits="Controls_Subscriptions_currentSubscriptionInfo" %>
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Controls_Subscriptions_currentSubscriptionInfo" %>
 <%@ Register TagPrefix="ML" Src="~/Controls/Subscriptions/listTransactions.ascx" TagName="ListTransactions" %>
 <div id="divSubscriptionInfo">
   <ul>

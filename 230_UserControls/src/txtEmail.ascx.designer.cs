@@ -1,0 +1,7 @@
+namespace UserControls
+{
+    public partial class Controls_txtEmail
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtEmail;
+    }
+}

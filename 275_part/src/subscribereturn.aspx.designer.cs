@@ -1,0 +1,4 @@
+public partial class SubscribeReturn
+{
+    protected global::System.Web.UI.WebControls.Literal litContent;
+}

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Root_Admin_Controls_ddSubscriptionLevel" %>
+<asp:DropDownList ID="ddList" runat="server" DataSourceID="DataSource1" DataTextField="Name" DataValueField="SubscriptionLevelID" />
+<asp:ObjectDataSource ID="DataSource1" runat="server" TypeName="MediaLibrarianCore.SubscriptionLevelManager" SelectMethod="RetrieveAll" />
