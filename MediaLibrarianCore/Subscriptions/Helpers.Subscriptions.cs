@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web.Hosting;
@@ -16,12 +17,11 @@ namespace MediaLibrarianCore.Helpers
         public static bool TryParseEnum<T>(string text, bool ignoreCase, out T value) where T : struct
         {
             value = default(T);
-            if (String.IsNullOrEmpty(text))
+            string name = text == null ? null : text.Trim();
+            StringComparison comparison = ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
+            if (String.IsNullOrEmpty(name) || !Enum.GetNames(typeof(T)).Any(member => String.Equals(member, name, comparison)))
                 return false;
-            T parsed;
-            if (!Enum.TryParse(text.Trim(), ignoreCase, out parsed) || !Enum.IsDefined(typeof(T), parsed))
-                return false;
-            value = parsed;
+            value = (T)Enum.Parse(typeof(T), name, ignoreCase);
             return true;
         }
 

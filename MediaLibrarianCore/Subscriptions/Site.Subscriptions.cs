@@ -28,11 +28,11 @@ namespace MediaLibrarianCore
         }
 
         /// <summary>
-        /// The days left of the trial period, today included; 0 once it has ended.
+        /// The days from today to the last day of the trial period; 0 on that day and after.
         /// </summary>
         public int NumberOfDaysRemainingForSubscriptionTrail()
         {
-            return Math.Max(0, (Created.Date.AddDays(ConfigHelper.Subscriptions.TrialPeriodInDays) - DateTime.Now.Date).Days + 1);
+            return Math.Max(0, (Created.Date.AddDays(ConfigHelper.Subscriptions.TrialPeriodInDays) - DateTime.Now.Date).Days);
         }
     }
 }

@@ -108,11 +108,11 @@ namespace MediaLibrarianCore
         }
 
         /// <summary>
-        /// The levels that aren't retired, by their web order, then name.
+        /// The levels that aren't retired, by their web order (those without one last), then name.
         /// </summary>
         public Collection<SubscriptionLevel> RetrieveLevelsOffered()
         {
-            return RetrieveQuery("IsRetired = 0", "WebOrder, Name");
+            return RetrieveQuery("IsRetired = 0", "WebOrder IS NULL, WebOrder, Name");
         }
     }
 
