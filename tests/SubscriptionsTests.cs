@@ -134,8 +134,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void IPN_VerifiedCompletedPayment_SubscribesTheSite()
         {
-            WebHost.SetUp.Run(() => newLevel("IpnPaid", newSchema(PaidSchemaID, 9.99m, 1, PaymentPeriodUnit.M)).ToString());
-            WebHost.SetUp.Run(() => newSite("ipnpaid"));
+            WebHost.SetUp.Run(() => { newLevel("IpnPaid", newSchema(PaidSchemaID, 9.99m, 1, PaymentPeriodUnit.M)); newSite("ipnpaid"); });
             string body = notification("subscr_payment", "ipnpaid", PaidSchemaID, "IpnPaid", "TXNPAID", "Completed");
             using (PayPalStandIn payPal = startPayPal())
             {
@@ -169,8 +168,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void IPN_NotVerifiedByPayPal_ChangesNothing()
         {
-            WebHost.SetUp.Run(() => newLevel("IpnUnverified", newSchema(UnverifiedSchemaID, 9.99m, 1, PaymentPeriodUnit.M)).ToString());
-            WebHost.SetUp.Run(() => newSite("ipnunverified"));
+            WebHost.SetUp.Run(() => { newLevel("IpnUnverified", newSchema(UnverifiedSchemaID, 9.99m, 1, PaymentPeriodUnit.M)); newSite("ipnunverified"); });
             string body = notification("subscr_payment", "ipnunverified", UnverifiedSchemaID, "IpnUnverified", "TXNUNVERIFIED", "Completed");
             using (PayPalStandIn payPal = startPayPal())
             {
@@ -234,8 +232,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void IPN_RefusedNotifications_AreLoggedAndChangeNothing()
         {
-            WebHost.SetUp.Run(() => newLevel("IpnRefused", newSchema(RefusedSchemaID, 9.99m, 1, PaymentPeriodUnit.M)).ToString());
-            WebHost.SetUp.Run(() => newSite("ipnrefused"));
+            WebHost.SetUp.Run(() => { newLevel("IpnRefused", newSchema(RefusedSchemaID, 9.99m, 1, PaymentPeriodUnit.M)); newSite("ipnrefused"); });
             string otherReceiver = notification("subscr_payment", "ipnrefused", RefusedSchemaID, "IpnRefused", "TXNREFUSED1", "Completed", receiver: "someone@example.com");
             string noTransactionID = notification("subscr_payment", "ipnrefused", RefusedSchemaID, "IpnRefused", null, "Completed");
             string unknownSite = notification("subscr_payment", "nosuchsite", RefusedSchemaID, "IpnRefused", "TXNREFUSED3", "Completed");
@@ -370,6 +367,38 @@ namespace MediaLibrarian.Tests
             site.SubscriptionNoLimits = true;
             Assert.True(site.HasValidSubscriptionThatNeverEnds());
             Assert.False(site.IsEligibleForExistingSubscriptionUpgrade());
+        }
+
+        [Fact]
+        public void SiteChecksOfBasePage_TrialExpiryRetiredLevelAndTheFreeDefault()
+        {
+            WebHost.SetUp.Run(SiteChecksOfBasePage_TrialExpiryRetiredLevelAndTheFreeDefaultInWeb);
+        }
+
+        private static void SiteChecksOfBasePage_TrialExpiryRetiredLevelAndTheFreeDefaultInWeb()
+        {
+            Assert.True(new Site { Created = DateTime.Now.AddDays(-30) }.IsOnSubscriptionTrailPeriod());
+            Assert.False(new Site { Created = DateTime.Now.AddDays(-31) }.IsOnSubscriptionTrailPeriod());
+
+            Site site = newSite("checkssite", 100);
+            SiteManager.Instance.AssignFreeSubscriptionLevelWhenPossible(site);
+            Assert.Null(site.SubscriptionLevelID);
+            SubscriptionLevel free = newLevel("ChecksFree");
+            free.IsDefault = true;
+            SubscriptionLevelManager.Instance.MarkAsFree(free);
+            SiteManager.Instance.AssignFreeSubscriptionLevelWhenPossible(site);
+            Assert.Equal("ChecksFree", SiteManager.Instance.Retrieve("checkssite").SubscriptionLevelID);
+            Assert.True(site.HasValidSubscription());
+
+            subscribe(site, newLevel("ChecksPaid"), DateTime.Today.AddDays(-1));
+            Assert.False(site.HasValidSubscription());
+            SiteManager.Instance.AssignFreeSubscriptionLevelWhenPossible(site);
+            Assert.Equal("ChecksPaid", site.SubscriptionLevelID);
+            SubscriptionLevel retired = newLevel("ChecksRetired");
+            retired.IsRetired = true;
+            SubscriptionLevelManager.Instance.Save(retired);
+            subscribe(site, retired, null);
+            Assert.False(site.HasValidSubscription());
         }
 
         [Fact]
