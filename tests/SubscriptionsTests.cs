@@ -310,19 +310,26 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
-        public void PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestOffered()
+        public void PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestADay()
         {
-            WebHost.SetUp.Run(PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestOfferedInWeb);
+            WebHost.SetUp.Run(PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestADayInWeb);
         }
 
-        private static void PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestOfferedInWeb()
+        private static void PaymentSchemas_ShowPriceAndPeriod_AndTheCheapestADayInWeb()
         {
-            Assert.Equal("9.50 EUR per 3 Months", PaymentSchemaManager.Instance.GetPriceAndPeriodString(new PaymentSchema { PricePerPeriod = 9.5m, Currency = Currency.EUR, Period = 3, PeriodUnit = PaymentPeriodUnit.M }));
-            newLevel("CheapestOffered", newSchema(Guid.NewGuid(), 10m, 1, PaymentPeriodUnit.W), newSchema(Guid.NewGuid(), 8m, 1, PaymentPeriodUnit.D));
-            SubscriptionLevel retired = newLevel("CheapestRetired", newSchema(Guid.NewGuid(), 0.10m, 1, PaymentPeriodUnit.D));
-            retired.IsRetired = true;
-            SubscriptionLevelManager.Instance.Save(retired);
-            Assert.Equal("8.00 USD per 1 Days", PaymentSchemaManager.Instance.GetLeastExpensivePriceAndPeriodString());
+            Assert.Equal("9.50 EUR / 3 Month", PaymentSchemaManager.Instance.GetPriceAndPeriodString(new PaymentSchema { PricePerPeriod = 9.5m, Currency = Currency.EUR, Period = 3, PeriodUnit = PaymentPeriodUnit.M }));
+            // a price a year is compared by its cost a day with the others
+            PaymentSchema yearly = newSchema(Guid.NewGuid(), 0.10m, 1, PaymentPeriodUnit.Y);
+            PaymentSchema daily = newSchema(Guid.NewGuid(), 0.01m, 1, PaymentPeriodUnit.D);
+            try
+            {
+                Assert.Equal("0.10 USD / 1 Year", PaymentSchemaManager.Instance.GetLeastExpensivePriceAndPeriodString());
+            }
+            finally
+            {
+                PaymentSchemaManager.Instance.Delete(yearly);
+                PaymentSchemaManager.Instance.Delete(daily);
+            }
         }
 
         [Fact]
@@ -491,7 +498,7 @@ namespace MediaLibrarian.Tests
 
             string content = SubscriptionsRuntimeManager.Instance.GetSubscribePageContent();
             Assert.Contains("<th>SubscribeGold level</th>", content);
-            Assert.Contains("12.00 USD per 1 Months", content);
+            Assert.Contains("12.00 USD / 1 Month", content);
             string form = Regex.Match(content, "<form action=\"http://127.0.0.1:8095/cgi-bin/webscr\" method=\"post\">((?!</form>).)*value=\"SubscribeGold\"((?!</form>).)*</form>").Value;
             foreach (string field in new[] { "cmd\" value=\"_xclick-subscriptions", "business\" value=\"payments@localhost", "item_name\" value=\"MediaLibrarian - SubscribeGold level",
                 "a3\" value=\"12.00", "p3\" value=\"1", "t3\" value=\"M", "currency_code\" value=\"USD", "custom\" value=\"subscriber$" + monthly.PaymentSchemaID,
@@ -648,7 +655,7 @@ namespace MediaLibrarian.Tests
                 Assert.Contains("<option value=\"PickerLevel\">PickerLevel level</option>", render("~/Root/Admin/Controls/ddSubscriptionLevel.ascx", c => c.DataBind()));
                 Assert.Contains("value=\"4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a09\"", render("~/Root/Admin/Controls/mslPaymentSchema.ascx", c => c.DataBind()));
                 Assert.Contains("<option selected=\"selected\" value=\"0\">USD</option>", render("~/Controls/ddCurrency.ascx", c => { }));
-                Assert.Contains("<option value=\"2\">Months</option>", render("~/Root/Admin/Controls/ddPaymentPeriodUnit.ascx", c => { }));
+                Assert.Contains("<option value=\"2\">Month</option>", render("~/Root/Admin/Controls/ddPaymentPeriodUnit.ascx", c => { }));
                 Assert.Contains(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol, render("~/Controls/litCurrency.ascx", c => { }));
                 string unsubscribe = render("~/Controls/Subscriptions/btnUnsubscribe.ascx", c => { });
                 Assert.Contains("href=\"http://127.0.0.1:8095/cgi-bin/webscr?cmd=_subscr-find&amp;alias=payments%40localhost&amp;lc=", unsubscribe);

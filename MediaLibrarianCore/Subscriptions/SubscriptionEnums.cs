@@ -30,13 +30,13 @@ namespace MediaLibrarianCore
     /// </summary>
     public enum PaymentPeriodUnit
     {
-        [LocalizedDescription("PaymentPeriodUnit_D", "Days")]
+        [LocalizedDescription("PaymentPeriodUnit_D", "Day")]
         D,
-        [LocalizedDescription("PaymentPeriodUnit_W", "Weeks")]
+        [LocalizedDescription("PaymentPeriodUnit_W", "Week")]
         W,
-        [LocalizedDescription("PaymentPeriodUnit_M", "Months")]
+        [LocalizedDescription("PaymentPeriodUnit_M", "Month")]
         M,
-        [LocalizedDescription("PaymentPeriodUnit_Y", "Years")]
+        [LocalizedDescription("PaymentPeriodUnit_Y", "Year")]
         Y
     }
 

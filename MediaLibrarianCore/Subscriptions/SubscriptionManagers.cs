@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MediaLibrarianCore.Helpers;
@@ -141,26 +142,40 @@ namespace MediaLibrarianCore
         }
 
         /// <summary>
-        /// The price and billing period of the schema as shown to subscribers, e.g. "9.99 USD per 1 Months".
+        /// The price and billing period of the schema as shown to subscribers, e.g. "9.99 USD / 1 Month".
         /// </summary>
         public string GetPriceAndPeriodString(PaymentSchema paymentSchema)
         {
             if (paymentSchema == null) throw new ArgumentNullException("paymentSchema", "paymentSchema can't be null");
-            return String.Format(TH.Translate("PaymentSchemaManager", "Text_PriceAndPeriod"), paymentSchema.PricePerPeriod.ToString("F2"),
+            return String.Format(TH.Translate("PaymentSchemaManager", "Text_PriceAndPeriod"), paymentSchema.PricePerPeriod.ToString("F2", CultureInfo.InvariantCulture),
                 paymentSchema.Currency, paymentSchema.Period, EnumHelper.GetDescription(paymentSchema.PeriodUnit));
         }
 
         /// <summary>
-        /// The price and period of the cheapest schema a site can subscribe with (linked to a level
-        /// that isn't retired); empty when there is none.
+        /// The price and period of the schema that costs least a day (a month taken as 30 days, a
+        /// year as 365); empty when there is none.
         /// </summary>
         public string GetLeastExpensivePriceAndPeriodString()
         {
-            PaymentSchema cheapest = SubscriptionLevelManager.Instance.RetrieveLevelsOffered()
-                .SelectMany(level => level.PaymentSchemaList)
-                .OrderBy(paymentSchema => paymentSchema.PricePerPeriod)
+            PaymentSchema cheapest = RetrieveAll().Where(paymentSchema => paymentSchema.Period > 0)
+                .OrderBy(paymentSchema => paymentSchema.PricePerPeriod / (paymentSchema.Period * daysOf(paymentSchema.PeriodUnit)))
                 .FirstOrDefault();
             return cheapest == null ? String.Empty : GetPriceAndPeriodString(cheapest);
+        }
+
+        private static int daysOf(PaymentPeriodUnit unit)
+        {
+            switch (unit)
+            {
+                case PaymentPeriodUnit.W:
+                    return 7;
+                case PaymentPeriodUnit.M:
+                    return 30;
+                case PaymentPeriodUnit.Y:
+                    return 365;
+                default:
+                    return 1;
+            }
         }
     }
 
