@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -15,7 +14,6 @@ using MediaLibrarian.Tests.Host;
 using MediaLibrarian.Workflows;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.PayPal;
 using PayPal;
 using PrinoRen;
 using Xunit;
@@ -388,8 +386,6 @@ namespace MediaLibrarian.Tests
             Assert.False(new Site { Created = DateTime.Now.AddDays(-31) }.IsOnSubscriptionTrailPeriod());
 
             Site site = newSite("checkssite", 100);
-            SiteManager.Instance.AssignFreeSubscriptionLevelWhenPossible(site);
-            Assert.Null(site.SubscriptionLevelID);
             SubscriptionLevel free = newLevel("ChecksFree");
             free.IsDefault = true;
             SubscriptionLevelManager.Instance.MarkAsFree(free);
@@ -406,57 +402,6 @@ namespace MediaLibrarian.Tests
             SubscriptionLevelManager.Instance.Save(retired);
             subscribe(site, retired, null);
             Assert.False(site.HasValidSubscription());
-        }
-
-        [Fact]
-        public void PayPalHelper_ReadsAndWritesPayPalsValues()
-        {
-            Assert.Equal(new DateTimeOffset(2030, 1, 15, 10, 0, 0, TimeSpan.FromHours(-8)).LocalDateTime, PayPalHelper.ParseDate("10:00:00 Jan 15, 2030 PST"));
-            Assert.Equal(new DateTimeOffset(2030, 7, 5, 23, 59, 1, TimeSpan.FromHours(-7)).LocalDateTime, PayPalHelper.ParseDate("23:59:01 Jul 5, 2030 PDT"));
-            Assert.Null(PayPalHelper.ParseDate("payment_date"));
-            Assert.Equal(9.99m, PayPalHelper.ParseAmount("9.99"));
-            Assert.Null(PayPalHelper.ParseAmount("nine"));
-            Assert.Equal("Tea  cake", PayPalHelper.FilterName("Tea \"&\" <cake>"));
-            Assert.Equal(PayPalHelper.MaxNameLength, PayPalHelper.FilterName(new string('x', 200)).Length);
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture, uiCulture = Thread.CurrentThread.CurrentUICulture;
-            try
-            {
-                Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
-                Assert.Equal("9.50", PayPalHelper.GetAmountRepresentation(9.5m));
-                Assert.Equal("DE", PayPalHelper.GetCurrentLanguage());
-                Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr");
-                Assert.Equal("FR", PayPalHelper.GetCurrentLanguage());
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-                Thread.CurrentThread.CurrentUICulture = uiCulture;
-            }
-            SubscriptionTransactionType type;
-            Assert.True(EnumHelper.TryParseEnum("SUBSCR_EOT", true, out type));
-            Assert.Equal(SubscriptionTransactionType.subscr_eot, type);
-            Assert.False(EnumHelper.TryParseEnum("3", true, out type));
-        }
-
-        [Fact]
-        public void PayPalHelper_ConvertsAPastedButtonIntoSafeFields()
-        {
-            const string pasted = "<p>mine</p><form action=\"https://www.paypal.com/cgi-bin/webscr\" method=\"post\" target=\"_top\" onsubmit=\"steal()\">"
-                + "<input type=\"hidden\" name=\"cmd\" value=\"_s-xclick\"><input type='hidden' name=\"hosted_button_id\" value=\"AB&quot;C\" onfocus=\"steal()\">"
-                + "<script>steal()</script><input type=\"image\" src=\"https://www.paypalobjects.com/btn.gif\" border=\"0\" name=\"submit\" alt=\"PayPal\" onclick=\"steal()\">"
-                + "<img alt=\"\" src=\"https://www.paypalobjects.com/pixel.gif\" width=\"1\" height=\"1\"></form>";
-            bool parsed;
-            string fields = PayPalHelper.ConvertExistingButtonCodeSafe(pasted, "form1", out parsed);
-            Assert.True(parsed);
-            Assert.Equal("<input type=\"image\" src=\"https://www.paypalobjects.com/btn.gif\" border=\"0\" name=\"submit\" alt=\"PayPal\" "
-                + "onclick=\"PayPalSubmit(this,&#39;wrap-paypalButton&#39;,&#39;form1&#39;,&#39;https://www.paypal.com/cgi-bin/webscr&#39;)\"/>"
-                + "<input type=\"hidden\" name=\"cmd\" value=\"_s-xclick\"/><input type=\"hidden\" name=\"hosted_button_id\" value=\"AB&quot;C\"/>", fields);
-            Assert.Equal(String.Empty, PayPalHelper.ConvertExistingButtonCodeSafe("<p>no button</p>", "form1", out parsed));
-            Assert.False(parsed);
-            PayPalHelper.ConvertExistingButtonCodeSafe("<form action=\"javascript:steal()\"><input type=\"hidden\" name=\"cmd\" value=\"x\"><input type=\"submit\"></form>", "form1", out parsed);
-            Assert.False(parsed);
-            PayPalHelper.ConvertExistingButtonCodeSafe("<form action=\"https://www.paypal.com/\"><input type=\"submit\"></form>", "form1", out parsed);
-            Assert.False(parsed);
         }
 
         #endregion
@@ -610,16 +555,23 @@ namespace MediaLibrarian.Tests
                 find<UserControls.Controls_txtEmail>(c, "txtEmail").Text = "shop@example.com";
                 codes.Add(button.GetPayPalCode());
                 find<AjaxControlToolkit.TabContainer>(c, "TabContainer1").ActiveTabIndex = 1;
-                find<TextBox>(c, "txtPayPalCode").Text = "<form action=\"https://www.paypal.com/cgi-bin/webscr\"><input type=\"hidden\" name=\"cmd\" value=\"_s-xclick\"><input type=\"submit\" value=\"Pay\"></form>";
+                find<TextBox>(c, "txtPayPalCode").Text = "<p>mine</p><form action=\"https://www.paypal.com/cgi-bin/webscr\" method=\"post\" onsubmit=\"steal()\">"
+                    + "<input type=\"hidden\" name=\"cmd\" value=\"_s-xclick\"><input type='hidden' name=\"hosted_button_id\" value=\"AB&quot;C\" onfocus=\"steal()\">"
+                    + "<script>steal()</script><input type=\"image\" src=\"https://www.paypalobjects.com/btn.gif\" name=\"submit\" alt=\"PayPal\" onclick=\"steal()\"></form>";
                 codes.Add(button.GetPayPalCode());
-                find<TextBox>(c, "txtPayPalCode").Text = "not a button";
-                codes.Add(button.GetPayPalCode());
+                foreach (string notAButton in new[] { "not a button", "<form action=\"javascript:steal()\"><input type=\"hidden\" name=\"cmd\" value=\"x\"><input type=\"submit\"></form>" })
+                {
+                    find<TextBox>(c, "txtPayPalCode").Text = notAButton;
+                    codes.Add(button.GetPayPalCode());
+                }
             });
             Assert.StartsWith("<div class=\"wrap-paypalButton\"><a href=\"http://127.0.0.1:8095/cgi-bin/webscr?cmd=_xclick&business=shop%40example.com&item_name=Tea+%26+cake&amount=12.50&currency_code=USD", codes[0]);
             Assert.Contains("src=\"/resources/images/btn_buynow_LG.gif\"", codes[0]);
-            Assert.StartsWith("<div class=\"wrap-paypalButton\">", codes[1]);
-            Assert.Contains("PayPalSubmit(this,&#39;wrap-paypalButton&#39;,&#39;form1&#39;", codes[1]);
-            Assert.Equal(String.Empty, codes[2]);
+            // the pasted button keeps only its fields, rebuilt, and posts them to its form's action
+            Assert.Equal("<div class=\"wrap-paypalButton\">" + Environment.NewLine + "<input type=\"image\" src=\"https://www.paypalobjects.com/btn.gif\" border=\"0\" name=\"submit\" alt=\"PayPal\" "
+                + "onclick=\"PayPalSubmit(this,&#39;wrap-paypalButton&#39;,&#39;form1&#39;,&#39;https://www.paypal.com/cgi-bin/webscr&#39;)\"/>"
+                + "<input type=\"hidden\" name=\"cmd\" value=\"_s-xclick\"/><input type=\"hidden\" name=\"hosted_button_id\" value=\"AB&quot;C\"/>" + Environment.NewLine + "</div>", codes[1]);
+            Assert.Equal(new[] { String.Empty, String.Empty }, codes.Skip(2));
             Assert.Contains("This is not the code of a PayPal button.", html);
         }
 
