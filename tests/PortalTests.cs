@@ -302,8 +302,8 @@ namespace MediaLibrarian.Tests
             Assert.Contains("Thank you for using 127.0.0.1:8080/.", text);
 
             // with subscriptions the trial and the price a day cheapest are filled in
-            PaymentSchemaManager.Instance.Save(new PaymentSchema { Period = 1, PeriodUnit = PaymentPeriodUnit.Month, PricePerPeriod = 5m, Currency = Currency.USD });
-            PaymentSchemaManager.Instance.Save(new PaymentSchema { Period = 1, PeriodUnit = PaymentPeriodUnit.Year, PricePerPeriod = 50m, Currency = Currency.USD });
+            PaymentSchemaManager.Instance.Save(new PaymentSchema { Period = 1, PeriodUnit = PaymentPeriodUnit.M, PricePerPeriod = 5m, Currency = Currency.USD });
+            PaymentSchemaManager.Instance.Save(new PaymentSchema { Period = 1, PeriodUnit = PaymentPeriodUnit.Y, PricePerPeriod = 50m, Currency = Currency.USD });
             HttpContext.Current = InProcessHost.NewContext(ConfiguredPath, new StringWriter());
             text = termsOfService();
             Assert.Contains("free of charge for 30 days", text);

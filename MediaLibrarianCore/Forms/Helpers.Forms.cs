@@ -87,9 +87,5 @@ namespace MediaLibrarianCore
 
     public partial class SubscriptionLevel
     {
-        /// <summary>
-        /// Whether the level's sites may manage forms.
-        /// </summary>
-        public bool IncludeForms { get; set; }
     }
 }
