@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Text;
-using DesktopModules.MediaLibrarian.WebControls.Common;
 using HtmlAgilityPack;
 using zalnoRo.WebControls;
 using MediaLibrarianCore.Helpers;

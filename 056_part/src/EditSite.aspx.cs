@@ -5,6 +5,7 @@ using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
 using PrinoRen;
 using UserControls;
+using ASP;
 
 public class Admin_EditSite : BaseAdminPage, System.Web.SessionState.IRequiresSessionState
 {

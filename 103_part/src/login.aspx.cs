@@ -10,7 +10,8 @@ using PrinoRen.Security;
 using PrinoRen;
 using System.Net.Mail;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.WebCode;
+using MediaLibrarian.WebCode;
+using Helpers = MediaLibrarianCore.Helpers;
 using MediaLibrarianCore.Mail;
 
 

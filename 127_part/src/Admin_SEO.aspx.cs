@@ -1,7 +1,6 @@
 using System;
 using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Helpers.SiteHelper;
 using MediaLibrarianCore;
 
 public partial class Admin_SEO : BaseAdminPage

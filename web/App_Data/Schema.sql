@@ -257,3 +257,8 @@ CREATE TABLE [PagePersonalization] (
   [LastUpdated] TEXT NOT NULL
 );
 CREATE UNIQUE INDEX [IX_PagePersonalization_Site_Path] ON [PagePersonalization] ([SiteName], [Path]);
+
+-- fu1
+ALTER TABLE [MessageTemplate] ADD COLUMN [From] TEXT;
+ALTER TABLE [MessageTemplate] ADD COLUMN [Cc] TEXT;
+ALTER TABLE [MessageTemplate] ADD COLUMN [BCC] TEXT;

@@ -1,0 +1,13 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Controls_Menu" %>
+<ul class="adminMenu">
+    <li><asp:HyperLink ID="hlEditSite" runat="server" Text="Site settings" NavigateUrl='<%# SiteHelperObject.Admin_EditSite %>' CssClass='<%# GetCssClass(SiteHelperObject.Admin_EditSite) %>' /></li>
+    <li><asp:HyperLink ID="hlUploadPictures" runat="server" Text="Upload pictures" NavigateUrl='<%# SiteHelperObject.Admin_UploadPicturesURL %>' CssClass='<%# GetCssClass(SiteHelperObject.Admin_UploadPicturesURL) %>' /></li>
+    <li><asp:HyperLink ID="hlUploadAudio" runat="server" Text="Upload audio" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/UploadAudio.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/UploadAudio.aspx")) %>' /></li>
+    <li><asp:HyperLink ID="hlUploadVideos" runat="server" Text="Upload videos" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/UploadVideos.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/UploadVideos.aspx")) %>' /></li>
+    <li><asp:HyperLink ID="hlManageBlog" runat="server" Text="Manage the blog" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/ManageBlog.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/ManageBlog.aspx")) %>' /></li>
+    <li><asp:HyperLink ID="hlManageFunFacts" runat="server" Text="Manage the fun facts" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/ManageFunFacts.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/ManageFunFacts.aspx")) %>' /></li>
+    <li><asp:HyperLink ID="hlManageForms" runat="server" Text='<%# GetFormHyperlinkText() %>' ToolTip='<%# GetFormHyperlinkTooltip() %>' NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/ManageForms.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/ManageForms.aspx")) %>' /></li>
+    <li runat="server" visible='<%# ManageClassifiedsVisible() %>'><asp:HyperLink ID="hlManageClassifieds" runat="server" Text="Manage the classifieds" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/ManageClassifieds.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/ManageClassifieds.aspx")) %>' /></li>
+    <li><asp:HyperLink ID="hlManageNotifications" runat="server" Text="Notifications" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/ManageNotifications.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/ManageNotifications.aspx")) %>' /></li>
+    <li runat="server" visible='<%# SEOVisible() %>'><asp:HyperLink ID="hlSEO" runat="server" Text="Search engines" NavigateUrl='<%# SiteHelperObject.GetSiteURL("Admin/SEO.aspx") %>' CssClass='<%# GetCssClass(SiteHelperObject.GetSiteURL("Admin/SEO.aspx")) %>' /></li>
+</ul>
