@@ -319,3 +319,7 @@ CREATE TABLE [SubscriptionTransaction] (
   [PayPalSubscriptionID] TEXT
 );
 CREATE INDEX [IX_SubscriptionTransaction_Site] ON [SubscriptionTransaction] ([SiteName]);
+-- fu1
+ALTER TABLE [MessageTemplate] ADD COLUMN [From] TEXT;
+ALTER TABLE [MessageTemplate] ADD COLUMN [Cc] TEXT;
+ALTER TABLE [MessageTemplate] ADD COLUMN [BCC] TEXT;
