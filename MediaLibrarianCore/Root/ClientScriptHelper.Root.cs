@@ -4,7 +4,10 @@ namespace MediaLibrarianCore.Helpers
 {
     public static partial class ClientScriptHelper
     {
-        public const string JQuery142ScriptURL = "~/js/jquery-1.4.2.min.js";
+        /// <summary>
+        /// jQuery 1.4.2 isn't served by any registry; the shipped jQuery 1.x (jquery.js) serves it.
+        /// </summary>
+        public const string JQuery142ScriptURL = JQueryScriptURL;
         public const string JQueryDPasswordScriptURL = "~/js/jquery.dPassword.js";
 
         public static void RegisterJQuery142Include(Page page)
