@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using MediaLibrarianCore;
 using RssToolkit.Web.WebControls;
+using MediaLibrarian.WebCode;
+using ASP;
 
 public class Blog : BaseComponentPage, System.Web.SessionState.IRequiresSessionState
 {

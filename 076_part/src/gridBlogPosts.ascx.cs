@@ -9,6 +9,7 @@ using MediaLibrarianCore.Helpers;
 using MediaLibrarianWeb.CustomWebControls;
 using MediaLibrarianCore;
 using System.Text;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore;
 
 public class Controls_gridBlogPosts : BaseEditGridView<BlogPost, Guid>

@@ -3,7 +3,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianWebCode;
+using MediaLibrarian.WebCode;
 
 public class Widgets_LatestBlogPosts : FrameLoadedWidgetUserControl
 {

@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 public class RecentComments : ContentPage, System.Web.SessionState.IRequiresSessionState
 {
     protected Repeater dlRecentComments;

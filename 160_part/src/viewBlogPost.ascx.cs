@@ -12,6 +12,8 @@ using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore.Mail;
 using System.Text.RegularExpressions;
 using MediaLibrarianCore.Helpers;
+using Helpers = MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public class Controls_Blog_viewBlogPost : InstanceBoundUserControl<BlogPost, Guid>
 {

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 #endregion
 

@@ -13,6 +13,7 @@ namespace ASP
     using System.Web.UI.WebControls;
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
+    using MediaLibrarian.WebCode;
     
     public partial class Controls_Blog_listLatestBlogPosts : DataBoundUserControl<MediaLibrarianCore.BlogPost, System.Guid>
     {

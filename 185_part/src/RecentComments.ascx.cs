@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Widget that shows recent comments in an embedded frame.

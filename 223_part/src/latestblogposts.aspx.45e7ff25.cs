@@ -1,3 +1,5 @@
+using MediaLibrarian.WebCode;
+using ASP;
 public partial class ContentPages_LatestBlogPosts : ContentPage
 {
 protected Controls_Blog_listLatestBlogPosts ListLatestBlogPosts1;

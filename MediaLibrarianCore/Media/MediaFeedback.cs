@@ -10,11 +10,6 @@ namespace MediaLibrarianCore
     {
         [DataObjectField(true)]
         public Guid MediaFeedbackID { get; set; }
-
-        /// <summary>
-        /// The member who wrote it.
-        /// </summary>
-        public Guid? MembershipID { get; set; }
     }
 
     /// <summary>
