@@ -42,7 +42,7 @@ public class Controls_editBlogPost : CssBasedEditUserControl<BlogPost, Guid>
         base.OnNewDataObjectCreated(args);
 
         // Runs only for newly created posts, so edits never notify subscribers.
-        NotificationQueueItemManager.Instance.Enqueue(Serials.Notification.NewBlogPost, base.SiteHelperObject.SiteName);//naqueue notification to subscribers
+        NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewBlogPost, base.SiteHelperObject.SiteName);//naqueue notification to subscribers
     }
 
     protected override void OnInit(EventArgs e)

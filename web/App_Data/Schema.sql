@@ -257,3 +257,52 @@ CREATE TABLE [PagePersonalization] (
   [LastUpdated] TEXT NOT NULL
 );
 CREATE UNIQUE INDEX [IX_PagePersonalization_Site_Path] ON [PagePersonalization] ([SiteName], [Path]);
+-- blog
+
+ALTER TABLE [BlogPost] ADD COLUMN [Title] TEXT;
+ALTER TABLE [BlogPost] ADD COLUMN [PostDate] TEXT;
+ALTER TABLE [BlogPost] ADD COLUMN [Description] TEXT;
+ALTER TABLE [BlogPost] ADD COLUMN [MembershipID] TEXT;
+ALTER TABLE [BlogPost] ADD COLUMN [Tags] TEXT;
+
+CREATE TABLE [BlogPostFeedback] (
+  [BlogPostFeedbackID] TEXT NOT NULL PRIMARY KEY,
+  [BlogPostID] TEXT NOT NULL,
+  [SiteName] TEXT COLLATE NOCASE,
+  [MembershipID] TEXT,
+  [Name] TEXT,
+  [Email] TEXT,
+  [Website] TEXT,
+  [Comments] TEXT,
+  [Created] TEXT NOT NULL
+);
+
+CREATE TABLE [ClassifiedFeedback] (
+  [ClassifiedFeedbackID] TEXT NOT NULL PRIMARY KEY,
+  [ClassifiedID] TEXT NOT NULL,
+  [SiteName] TEXT COLLATE NOCASE,
+  [MembershipID] TEXT,
+  [Name] TEXT,
+  [Email] TEXT,
+  [Website] TEXT,
+  [Comments] TEXT,
+  [Created] TEXT NOT NULL
+);
+
+ALTER TABLE [MediaFeedback] ADD COLUMN [MediaID] TEXT;
+ALTER TABLE [MediaFeedback] ADD COLUMN [SiteName] TEXT COLLATE NOCASE;
+ALTER TABLE [MediaFeedback] ADD COLUMN [Name] TEXT;
+ALTER TABLE [MediaFeedback] ADD COLUMN [Email] TEXT;
+ALTER TABLE [MediaFeedback] ADD COLUMN [Website] TEXT;
+ALTER TABLE [MediaFeedback] ADD COLUMN [Comments] TEXT;
+ALTER TABLE [MediaFeedback] ADD COLUMN [Created] TEXT;
+
+CREATE TABLE [Observer] (
+  [ObserverID] TEXT NOT NULL PRIMARY KEY,
+  [ObjectID] TEXT NOT NULL,
+  [EventName] TEXT NOT NULL,
+  [MembershipID] TEXT,
+  [Email] TEXT
+);
+
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeBlog] INTEGER NOT NULL DEFAULT 0;

@@ -9,3 +9,24 @@ function CloseIFrameWindow() {
     if (window.parent && window.parent !== window)
         window.parent.location.reload();
 }
+
+// Frame-loaded widgets: once the widget's frame has loaded, its progress image goes.
+function toggleProgress(progressImageId, frame) {
+    var image = document.getElementById(progressImageId);
+    if (image)
+        image.style.display = 'none';
+    frame.style.visibility = 'visible';
+}
+
+// Called once by a page with frame-loaded widgets: when the page has loaded, a widget frame
+// whose content is taller than the height its widget set grows to the content.
+function SetIFrameHeight() {
+    window.addEventListener('load', function () {
+        var frames = document.querySelectorAll('iframe.widgetFrame');
+        for (var i = 0; i < frames.length; i++) {
+            var body = frames[i].contentWindow.document.body;
+            if (body && body.scrollHeight > frames[i].clientHeight)
+                frames[i].height = body.scrollHeight;
+        }
+    });
+}
