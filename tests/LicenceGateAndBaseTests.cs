@@ -88,6 +88,8 @@ namespace MediaLibrarian.Tests
             Assert.Matches("id=\"Info1_panelMessage\"[^>]*>\\s*<span id=\"Info1_labMessage\" style=\"color:(Green|#008000);\">Saved<br/>Done</span>", html);
             Assert.Matches("<span id=\"Error1_labMessage\" style=\"color:(Red|#FF0000);\">Failed</span>", html);
             Assert.DoesNotContain("Empty1_panelMessage", html);
+            // a styled panel puts its templates into its skin's box
+            Assert.Matches("class=\"boxGray\">\\s*<div class=\"boxHeader\">box-header</div>\\s*<div class=\"boxContent\">box-content</div>", html);
             // a custom place holder shows only when every setting it names is on
             Assert.Contains("shown-when-all-keys-on", html);
             Assert.DoesNotContain("shown-when-off-key-on", html);

@@ -60,8 +60,8 @@ namespace MediaLibrarian.WebCode
         #endregion
 
         /// <summary>
-        /// Templates are instantiated while parsing, so Content and Header must be set before their
-        /// placeholders are parsed; a missing template throws here.
+        /// Templates set before the placeholders are parsed are instantiated while parsing; Mono sets
+        /// them later, so those are instantiated on Init.
         /// </summary>
         protected override void AddParsedSubObject(object obj)
         {
@@ -71,15 +71,25 @@ namespace MediaLibrarian.WebCode
                 if (control.ID == ContentContainerControlID)
                 {
                     _contentContainer = control;
-                    Content.InstantiateIn(control);
+                    if (Content != null) { Content.InstantiateIn(control); _contentInstantiated = true; }
                 }
                 if (control.ID == HeaderContainerControlID)
                 {
                     _headerContainer = control;
-                    Header.InstantiateIn(control);
+                    if (Header != null) { Header.InstantiateIn(control); _headerInstantiated = true; }
                 }
             }
             base.AddParsedSubObject(obj);
+        }
+
+        private bool _contentInstantiated, _headerInstantiated;
+
+        protected override void OnInit(EventArgs e)
+        {
+            if (!_contentInstantiated && Content != null) Content.InstantiateIn(ContentContainer);
+            if (!_headerInstantiated && Header != null) Header.InstantiateIn(HeaderContainer);
+            _contentInstantiated = _headerInstantiated = true;
+            base.OnInit(e);
         }
     }
 }
