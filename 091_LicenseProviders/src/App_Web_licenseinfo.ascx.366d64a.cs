@@ -396,7 +396,7 @@ namespace LicenseProviders {
             public uint FileAttributes;
             
             [System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst=8)]
-            public byte[] Reserved;
+            public byte[] AddressBytes;
             
             public int TimeStampLow;
             

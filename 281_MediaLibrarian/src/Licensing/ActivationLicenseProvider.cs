@@ -8,17 +8,16 @@ namespace Licensing
     {
         public override License GetLicense(LicenseContext e, Type m, object n, bool s)
         {
-            // While a check is running, every call returns this placeholder built from the
-            // provider and an empty string instead of evaluating again. The flag is read and set
-            // outside the lock.
-            if (ersrecIYTb) return new eEB5oOlaeRQw63pVQ5(this, string.Empty);
+            // While a check is running, every call is refused (no licence) instead of evaluating
+            // again. The flag is read and set outside the lock.
+            if (ersrecIYTb) return null;
             ersrecIYTb = true;
             License @as;
             lock (LicenseLock)
             {
-                @as = exXdSHNYJ(e, m, n, s, false, false, false, string.Empty, string.Empty, null, false, false, false);
-                // The flag is cleared only after the evaluation returns, still inside the lock.
-                ersrecIYTb = false;
+                try { @as = exXdSHNYJ(e, m, n, s, false, false, false, string.Empty, string.Empty, null, false, false, false); }
+                // The flag is cleared however the evaluation ends, still inside the lock.
+                finally { ersrecIYTb = false; }
             }
             return @as;
         }
