@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -20,6 +22,11 @@ namespace MediaLibrarian.WebCode
         protected DropDownList ddList;
 
         /// <summary>
+        /// Raised, with this control as the sender, after the list was bound.
+        /// </summary>
+        public event EventHandler DataBound;
+
+        /// <summary>
         /// Supplies the object of the data source.
         /// </summary>
         protected abstract BaseManager<InstanceType, KeyType> Manager { get; }
@@ -32,6 +39,25 @@ namespace MediaLibrarian.WebCode
                 if (list == null)
                     throw new HttpException(String.Format(Resources.BaseControls.ControlNotFoundFormatString, DropDownListControlID));
                 return list;
+            }
+        }
+
+        /// <summary>
+        /// The key of the selected entity; the default for an item without a value. Setting null
+        /// selects the item without a value.
+        /// </summary>
+        public KeyType SelectedID
+        {
+            get
+            {
+                string value = DropDownListControl.SelectedValue;
+                if (String.IsNullOrEmpty(value))
+                    return default(KeyType);
+                return (KeyType)TypeDescriptor.GetConverter(typeof(KeyType)).ConvertFromInvariantString(value);
+            }
+            set
+            {
+                DropDownListControl.SelectedValue = value == null ? String.Empty : Convert.ToString(value, CultureInfo.InvariantCulture);
             }
         }
 
@@ -49,6 +75,8 @@ namespace MediaLibrarian.WebCode
         /// </summary>
         protected virtual void OnControlDataBound(EventArgs e)
         {
+            if (DataBound != null)
+                DataBound(this, e);
         }
     }
 }

@@ -30,7 +30,7 @@ public class Root_Setup_Controls_editRootData : System.Web.UI.UserControl
         base.OnDataBinding( e );
         var rootFilesPaths = getRootContentFiles( PageNameDataSource );
         // Reversed so that, for example, "Default$a" is listed before "Default".
-        rptEdits.DataSource = rootFilesPaths.Reverse();
+        rptEdits.DataSource = Enumerable.Reverse( rootFilesPaths );
         rptEdits.DataBind();
     }
 

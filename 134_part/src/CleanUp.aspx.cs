@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
+using MediaLibrarian.WebCode;
 
 public partial class Root_Admin_CleanUp : BaseRootAdminPage
 {

@@ -7,6 +7,7 @@ using System.Security.Permissions;
 using Moxiecode.TinyMCE.Web;
 using zalnoRo.WebControls.WebParts;
 using MediaLibrarianCore.Helpers;
+using ASP;
 
 public class Widgets_PropertyEditors_txtArea : HtmlEditorUserControlForSite, IWebEditor
 {
@@ -63,14 +64,14 @@ public class Widgets_PropertyEditors_txtArea : HtmlEditorUserControlForSite, IWe
 
     #endregion
 
-    protected void usiwrTextMain_ImageUploaded(object sender, MediaLibrarianCore.ImageFileUploadedArgs e)
+    protected void usiwrTextMain_ImageUploaded(object sender, ImageFileUploadedArgs e)
     {
         // The image HTML is added to the end of the current text rather than at the caret, and
         // each upload appends again.
         txtArea.Value += e.AccessHtml;
     }
 
-    protected void PayPalButton1_Insert(object sender, MediaLibrarianCore.DataObjectArgs<string> e)
+    protected void PayPalButton1_Insert(object sender, DataObjectArgs<string> e)
     {
         // The button markup is appended to the end of the text in the same way.
         txtArea.Value += e.DataObject;

@@ -6,6 +6,7 @@ namespace MediaLibrarianCore.Helpers
     {
         public const string JQuery142ScriptURL = "~/js/jquery-1.4.2.min.js";
         public const string JQueryDPasswordScriptURL = "~/js/jquery.dPassword.js";
+        public const string JQueryZalnoRoScriptURL = "~/js/jquery.zalnoRo.js";
 
         public static void RegisterJQuery142Include(Page page)
         {
@@ -18,6 +19,14 @@ namespace MediaLibrarianCore.Helpers
         public static void RegisterJQueryDPasswordInclude(Page page)
         {
             registerInclude(page, "JQueryDPassword", JQueryDPasswordScriptURL);
+        }
+
+        /// <summary>
+        /// The portal's own jQuery plug-ins (zalnoRo).
+        /// </summary>
+        public static void RegisterJQueryZalnoRoInclude(Page page)
+        {
+            registerInclude(page, "JQueryZalnoRo", JQueryZalnoRoScriptURL);
         }
     }
 }

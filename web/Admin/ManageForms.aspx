@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_ManageForms" RuntimeMasterPageFile="Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_ManageForms" RuntimeMasterPageFile="Main.master" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="gridForms" Src="~/Controls/Form/gridForms.ascx" %>
 <%@ Register TagPrefix="uc" TagName="gridFormResults" Src="~/Controls/Form/gridFormResults.ascx" %>
 <asp:Content ID="contentMain" ContentPlaceHolderID="cphMain" runat="server">

@@ -1,0 +1,4 @@
+public partial class Widgets_Users
+{
+    protected Controls_Membership_listUsers listUsers1;
+}
