@@ -9,6 +9,7 @@ namespace MediaLibrarianCore.Helpers
         /// </summary>
         public const string JQuery142ScriptURL = JQueryScriptURL;
         public const string JQueryDPasswordScriptURL = "~/js/jquery.dPassword.js";
+        public const string JQueryZalnoRoScriptURL = "~/js/jquery.zalnoRo.js";
 
         public static void RegisterJQuery142Include(Page page)
         {
@@ -21,6 +22,14 @@ namespace MediaLibrarianCore.Helpers
         public static void RegisterJQueryDPasswordInclude(Page page)
         {
             registerInclude(page, "JQueryDPassword", JQueryDPasswordScriptURL);
+        }
+
+        /// <summary>
+        /// The portal's own jQuery plug-ins (zalnoRo).
+        /// </summary>
+        public static void RegisterJQueryZalnoRoInclude(Page page)
+        {
+            registerInclude(page, "JQueryZalnoRo", JQueryZalnoRoScriptURL);
         }
     }
 }
