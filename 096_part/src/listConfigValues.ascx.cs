@@ -14,6 +14,7 @@ using System.Web.Configuration;
 using PrinoRen;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 using UserControls;
 
 public partial class Root_Admin_Controls_listConfigValues : System.Web.UI.UserControl

@@ -116,7 +116,7 @@ public partial class Controls_manageFunFacts : BaseUserControl
         SqlDataSource1.Insert();
 
         // Only inserts queue a notification; updates and deletes do not.
-        NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.FunFact_Editted, this.SiteHelperObject.SiteName);
+        NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewFunFact, this.SiteHelperObject.SiteName);
 
 
         DataList1.EditItemIndex = -1;

@@ -69,7 +69,7 @@ public partial class Root_Admin_Controls_listSitesSelective : SelectiveFullGridV
         {
             // Every data row must hold a CheckBox with this ID, or the next line throws a
             // NullReferenceException.
-            CheckBox cb = (CheckBox)r.FindControl("cbSelect");
+            CheckBox cb = (CheckBox)r.FindControl("selectedFlg");
             // The grid's Rows collection holds only the rows of the current page, so rows on other
             // pages keep their state.
             cb.Checked = cbSelectAll.Checked;

@@ -29,6 +29,15 @@ namespace MediaLibrarian.WebCode.Resources {
             }
         }
         
+        /// <summary>
+        ///   Whether this build is the demo edition, which sends no mass e-mails.
+        /// </summary>
+        internal static bool IsDemo {
+            get {
+                return bool.Parse(ResourceManager.GetString("IsDemo", resourceCulture));
+            }
+        }
+        
         internal static string SaveGroup {
             get {
                 return ResourceManager.GetString("SaveGroup", resourceCulture);

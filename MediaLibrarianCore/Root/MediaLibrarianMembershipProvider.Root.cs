@@ -1,4 +1,5 @@
 using System;
+using System.Collections.ObjectModel;
 
 namespace MediaLibrarianCore
 {
@@ -15,6 +16,26 @@ namespace MediaLibrarianCore
                 return false;
             UserManager.Instance.Delete(user);
             return true;
+        }
+
+        /// <summary>
+        /// The users of the site, by name.
+        /// </summary>
+        public Collection<User> GetAllUsers(string siteName)
+        {
+            return UserManager.Instance.GetAllUsers(siteName);
+        }
+
+        /// <summary>
+        /// The users of the site in its owners' role.
+        /// </summary>
+        public Collection<User> GetAllOwners(string siteName, MediaLibrarianRoleProvider roleProvider)
+        {
+            if (roleProvider == null) throw new ArgumentNullException("roleProvider", "roleProvider can't be null");
+            var owners = new Collection<User>();
+            foreach (string userName in roleProvider.GetUsersInRole(MediaLibrarianRoleProvider.SiteOwnersRole, siteName))
+                owners.Add(GetUser(userName, siteName));
+            return owners;
         }
     }
 }

@@ -34,6 +34,16 @@ namespace AjaxControlToolkit
         }
 
         /// <summary>
+        /// Gets or sets whether the extender works on its controls (true by default); a disabled
+        /// extender changes nothing on the page.
+        /// </summary>
+        public bool Enabled
+        {
+            get { return (bool?)ViewState["Enabled"] ?? true; }
+            set { ViewState["Enabled"] = value; }
+        }
+
+        /// <summary>
         /// Gets the target control. Throws when TargetControlID is blank or names no control.
         /// </summary>
         protected Control TargetControl
@@ -91,7 +101,7 @@ namespace AjaxControlToolkit
         protected override void Render(HtmlTextWriter writer)
         {
             string clientState = SaveClientState();
-            if (clientState == null)
+            if (clientState == null || !Enabled)
                 return;
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);

@@ -70,6 +70,8 @@ namespace AjaxControlToolkit
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            if (!Enabled)
+                return;
 
             if (string.IsNullOrEmpty(PopupControlID))
                 throw new InvalidOperationException(string.Format("The PopupControlID property of '{0}' can't be blank.", ID));
