@@ -112,7 +112,7 @@ public partial class Controls_manageFunFacts : BaseUserControl
         
         MembershipUser mu = SecurityHelper.GetCurrentUser();
         if (mu != null)
-            SqlDataSource1.UpdateParameters["MembershipID"].DefaultValue = ((Guid)mu.ProviderUserKey).ToString();
+            SqlDataSource1.InsertParameters["MembershipID"].DefaultValue = ((Guid)mu.ProviderUserKey).ToString();
         SqlDataSource1.Insert();
 
         // Only inserts queue a notification; updates and deletes do not.

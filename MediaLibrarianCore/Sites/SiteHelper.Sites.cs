@@ -17,7 +17,7 @@ namespace MediaLibrarianCore.Helpers
 
         public string FunFactsURL
         {
-            get { return GetSiteURL("FunFacts.aspx"); }
+            get { return GetSiteURL("FunFacts/Default.aspx"); }
         }
     }
 }

@@ -99,10 +99,12 @@ CREATE TABLE [Announcement] (
   [IsPrivate] INTEGER NOT NULL
 );
 
+-- The key and the day are declared GUID and DATETIME (still stored as text) so that the fun
+-- facts' SqlDataSource (Mono.Data.Sqlite) reads them as a Guid and a DateTime.
 CREATE TABLE [FunFact] (
-  [FunFactID] TEXT NOT NULL PRIMARY KEY,
+  [FunFactID] GUID NOT NULL PRIMARY KEY,
   [SiteName] TEXT NOT NULL COLLATE NOCASE,
-  [DateTime] TEXT NOT NULL,
+  [DateTime] DATETIME NOT NULL,
   [Description] TEXT,
   [MembershipID] TEXT
 );
