@@ -22,6 +22,9 @@ namespace MediaLibrarian.Tests.Host
         /// <summary>A SetUp copy whose jobs are enabled, each to run every minute.</summary>
         public static WebHost WithJobs { get { return _withJobs.Value; } }
 
+        /// <summary>A SetUp copy of the caller's own, for a test that ends the application.</summary>
+        public static WebHost NewSetUp() { return new WebHost(true); }
+
         private readonly InProcessHost _host;
 
         /// <summary>Where the SetUp copy mails its errors.</summary>
