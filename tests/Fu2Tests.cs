@@ -26,17 +26,19 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void ManageFunFacts_AddsEditsAndDeletesTheSitesFacts_AndQueuesTheNewFactNotice()
         {
-            WebHost.SetUp.Run(() => { saveSite("ff-manage", false); saveSite("ff-other", false); createUser("ff-writer", "ff-manage", false); });
-            WebHost.SetUp.Run(() => FunFactManager.Instance.Save(new FunFact { SiteName = "ff-other", DateTime = DateTime.Now, Description = "fact of another site" }));
+            // a copy of its own: the queued notice must not reach the shared copy's queue
+            WebHost host = WebHost.NewSetUp();
+            host.Run(() => { saveSite("ff-manage", false); saveSite("ff-other", false); createUser("ff-writer", "ff-manage", false); });
+            host.Run(() => FunFactManager.Instance.Save(new FunFact { SiteName = "ff-other", DateTime = DateTime.Now, Description = "fact of another site" }));
             const string query = "sn=ff-manage&as=ff-writer";
-            HostResponse empty = WebHost.SetUp.Get(FunFacts, query);
+            HostResponse empty = host.Get(FunFacts, query);
             Assert.Contains("There is nothing here yet.", empty.Text);
             Assert.DoesNotContain("fact of another site", empty.Text);
 
-            HostResponse added = post(WebHost.SetUp, FunFacts, query, empty, "ManageFunFacts1$txtDateTime", "3/4/2021", "ManageFunFacts1$txtDescription", "", "ManageFunFacts1$btnInsertFunFact", "Save");
+            HostResponse added = post(host, FunFacts, query, empty, "ManageFunFacts1$txtDateTime", "3/4/2021", "ManageFunFacts1$txtDescription", "", "ManageFunFacts1$btnInsertFunFact", "Save");
             Assert.Contains("(the fun fact)", added.Text);
             Assert.DoesNotContain("There is nothing here yet.", added.Text);
-            WebHost.SetUp.Run(() =>
+            host.Run(() =>
             {
                 FunFact fact = FunFactManager.Instance.RetrieveQuery("SiteName = 'ff-manage'").Single();
                 Assert.Equal(new DateTime(2021, 3, 4), fact.DateTime);
@@ -44,17 +46,17 @@ namespace MediaLibrarian.Tests
                 Assert.Contains(NotificationQueueItemManager.Instance.RetrieveAll(), i => i.SiteName == "ff-manage" && i.Serial == NotificationSerial.NewFunFact);
             });
 
-            HostResponse editing = post(WebHost.SetUp, FunFacts, query, added, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnEdit");
+            HostResponse editing = post(host, FunFacts, query, added, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnEdit");
             Assert.Contains("name=\"ManageFunFacts1$DataList1$ctl00$txtDescription\"", editing.Text);
-            HostResponse edited = post(WebHost.SetUp, FunFacts, query, editing, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnUpdate",
+            HostResponse edited = post(host, FunFacts, query, editing, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnUpdate",
                 "ManageFunFacts1$DataList1$ctl00$txtDateTime", "not a date", "ManageFunFacts1$DataList1$ctl00$txtDescription", "edited & kept");
             Assert.Contains("edited &amp; kept", edited.Text);
             Assert.DoesNotContain("DataList1$ctl00$txtDescription", edited.Text);
-            WebHost.SetUp.Run(() => Assert.Equal(DateTime.Today, FunFactManager.Instance.RetrieveQuery("SiteName = 'ff-manage'").Single().DateTime.Date));
+            host.Run(() => Assert.Equal(DateTime.Today, FunFactManager.Instance.RetrieveQuery("SiteName = 'ff-manage'").Single().DateTime.Date));
 
-            HostResponse deleted = post(WebHost.SetUp, FunFacts, query, edited, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnDelete");
+            HostResponse deleted = post(host, FunFacts, query, edited, "__EVENTTARGET", "ManageFunFacts1$DataList1$ctl00$btnDelete");
             Assert.Contains("There is nothing here yet.", deleted.Text);
-            WebHost.SetUp.Run(() => Assert.Empty(FunFactManager.Instance.RetrieveQuery("SiteName = 'ff-manage'")));
+            host.Run(() => Assert.Empty(FunFactManager.Instance.RetrieveQuery("SiteName = 'ff-manage'")));
         }
 
         [Fact]

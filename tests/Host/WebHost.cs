@@ -22,7 +22,7 @@ namespace MediaLibrarian.Tests.Host
         /// <summary>A SetUp copy whose jobs are enabled, each to run every minute.</summary>
         public static WebHost WithJobs { get { return _withJobs.Value; } }
 
-        /// <summary>A SetUp copy of the caller's own, for a test that ends the application.</summary>
+        /// <summary>A SetUp copy of the caller's own, for a test that ends the application or leaves data others count.</summary>
         public static WebHost NewSetUp() { return new WebHost(true); }
 
         private readonly InProcessHost _host;
