@@ -307,7 +307,9 @@ namespace MediaLibrarian.Tests
             Assert.Empty(SiteManager.Instance.RetrieveForUserOrEmail("nobody"));
 
             var excluded = SiteManager.Instance.RetrieveQuery("SiteName <> 'find-c'");
-            Assert.Equal(new[] { "find-c" }, SiteManager.Instance.RetrieveRandom(5, excluded).Select(s => s.SiteName));
+            var picked = SiteManager.Instance.RetrieveRandom(5, excluded).Select(s => s.SiteName).ToList();
+            Assert.Contains("find-c", picked);
+            Assert.DoesNotContain(picked, n => excluded.Any(s => s.SiteName == n));
             Assert.Equal(new[] { "find-a", "find-b", "find-c" },
                 SiteManager.Instance.RetrieveSQLQuery("(IsDemo IS NULL) AND SiteName LIKE '%find-%'", "SiteName").Select(s => s.SiteName));
         }

@@ -112,11 +112,11 @@ public partial class Controls_manageFunFacts : BaseUserControl
         
         MembershipUser mu = SecurityHelper.GetCurrentUser();
         if (mu != null)
-            SqlDataSource1.UpdateParameters["MembershipID"].DefaultValue = ((Guid)mu.ProviderUserKey).ToString();
+            SqlDataSource1.InsertParameters["MembershipID"].DefaultValue = ((Guid)mu.ProviderUserKey).ToString();
         SqlDataSource1.Insert();
 
         // Only inserts queue a notification; updates and deletes do not.
-        NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.FunFact_Editted, this.SiteHelperObject.SiteName);
+        NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewFunFact, this.SiteHelperObject.SiteName);
 
 
         DataList1.EditItemIndex = -1;
