@@ -1,7 +1,7 @@
 using System;
 using MediaLibrarianCore.Helpers;
 using MediaLibrarianCore;
-using MediaLibrarian.WebCode.Controls;
+using MediaLibrarian.WebCode;
 using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;

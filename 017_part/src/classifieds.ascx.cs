@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 using System.Text;
 

@@ -6,12 +6,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using QueryStringModule;
 using MediaLibrarianCore.Helpers;
-using DataObjects;
-using DataLogic;
 using DataPaths;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using Telerik.Web.UI;
 
 public partial class Root_Classifieds : BaseRootPage

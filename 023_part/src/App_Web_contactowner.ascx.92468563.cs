@@ -3,6 +3,7 @@
 using System;
 using System.Text;
 using System.Web.Security;
+using MediaLibrarian.WebCode;
 
 /// <summary>
 /// Controls_contactOwner class.

@@ -5,8 +5,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.UI;
 using zalnoRo.WebControls;
 
 namespace UserControls

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.Xml.Serialization;
 using System.Xml;
 using MediaLibrarianCore.Helpers;
-using zalnoRo.AspHelpers;
 using MediaLibrarianCore;
 namespace UserControls { 
     public class CustomFieldDeclaration : System.Web.UI.UserControl, IClearableControl {

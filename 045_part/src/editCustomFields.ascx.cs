@@ -8,6 +8,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarianCore.Helpers;
 using MediaLibrarianWeb.CustomWebControls;
 using UserControls;
 

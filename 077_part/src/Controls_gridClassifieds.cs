@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 
 using MediaLibrarianWeb.CustomWebControls;
@@ -36,7 +37,7 @@ public class Controls_gridClassifieds : BaseEditGridView<Classified, Guid> {
 
   public override string EditUserControlPath {
     get {
-      return Helpers.URLs.Controls.EditClassifiedControlURL;
+      return URLs.Controls.EditClassifiedControlURL;
     }
   }
 

@@ -67,7 +67,7 @@ public class Controls_Classifieds_listClassifieds : System.Web.UI.UserControl
 	protected override void OnInit(EventArgs e)
 	{
 		base.OnInit(e);
-		this.GridView1.ExtraPagingInfoText = "&nbsp;|&nbsp; " + String.Format(TH.Translate(this, "Text_DisplayingPage"), ClassifiedManager.Instance.GetComponentName());
+		this.GridView1.ExtraPagingInfoText = "&nbsp;|&nbsp; " + String.Format(TH.Translate(this, "Text_DisplayingPage"), ClassifiedManager.Instance.GetComponentName(null));
 		string symbol = CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
 		litCompensationMax.Text = String.Format(TH.Translate(this, "Text_Max"), symbol);
 		litCompensationMin.Text = String.Format(TH.Translate(this, "Text_Min"), symbol);

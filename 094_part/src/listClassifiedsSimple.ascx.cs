@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public partial class Controls_Classifieds_listClassifiedsSimple : DataBoundUserControl<Classified, Guid>
 {

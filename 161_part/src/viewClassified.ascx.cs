@@ -6,6 +6,7 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 using MediaLibrarianCore.Mail;
 
@@ -77,8 +78,8 @@ public partial class Controls_Classifieds_viewClassified : InstanceBoundUserCont
 
         MediaLibrarianSmtpClient client = new MediaLibrarianSmtpClient();
 
-        string debugInfo;
-        ObserverManager.Instance.NotifyObserversByEmail<Classified>(CurrentClassified, "New_Classified_Feedback", message, client, out debugInfo);
+        string debugInfo = null;
+        ObserverManager.Instance.NotifyObserversByEmail<Classified>(CurrentClassified, "New_Classified_Feedback", message, client, ref debugInfo);
 
         //send immediate notification if appropriate
         //these are comments, so use NotificationSerial.ClassifiedFeedback

@@ -3,7 +3,7 @@
 /// <summary>
 /// Root_Setup_Controls_ddCompareOperator class.
 /// </summary>
-public class Root_Setup_Controls_ddCompareOperator : global::EnumDropDownList<global::MediaLibrarianCore.CompareOperator> {
+public class Root_Setup_Controls_ddCompareOperator : MediaLibrarian.WebCode.EnumDropDownList<global::MediaLibrarianCore.CompareOperator> {
     
     /// <summary>
     /// Profile property.

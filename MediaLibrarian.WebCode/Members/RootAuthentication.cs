@@ -7,7 +7,7 @@ using System.Web.Security;
 /// them: an encrypted forms ticket holding the user name and the site name, in the cookie
 /// RootAuthenticationCookieName on the whole portal.
 /// </summary>
-public static class RootAuthentication
+public static partial class RootAuthentication
 {
     public const string RootAuthenticationCookieName = ".MEDIALIBRARIANMEMBER";
     public static readonly TimeSpan TicketLifetime = TimeSpan.FromMinutes(30);

@@ -5,7 +5,7 @@ using System.Web;
 /// Where the root setup was started from. The root admin's link to the setup carries
 /// "fromAdmin=true"; the setup page keeps that in the session, so its later postbacks know it.
 /// </summary>
-public static class SetupHelper
+public static partial class SetupHelper
 {
     public const string InvokedFromAdminQueryParameter = "fromAdmin";
     private const string InvokedFromAdminSessionKey = "SetupHelper.InvokedFromAdmin";

@@ -1,0 +1,4 @@
+public partial class Controls_Classifieds_listClassifiedsSimple
+{
+    protected System.Web.UI.WebControls.Repeater rptClassifieds;
+}

@@ -1,0 +1,9 @@
+using MediaLibrarian.WebCode;
+
+public partial class ProfileCommon
+{
+    /// <summary>
+    /// The classified ads the visitor viewed, with the time of the last counted view.
+    /// </summary>
+    public virtual ViewedClassifiedIDsDictionary ViewedClassifiedIDs { get; set; }
+}
