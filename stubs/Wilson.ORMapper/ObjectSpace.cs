@@ -6,7 +6,8 @@
 // ("yyyy-MM-dd HH:mm:ss.fffffff"), bool as integers, enums as their names (the code's OPath compares them so:
 // "Type = 'Error'"), decimal as invariant text (declare
 // such a column TEXT to keep every digit; NUMERIC stores it as a number), TimeSpan as ticks,
-// float and double as reals. Only the members the code calls.
+// float and double as reals. A quoted date compared with a date column in a where string is read in
+// the current culture, as SQL Server does. Only the members the code calls.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -19,6 +20,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace Wilson.ORMapper
@@ -41,6 +43,7 @@ namespace Wilson.ORMapper
             typeof(string), typeof(bool), typeof(byte), typeof(short), typeof(int), typeof(long), typeof(float), typeof(double),
             typeof(decimal), typeof(Guid), typeof(DateTime), typeof(TimeSpan), typeof(byte[])
         };
+        private static readonly Regex _dateComparison = new Regex(@"(\w+)(\]?\s*(?:>=|<=|<>|=|<|>)\s*)'([^']*)'");
         private static readonly ConcurrentDictionary<Type, EntityMap> _maps = new ConcurrentDictionary<Type, EntityMap>();
 
         private readonly ConditionalWeakTable<object, TrackedEntry> _tracked = new ConditionalWeakTable<object, TrackedEntry>();
@@ -494,9 +497,26 @@ namespace Wilson.ORMapper
         private static string BuildSelect(EntityMap map, string selectList, string whereClause, string sortClause)
         {
             StringBuilder sql = new StringBuilder("SELECT ").Append(selectList).Append(" FROM ").Append(map.Table);
-            if (!IsEmpty(whereClause)) sql.Append(" WHERE (").Append(whereClause).Append("\n)");
+            if (!IsEmpty(whereClause)) sql.Append(" WHERE (").Append(DatesToStored(map, whereClause)).Append("\n)");
             if (!IsEmpty(sortClause)) sql.Append(" ORDER BY ").Append(sortClause).Append("\n");
             return sql.ToString();
+        }
+
+        /// <summary>
+        /// SQL Server reads a quoted date compared with a datetime column in the current culture
+        /// (the code builds "ExpirationDate >= '12/31/2010'"); such a date is put in the stored form.
+        /// </summary>
+        private static string DatesToStored(EntityMap map, string whereClause)
+        {
+            return _dateComparison.Replace(whereClause, m =>
+            {
+                PropertyInfo column = map.Columns.FirstOrDefault(p => string.Equals(p.Name, m.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
+                DateTime date;
+                if (column == null || (Nullable.GetUnderlyingType(column.PropertyType) ?? column.PropertyType) != typeof(DateTime)
+                    || !DateTime.TryParse(m.Groups[3].Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                    return m.Value;
+                return m.Groups[1].Value + m.Groups[2].Value + "'" + date.ToString(DateTimeFormat, CultureInfo.InvariantCulture) + "'";
+            });
         }
 
         private static bool IsEmpty(string clause)

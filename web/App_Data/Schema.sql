@@ -257,3 +257,62 @@ CREATE TABLE [PagePersonalization] (
   [LastUpdated] TEXT NOT NULL
 );
 CREATE UNIQUE INDEX [IX_PagePersonalization_Site_Path] ON [PagePersonalization] ([SiteName], [Path]);
+
+-- classifieds
+ALTER TABLE [Classified] ADD COLUMN [Title] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [Description] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [CategoryID] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Classified] ADD COLUMN [Country] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [State] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [City] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [Location] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [CreatedTime] TEXT NOT NULL DEFAULT '';
+ALTER TABLE [Classified] ADD COLUMN [UpdatedTime] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [ExpirationDate] TEXT NOT NULL DEFAULT '';
+ALTER TABLE [Classified] ADD COLUMN [IsFree] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Classified] ADD COLUMN [Compensation] NUMERIC;
+ALTER TABLE [Classified] ADD COLUMN [HasPicture] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Classified] ADD COLUMN [Views] INTEGER;
+ALTER TABLE [Classified] ADD COLUMN [UdfChar1] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfChar2] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfChar3] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfChar4] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfChar5] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfDatetime1] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfDatetime2] TEXT;
+ALTER TABLE [Classified] ADD COLUMN [UdfInt1] INTEGER;
+ALTER TABLE [Classified] ADD COLUMN [UdfInt2] INTEGER;
+-- the custom fields under their CustomField names, which the ads' search compares
+ALTER TABLE [Classified] ADD COLUMN [Char1] TEXT GENERATED ALWAYS AS ([UdfChar1]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Char2] TEXT GENERATED ALWAYS AS ([UdfChar2]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Char3] TEXT GENERATED ALWAYS AS ([UdfChar3]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Char4] TEXT GENERATED ALWAYS AS ([UdfChar4]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Char5] TEXT GENERATED ALWAYS AS ([UdfChar5]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Datetime1] TEXT GENERATED ALWAYS AS ([UdfDatetime1]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Datetime2] TEXT GENERATED ALWAYS AS ([UdfDatetime2]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Int1] INTEGER GENERATED ALWAYS AS ([UdfInt1]) VIRTUAL;
+ALTER TABLE [Classified] ADD COLUMN [Int2] INTEGER GENERATED ALWAYS AS ([UdfInt2]) VIRTUAL;
+CREATE INDEX [IX_Classified_Site_Expiration] ON [Classified] ([SiteName], [ExpirationDate]);
+
+CREATE TABLE [ClassifiedFeedback] (
+  [ClassifiedFeedbackID] TEXT NOT NULL PRIMARY KEY,
+  [ClassifiedID] TEXT NOT NULL,
+  [MembershipID] TEXT,
+  [Name] TEXT,
+  [Email] TEXT,
+  [Website] TEXT,
+  [Comments] TEXT,
+  [CreatedTime] TEXT NOT NULL
+);
+CREATE INDEX [IX_ClassifiedFeedback_Classified] ON [ClassifiedFeedback] ([ClassifiedID]);
+
+CREATE TABLE [Observer] (
+  [ObserverID] TEXT NOT NULL PRIMARY KEY,
+  [EntityID] TEXT NOT NULL,
+  [EventName] TEXT NOT NULL,
+  [MembershipID] TEXT,
+  [Email] TEXT
+);
+CREATE INDEX [IX_Observer_Entity] ON [Observer] ([EntityID], [EventName]);
+
+ALTER TABLE [User] ADD COLUMN [State] TEXT;

@@ -1,4 +1,4 @@
-<%@ Control Language="C#" AutoEventWireup="true" CodeFile="Controls_Classifieds_CustomField.ascx.cs" Inherits="UserControls.Controls_Classifieds_CustomField" %>
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="UserControls.Controls_Classifieds_CustomField" %>
 <%@ Register Assembly="DatePicker" Namespace="zalnoRo.WebControls" TagPrefix="zalnoRo" %>
 <%@ Register Assembly="zalnoRo.WebControls" Namespace="zalnoRo.WebControls" TagPrefix="zalnoRo" %>
 

@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="ContentPages_ContactOwner" %>
+<%@ Register TagPrefix="uc" TagName="contactOwner" Src="~/Controls/contactOwner.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>Contact the owner</title></head>
+<body>
+    <form id="form1" runat="server">
+        <uc:contactOwner ID="contactOwner1" runat="server" />
+    </form>
+</body>
+</html>
