@@ -67,6 +67,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains("cls-list/Classified.aspx?ClassifiedID=", list.Text);
             Assert.DoesNotContain("Old cart", list.Text);
             Assert.DoesNotContain("Hidden cart", list.Text);
+            Assert.Contains("<option value=\"2\">Vehicles</option>", list.Text);
 
             Assert.Equal(new[] { "Red cart" }, titles(search(list, "cart", "Used", "", "")));
             Assert.Equal(new[] { "Blue cart" }, titles(search(list, "cart", "", "2020", "")));

@@ -5,5 +5,5 @@ public partial class ProfileCommon
     /// <summary>
     /// The classified ads the visitor viewed, with the time of the last counted view.
     /// </summary>
-    public virtual ViewedClassifiedIDsDictionary ViewedClassifiedIDs { get; set; }
+    public ViewedClassifiedIDsDictionary ViewedClassifiedIDs { get; set; }
 }
