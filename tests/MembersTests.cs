@@ -311,7 +311,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains("find-c", picked);
             Assert.DoesNotContain(picked, n => excluded.Any(s => s.SiteName == n));
             Assert.Equal(new[] { "find-a", "find-b", "find-c" },
-                SiteManager.Instance.RetrieveSQLQuery("(IsDemo IS NULL) AND SiteName LIKE '%find-%'", "SiteName").Select(s => s.SiteName));
+                SiteManager.Instance.RetrieveSQLQuery("(IsDemo IS NULL) AND SiteName LIKE 'find-%'", "SiteName").Select(s => s.SiteName));
         }
 
         [Fact]
