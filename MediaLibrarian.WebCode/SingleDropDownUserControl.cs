@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -32,6 +33,20 @@ namespace MediaLibrarian.WebCode
                 if (list == null)
                     throw new HttpException(String.Format(Resources.BaseControls.ControlNotFoundFormatString, DropDownListControlID));
                 return list;
+            }
+        }
+
+        /// <summary>
+        /// The entity of the selected item, or null when none is selected.
+        /// </summary>
+        public InstanceType SelectedValue
+        {
+            get
+            {
+                string key = DropDownListControl.SelectedValue;
+                if (String.IsNullOrEmpty(key))
+                    return null;
+                return Manager.Retrieve((KeyType)TypeDescriptor.GetConverter(typeof(KeyType)).ConvertFromInvariantString(key));
             }
         }
 

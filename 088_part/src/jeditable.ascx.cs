@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarian.WebCode;
 using MediaLibrarian.WebCode.HttpHandlers;
+using MediaLibrarianCore.Helpers;
 
 /// <summary>
 /// This is ajax-inline editable element. It should display text that is either given in it constructor or fetched from database.

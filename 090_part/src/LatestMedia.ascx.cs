@@ -3,7 +3,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
-using MediaLibrarianCore.Event;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 
 public class WebParts_LatestMedia : FrameLoadedWidgetUserControl

@@ -3,7 +3,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.WebCode;
 
 public class WebParts_MostViewedMedia : FrameLoadedWidgetWithTimeFrameUserControl
 {

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
-using ELSA;
 using System.Drawing;
 using System.Web.UI.WebControls;
 
@@ -171,7 +170,7 @@ public partial class Controls_thumbnails : System.Web.UI.UserControl
         Guid mediaObjectID = Guid.Empty;
         // CommandArgument holds the media id as text, written by the repeater item that rendered
         // the button.
-        if (GuidHelper.TryParseGuid(deleteButton.CommandArgument, ref mediaObjectID))
+        if (GuidHelper.TryParseGuid(deleteButton.CommandArgument, out mediaObjectID))
         {
             var delMediaObject = MediaManager.Instance.Retrieve(mediaObjectID);
             if (delMediaObject != null)
@@ -195,8 +194,8 @@ public partial class Controls_thumbnails : System.Web.UI.UserControl
         // http://jquery-dynamic-list-drag-and-drop.googlecode.com/svn/trunk/jquery.dragsort.js
         if (this.AllowReorder)
         {
-            ELSA.ClientScriptHelper.RegisterJQueryInclude(this.Page);
-            ELSA.ClientScriptHelper.RegisterJQueryDragSort(this.Page);
+            ClientScriptHelper.RegisterJQueryInclude(this.Page);
+            ClientScriptHelper.RegisterJQueryDragSort(this.Page);
         }
         
         // The drag sort script block renders only when reordering is allowed, matching the

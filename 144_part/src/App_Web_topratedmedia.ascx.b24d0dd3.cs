@@ -7,9 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System;
 using MediaLibrarianCore;
-using MediaLibrarianCore.Data;
 using MediaLibrarianCore.Helpers;
-using WebMediaLibrarian;
 /// <summary>
 /// Widget listing top-rated media in a frame; the period dropdown reloads the frame on the client
 /// without a postback.

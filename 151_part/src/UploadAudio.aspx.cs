@@ -157,7 +157,7 @@ public partial class Admin_UploadAudio : BaseUploadPage
             string thumbnailPath = "~/Pictures/AudioThumb.jpg";
 
             Media media = uploadObject.CreateMediaObject(newPath, thumbnailPath, MediaType.Audio, mediaCategory,
-                SiteHelperObject.SiteObject, cbAudioIsPublic.Checked);
+                SiteHelperObject.SiteObject, cbAudioIsPublic.Checked, null, null, false);
 
             media.Description = txtAudioDescription.Text;
             media.Title = txtAudioName.Text;
@@ -188,14 +188,14 @@ public partial class Admin_UploadAudio : BaseUploadPage
             MediaManager.Instance.Save(media, true);
 
             // notify command queue
-            NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.PostUpload, SiteHelperObject.SiteName);
+            NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewMedia, SiteHelperObject.SiteName);
 
             #endregion
         }
 
         UpdateGauges();
 
-        InlineMessage1.Type = InlineMessageType.Information;
+        InlineMessage1.Type = InlineMessageType.Info;
         InlineMessage1.Append(TH.Translate("CommonStrings", "UploadSuccessful"));
     }
 

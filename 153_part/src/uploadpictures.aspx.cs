@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 using Telerik.Web.UI;
 
 public partial class Admin_UploadPictures : BaseUploadPage {
@@ -54,7 +55,7 @@ public partial class Admin_UploadPictures : BaseUploadPage {
 
         UploadPicturesProcess process = new UploadPicturesProcess();
         string validationMessage = null;
-        bool filesValid = process.ValidateFiles(RadUpload1, ref validationMessage);
+        bool filesValid = process.ValidateFiles(RadUpload1, out validationMessage);
         // The message is set before the check, so a failure shows its reason.
         InlineMessage1.Text = validationMessage;
         if (!filesValid) {
@@ -69,9 +70,9 @@ public partial class Admin_UploadPictures : BaseUploadPage {
 
         int imageWidth = 0, imageHeight = 0;
         // 800x600 for images and 105x79 for thumbnails are passed as the fallback sizes.
-        GetImageSizeFromDropDown(ddImageSize, 800, 600, ref imageWidth, ref imageHeight);
+        GetImageSizeFromDropDown(ddImageSize, 800, 600, out imageWidth, out imageHeight);
         int thumbnailWidth = 0, thumbnailHeight = 0;
-        GetImageSizeFromDropDown(ddThumbnailSize, 105, 79, ref thumbnailWidth, ref thumbnailHeight);
+        GetImageSizeFromDropDown(ddThumbnailSize, 105, 79, out thumbnailWidth, out thumbnailHeight);
 
         List<string> savedFiles = null;
         List<string> resizedFiles = null;
@@ -82,10 +83,10 @@ public partial class Admin_UploadPictures : BaseUploadPage {
             }
             string categoryFolder = Path.Combine(siteFolder, FileUtils.ReplaceInvalidCharsInFolderName(category.Name, '_'));
 
-            // savedFiles and resizedFiles are passed by ref and reused on every pass, so each step
+            // savedFiles and resizedFiles are passed as out and reused on every pass, so each step
             // works on the output of the step before it for the current upload.
-            bool withinMediaLimit = process.UnzipOrSave(file, categoryFolder, GetStartMediaCountValue(), GetMaximumMediaValue(), ref savedFiles);
-            bool withinStorageLimit = process.ResizeImages(savedFiles, imageWidth, imageHeight, "", GetStartStorageSizeValue(), GetMaximumStorageSizeValue(), ref resizedFiles);
+            bool withinMediaLimit = process.UnzipOrSave(file, categoryFolder, GetStartMediaCountValue(), GetMaximumMediaValue(), out savedFiles);
+            bool withinStorageLimit = process.ResizeImages(savedFiles, imageWidth, imageHeight, "", GetStartStorageSizeValue(), GetMaximumStorageSizeValue(), out resizedFiles);
             List<string> thumbnails = process.CreateThumbnails(resizedFiles, thumbnailWidth, thumbnailHeight);
 
             if (cbSharpen.Checked) {
@@ -99,9 +100,9 @@ public partial class Admin_UploadPictures : BaseUploadPage {
             // the media objects.
             process.DeleteFiles(savedFiles);
 
-            Collection<Media> mediaObjects = process.CreateMediaObjects(resizedFiles, thumbnails, MediaType.Photo, category, SiteHelperObject.SiteObject, category.IsPublic, imageWidth, imageHeight, true);
+            Collection<Media> mediaObjects = process.CreateMediaObjects(resizedFiles, thumbnails, MediaType.Picture, category, SiteHelperObject.SiteObject, category.IsPublic, imageWidth, imageHeight, true);
             if (mediaObjects != null && mediaObjects.Count > 0) {
-                NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.MediaUploaded, SiteHelperObject.SiteName);
+                NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewMedia, SiteHelperObject.SiteName);
             }
 
             // The media objects and the notification for this file are already in place before the
@@ -118,7 +119,7 @@ public partial class Admin_UploadPictures : BaseUploadPage {
         }
 
         UpdateGauges();
-        InlineMessage1.Type = MediaLibrarian.WebCode.InlineMessageType.Success;
+        InlineMessage1.Type = MediaLibrarian.WebCode.InlineMessageType.Info;
         // Some files were rejected, so the message reports that the rest were uploaded.
         if (RadUpload1.InvalidFiles.Count > 0) {
             InlineMessage1.Append(TH.Translate(this, "Text_RestOfFilesOK"));

@@ -184,12 +184,12 @@ public partial class Admin_UploadVideos : BaseUploadPage
             mediaCategory.SiteObject = this.SiteHelperObject.SiteObject;
             MediaCategoryManager.Instance.Save(mediaCategory);
             MediaManager.Instance.Save(tempMedia, true);
-            NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.UPLOAD, this.SiteHelperObject.SiteName);
+            NotificationQueueItemManager.Instance.Enqueue(NotificationSerial.NewMedia, this.SiteHelperObject.SiteName);
         }
 
         UpdateGauges();
 
-        InlineMessage1.Type = InlineMessageType.Information;
+        InlineMessage1.Type = InlineMessageType.Info;
         this.InlineMessage1.Append(TH.Translate("CommonStrings", "UploadSuccessful"));
     }
 

@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 
 public partial class Controls_viewMedia : InstanceBoundUserControl<Media, Guid>
@@ -24,9 +25,9 @@ public partial class Controls_viewMedia : InstanceBoundUserControl<Media, Guid>
         ClearControl();
         if (instance == null)
             return;
-        aImgPhoto.Visible = instance.Type == MediaType.Image;
-        panelMediaPlayer.Visible = instance.Type == MediaType.VimeoOrYoutube;
-        panelAudioPlayer.Visible = instance.Type == MediaType.Pseudomp3;
+        aImgPhoto.Visible = instance.Type == MediaType.Picture;
+        panelMediaPlayer.Visible = instance.Type == MediaType.Video;
+        panelAudioPlayer.Visible = instance.Type == MediaType.Audio;
         if(Width > 0)
         {
             imgPhoto.Width = Width;
@@ -35,15 +36,15 @@ public partial class Controls_viewMedia : InstanceBoundUserControl<Media, Guid>
         }
         switch (instance.Type)
         {
-            case MediaType.Image:
+            case MediaType.Picture:
                 imgPhoto.ImageUrl = instance.FilePath.ResolveMediaFilePath(this);
                 // The link opens the full image at the same resolved address.
                 aImgPhoto.HRef = imgPhoto.ImageUrl;
                 break;
-            case MediaType.VimeoOrYoutube:
+            case MediaType.Video:
                 MediaPlayer1.Filename = instance.FilePath.ResolveMediaFilePath(this);
                 break;
-            case MediaType.Pseudomp3:
+            case MediaType.Audio:
                 AudioPlayer1.Src = instance.FilePath.ResolveMediaFilePath(this);
                 break;
             default:

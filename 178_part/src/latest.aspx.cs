@@ -1,4 +1,5 @@
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using System;
 using System.Web;
 using System.Web.UI;

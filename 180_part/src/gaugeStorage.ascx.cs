@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using zalnoRo.WebControls;
 using MediaLibrarianCore;
-using MediaLibrarianCore.Framework.Configuration;
+using MediaLibrarian.WebCode;
 
 
 public partial class Controls_Subscriptions_gaugeStorage : InstanceBoundUserControl<Site, string> {

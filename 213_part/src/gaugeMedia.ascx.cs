@@ -4,6 +4,7 @@ using System.Web.Security;
 using System.Web.UI.WebControls;
 using zalnoRo.WebControls;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 using System.ComponentModel;
 public partial class Controls_Subscriptions_gaugeMedia : InstanceBoundUserControl<Site, string>
 {

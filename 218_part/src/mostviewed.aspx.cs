@@ -1,6 +1,6 @@
 using System;
 using MediaLibrarianCore;
-using MediaLibrarianWebCode;
+using MediaLibrarian.WebCode;
 
 public class MostViewed : TimeBasedContentPage {
     protected Controls_thumbnails ThumbnailsMostViewed;

@@ -11,7 +11,7 @@ namespace UserControls {
     /// <remarks>
     /// Auto-generated class.
     /// </remarks>
-    public partial class GaugesForUpload : global::GaugesForUploadUserControl {
+    public partial class GaugesForUpload : MediaLibrarian.WebCode.GaugesForUploadUserControl {
         /// <summary>
         /// Profile property.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using MediaLibrarianCore;
+using MediaLibrarian.WebCode;
 
 public class TopRated : TimeBasedContentPage
 {

@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Web;
 using ICSharpCode.SharpZipLib.Zip;
-using ImageProcessing;
 using MediaLibrarian.WebCode.Resources;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;

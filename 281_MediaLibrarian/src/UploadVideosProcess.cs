@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Reflection;
 using System.Web;
-using ImageProcessing;
+using MediaLibrarianCore.Helpers;
 using MediaLibrarian.WebCode.Resources;
 using MediaLibrarianCore;
 using Telerik.Web.UI;

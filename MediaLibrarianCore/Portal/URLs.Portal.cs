@@ -11,7 +11,7 @@ namespace MediaLibrarianCore.Helpers
         /// <summary>
         /// The client URL of a media file given by its app-relative path; empty for no path.
         /// </summary>
-        public static string ResolveMediaFilePath(string filePath, System.Web.UI.Control control)
+        public static string ResolveMediaFilePath(this string filePath, System.Web.UI.Control control)
         {
             if (control == null) throw new ArgumentNullException("control", "control can't be null");
             return String.IsNullOrEmpty(filePath) ? String.Empty : control.ResolveUrl(filePath);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Web;
-using ImageProcessing;
+using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
 using Telerik.Web.UI;
 
@@ -18,6 +18,7 @@ namespace MediaLibrarian.WebCode
 
         public const int DefaultResizedImageWidth = 800;
         public const int DefaultResizedImageHeight = 600;
+        public const string ZipExtension = ".zip";
 
         #endregion
 

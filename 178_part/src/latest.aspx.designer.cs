@@ -1,0 +1,4 @@
+public partial class Latest
+{
+    protected Controls_thumbnails ThumbnailsLatest;
+}
