@@ -30,6 +30,6 @@ namespace MediaLibrarianCore.eup
         /// <summary>
         /// The ContextTimePeriod (as a number) of a time-based list.
         /// </summary>
-        public const string ParameterContextTimePeriod = "tp";
+        public const string ParameterContextTimePeriod = "tc";
     }
 }

@@ -257,3 +257,35 @@ CREATE TABLE [PagePersonalization] (
   [LastUpdated] TEXT NOT NULL
 );
 CREATE UNIQUE INDEX [IX_PagePersonalization_Site_Path] ON [PagePersonalization] ([SiteName], [Path]);
+-- media
+ALTER TABLE [Media] ADD COLUMN [Type] TEXT;
+ALTER TABLE [Media] ADD COLUMN [MimeType] TEXT;
+ALTER TABLE [Media] ADD COLUMN [MediaCategoryID] TEXT;
+ALTER TABLE [Media] ADD COLUMN [IsPublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Media] ADD COLUMN [Width] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [Height] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [Duration] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [FileSize] INTEGER;
+CREATE INDEX [IX_Media_Category] ON [Media] ([MediaCategoryID]);
+CREATE INDEX [IX_Media_Site] ON [Media] ([SiteName]);
+
+ALTER TABLE [MediaCategory] ADD COLUMN [Name] TEXT;
+ALTER TABLE [MediaCategory] ADD COLUMN [Description] TEXT;
+ALTER TABLE [MediaCategory] ADD COLUMN [IsPublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [MediaCategory] ADD COLUMN [CreatedTime] TEXT;
+
+ALTER TABLE [MediaFeedback] ADD COLUMN [MediaID] TEXT;
+
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [NumberOfMedia] INTEGER;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [QuotaInMB] INTEGER;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeVideos] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [SubscriptionLevel] ADD COLUMN [IncludeAudio] INTEGER NOT NULL DEFAULT 0;
+
+CREATE TABLE [ProfileValue] (
+  [ProfileValueID] TEXT NOT NULL PRIMARY KEY,
+  [Owner] TEXT NOT NULL,
+  [PropertyName] TEXT NOT NULL,
+  [Value] TEXT,
+  [LastUpdated] TEXT NOT NULL
+);
+CREATE UNIQUE INDEX [IX_ProfileValue_Owner] ON [ProfileValue] ([Owner], [PropertyName]);

@@ -9,3 +9,19 @@ function CloseIFrameWindow() {
     if (window.parent && window.parent !== window)
         window.parent.location.reload();
 }
+
+// The frame-loaded widgets: hides the widget's progress image once its frame has loaded.
+function toggleProgress(progressID, frame) {
+    var progress = document.getElementById(progressID);
+    if (progress)
+        progress.style.display = 'none';
+}
+
+// Loads the frame again for the time period chosen (the value of a ContextTimePeriod), showing
+// the progress image meanwhile; url is the frame's address without the period.
+function refreshFrame(frameID, progressID, url, timePeriod) {
+    var progress = document.getElementById(progressID);
+    if (progress)
+        progress.style.display = '';
+    document.getElementById(frameID).src = url + '&tc=' + encodeURIComponent(timePeriod);
+}
