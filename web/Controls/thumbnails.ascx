@@ -8,8 +8,8 @@
                 <img src='<%# MediaLibrarianCore.Helpers.URLs.ResolveMediaFilePath((string)Eval("ThumbnailFilePath"), this) %>' alt='<%# Server.HtmlEncode((string)Eval("Title") ?? "") %>' />
             </a>
             <asp:PlaceHolder ID="phStatistics" runat="server" Visible='<%# ShowStatistics %>'>
-                <span class="views"><%# MediaLibrarianCore.TH.Translate(this, "Text_Views") %> <%# ResolveNumberOfViews((int?)Eval("Views")) %></span>
-                <span class="comments"><%# MediaLibrarianCore.TH.Translate(this, "Text_Comments") %> <%# ResolveNumberOfComments(((MediaLibrarianCore.Media)Container.DataItem).MediaFeedbackList) %></span>
+                <span class="views"><%# MediaLibrarianCore.TH.Translate(this, "Text_Views") + " " + ResolveNumberOfViews((int?)Eval("Views")) %></span>
+                <span class="comments"><%# MediaLibrarianCore.TH.Translate(this, "Text_Comments") + " " + ResolveNumberOfComments(((MediaLibrarianCore.Media)Container.DataItem).MediaFeedbackList) %></span>
                 <asp:PlaceHolder ID="phDuration" runat="server" Visible='<%# ShowDuration((MediaLibrarianCore.Media)Container.DataItem) %>'><span class="duration"><%# ResolveDuration((MediaLibrarianCore.Media)Container.DataItem) %></span></asp:PlaceHolder>
             </asp:PlaceHolder>
             <asp:LinkButton ID="btnDelete" runat="server" CssClass="delete" Visible='<%# AllowDelete %>' CausesValidation="false"

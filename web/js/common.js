@@ -25,3 +25,19 @@ function refreshFrame(frameID, progressID, url, timePeriod) {
         progress.style.display = '';
     document.getElementById(frameID).src = url + '&tc=' + encodeURIComponent(timePeriod);
 }
+
+// The frame-loaded widgets: once the page has loaded, each widget frame takes the height of its
+// content (frames of other sites keep the height they were given).
+function SetIFrameHeight() {
+    window.addEventListener('load', function () {
+        var frames = document.querySelectorAll('iframe.widgetFrame');
+        for (var i = 0; i < frames.length; i++) {
+            try {
+                var body = frames[i].contentWindow.document.body;
+                if (body && body.scrollHeight > 0)
+                    frames[i].style.height = body.scrollHeight + 'px';
+            } catch (e) {
+            }
+        }
+    });
+}
