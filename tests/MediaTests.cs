@@ -21,8 +21,14 @@ namespace MediaLibrarian.Tests
     /// refused by the licence), the lists of the content pages and widgets, the gauges, the
     /// category drop-down, the slide show and the visitor's profile.
     /// </summary>
+    [Collection(NotificationQueueCollection)]
     public class MediaTests
     {
+        /// <summary>
+        /// The tests that queue notifications, which the notifications' tests count and drain.
+        /// </summary>
+        public const string NotificationQueueCollection = "Notification queue";
+
         [Fact]
         public void MediaPages_AreRefusedByTheLicence()
         {
@@ -66,7 +72,7 @@ namespace MediaLibrarian.Tests
             // the originals and whatever isn't a picture are gone: only the pictures and their thumbnails stay
             string folder = HttpContext.Current.Server.MapPath("~/Upload/Media/upload-pictures/Summer_2024");
             Assert.Equal(4, Directory.GetFiles(folder).Length);
-            Assert.Equal(1, NotificationQueueItemManager.Instance.RetrieveQuery("SiteName = 'upload-pictures' AND Serial = 'NewMedia'").Count);
+            dequeue("upload-pictures");
             Assert.Equal(MediaManager.Instance.GetAllMediaSizeInMB("upload-pictures"), media.Sum(m => new FileInfo(HttpContext.Current.Server.MapPath(m.FilePath)).Length) / 1024d / 1024d, 6);
         }
 
@@ -81,6 +87,7 @@ namespace MediaLibrarian.Tests
                 Tuple.Create("one.png", png(10, 10)), Tuple.Create("more.zip", zip(Tuple.Create("two.png", png(10, 10)), Tuple.Create("three.png", png(10, 10)))));
             Assert.Contains("[one.png within limit True][more.zip within limit False]", response.Text);
             WebHost.SetUp.Run(() => Assert.Equal(2, MediaManager.Instance.GetNumberOfMediaForSite("upload-limit")));
+            WebHost.SetUp.Run(() => dequeue("upload-limit"));
         }
 
         [Fact]
@@ -106,7 +113,7 @@ namespace MediaLibrarian.Tests
             Media video = MediaManager.Instance.RetrieveScalar("SiteName = 'upload-clips' AND Type = 'Video'");
             Assert.StartsWith("~/App_GlobalResources/Dynamic/Temp/ProcessedMovies/upload-clips/My_clip_", video.FilePath);
             Assert.True(File.Exists(HttpContext.Current.Server.MapPath(video.FilePath)));
-            Assert.Single(NotificationQueueItemManager.Instance.RetrieveQuery("SiteName = 'upload-clips' AND Serial = 'NewMedia'"));
+            dequeue("upload-clips");
         }
 
         [Fact]
@@ -152,6 +159,7 @@ namespace MediaLibrarian.Tests
 
             string topRated = WebHost.SetUp.Get("/ContentPages/TopRated.aspx", "sn=lists&number=5").Text;
             Assert.True(topRated.IndexOf("title='old'") < topRated.IndexOf("title='viewed'") && !topRated.Contains("title='newest'"), topRated);
+            Assert.Contains("Rating: 2.5", topRated);
             string topRatedToday = WebHost.SetUp.Get("/ContentPages/TopRated.aspx", "sn=lists&number=5&tc=" + (int)ContextTimePeriod.Day).Text;
             Assert.True(topRatedToday.Contains("title='viewed'") && !topRatedToday.Contains("title='old'"), topRatedToday);
             Assert.DoesNotContain("thumbnail", WebHost.SetUp.Get("/ContentPages/Latest.aspx", "sn=lists").Text);
@@ -161,13 +169,16 @@ namespace MediaLibrarian.Tests
         {
             createSite("lists", false);
             Media old = saveMedia("lists", "old", DateTime.Now.AddDays(-20), 3);
-            Media viewed = saveMedia("lists", "viewed", DateTime.Now.AddDays(-1), 9);
+            Media viewed = saveMedia("lists", "viewed", DateTime.Now.AddDays(-1), 8);
+            MediaManager.Instance.IncreaseViewNumber(viewed);
             saveMedia("lists", "newest", DateTime.Now, null);
-            rate(old, 5, DateTime.Now.AddDays(-10));
-            rate(old, 4, DateTime.Now.AddDays(-10));
-            rate(viewed, 2, DateTime.Now);
+            rate(old, 3, DateTime.Now.AddDays(-10));
+            rate(old, 2, DateTime.Now.AddDays(-10));
+            MediaManager.Instance.RateMedia(viewed, 1, null);
         }
 
+        // The media of these tests keep few views and low ratings: the portal's home page test takes
+        // the best of all sites.
         [Fact]
         public void PortalLists_TakeOnlyPublicMediaOfVisibleSites_AndDeletingMediaKeepsSharedFiles()
         {
@@ -179,14 +190,14 @@ namespace MediaLibrarian.Tests
             createSite("portal-public", false);
             createSite("portal-private", true);
             createSite("portal-hidden", false, true);
-            Media open = saveMedia("portal-public", "open", DateTime.Now, 50000);
-            Media closed = saveMedia("portal-private", "closed", DateTime.Now, 50001);
-            Media shown = saveMedia("portal-private", "shown", DateTime.Now, 50002);
+            Media open = saveMedia("portal-public", "open", DateTime.Now, 10);
+            Media closed = saveMedia("portal-private", "closed", DateTime.Now, 11);
+            Media shown = saveMedia("portal-private", "shown", DateTime.Now, 12);
             shown.IsPublic = true;
             MediaManager.Instance.Save(shown);
-            Media hidden = saveMedia("portal-hidden", "hidden", DateTime.Now, 50003);
+            Media hidden = saveMedia("portal-hidden", "hidden", DateTime.Now, 13);
             foreach (Media m in new[] { open, closed, shown, hidden })
-                rate(m, 5, DateTime.Now);
+                rate(m, 1, DateTime.Now);
 
             var mostViewed = MediaManager.Instance.GetMostViewedMedia(100, true, true, null, null, null).Select(m => m.Title).ToList();
             Assert.Equal(new[] { "shown", "open" }, mostViewed.Where(t => t == "open" || t == "shown" || t == "closed" || t == "hidden"));
@@ -317,6 +328,14 @@ namespace MediaLibrarian.Tests
         }
 
         #region helpers
+
+        /// <summary>
+        /// Takes the site's queued NewMedia notification off the queue (there is one a site).
+        /// </summary>
+        private static void dequeue(string siteName)
+        {
+            NotificationQueueItemManager.Instance.Delete(NotificationQueueItemManager.Instance.RetrieveQuery("SiteName = '" + siteName + "' AND Serial = 'NewMedia'").Single());
+        }
 
         private static Site createSite(string siteName, bool requiresLogin, bool hidden = false)
         {

@@ -29,6 +29,7 @@ namespace MediaLibrarian.Tests
     /// Notifications, their message templates and the queue the scheduled job sends, behind the
     /// licence gate: through the runtime managers and the job.
     /// </summary>
+    [Collection(MediaTests.NotificationQueueCollection)]
     public class NotificationsTests
     {
         private static string MailFolder

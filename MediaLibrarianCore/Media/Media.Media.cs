@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MediaLibrarianCore.Helpers;
 
 namespace MediaLibrarianCore
@@ -16,6 +17,9 @@ namespace MediaLibrarianCore
 
     public partial class Media : IComponent
     {
+        private double? _averageRating;
+        private bool _averageRatingRead;
+
         public MediaType Type { get; set; }
 
         public string MimeType { get; set; }
@@ -49,6 +53,29 @@ namespace MediaLibrarianCore
         public IList<MediaFeedback> MediaFeedbackList
         {
             get { return MediaFeedbackManager.Instance.GetFeedbackForMedia(MediaID); }
+        }
+
+        /// <summary>
+        /// The average of the media's ratings, null when it has none; read once until
+        /// InvalidateAverageRatingCache.
+        /// </summary>
+        public double? AverageRating
+        {
+            get
+            {
+                if (!_averageRatingRead)
+                {
+                    IList<MediaRating> ratings = MediaRatingManager.Instance.GetRatingsForMedia(MediaID);
+                    _averageRating = ratings.Count == 0 ? (double?)null : ratings.Average(rating => rating.RatingValue);
+                    _averageRatingRead = true;
+                }
+                return _averageRating;
+            }
+        }
+
+        public void InvalidateAverageRatingCache()
+        {
+            _averageRatingRead = false;
         }
 
         public string GetExternalURL(SiteHelper siteHelper)

@@ -131,6 +131,32 @@ namespace MediaLibrarianCore
             }
         }
 
+        /// <summary>
+        /// Counts one more view of the media.
+        /// </summary>
+        public void IncreaseViewNumber(Media media)
+        {
+            if (media == null) throw new ArgumentNullException("media", "media can't be null");
+            media.Views = media.Views.GetValueOrDefault(0) + 1;
+            Save(media);
+        }
+
+        /// <summary>
+        /// Stores a rating of the media by the member, or by a visitor when user is null.
+        /// </summary>
+        public MediaRating RateMedia(Media media, short ratingValue, User user)
+        {
+            if (media == null) throw new ArgumentNullException("media", "media can't be null");
+            MediaRating rating = ObjectSpace.GetObject<MediaRating>();
+            rating.MediaID = media.MediaID;
+            rating.RatingValue = ratingValue;
+            rating.Created = DateTime.Now;
+            rating.MembershipID = user == null ? (Guid?)null : user.UserID;
+            MediaRatingManager.Instance.Save(rating);
+            media.InvalidateAverageRatingCache();
+            return rating;
+        }
+
         public IList<Media> GetMediaForCategory(Guid mediaCategoryID)
         {
             return Query("MediaCategoryID = @p0", "[Order], Created", mediaCategoryID);

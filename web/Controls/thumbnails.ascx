@@ -10,6 +10,7 @@
             <asp:PlaceHolder ID="phStatistics" runat="server" Visible='<%# ShowStatistics %>'>
                 <span class="views"><%# MediaLibrarianCore.TH.Translate(this, "Text_Views") + " " + ResolveNumberOfViews((int?)Eval("Views")) %></span>
                 <span class="comments"><%# MediaLibrarianCore.TH.Translate(this, "Text_Comments") + " " + ResolveNumberOfComments(((MediaLibrarianCore.Media)Container.DataItem).MediaFeedbackList) %></span>
+                <asp:PlaceHolder ID="phRating" runat="server" Visible='<%# ((MediaLibrarianCore.Media)Container.DataItem).AverageRating.HasValue %>'><span class="rating"><%# MediaLibrarianCore.TH.Translate(this, "Text_Rating") + " " + String.Format("{0:0.#}", ((MediaLibrarianCore.Media)Container.DataItem).AverageRating) %></span></asp:PlaceHolder>
                 <asp:PlaceHolder ID="phDuration" runat="server" Visible='<%# ShowDuration((MediaLibrarianCore.Media)Container.DataItem) %>'><span class="duration"><%# ResolveDuration((MediaLibrarianCore.Media)Container.DataItem) %></span></asp:PlaceHolder>
             </asp:PlaceHolder>
             <asp:LinkButton ID="btnDelete" runat="server" CssClass="delete" Visible='<%# AllowDelete %>' CausesValidation="false"
