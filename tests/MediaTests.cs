@@ -312,6 +312,44 @@ namespace MediaLibrarian.Tests
             Assert.Equal("/Upload/Media/slides/first.jpg", slides[0].ImagePath);
         }
 
+        private static readonly Guid EditableCategoryID = new Guid("6d4c9b7e-0a51-4f0e-9a3e-2f6a8f1c5e01");
+
+        [Fact]
+        public void EditableText_SavesTheDescriptionForTheSitesAdministratorsOnly()
+        {
+            WebHost.SetUp.Run(EditableTextInWeb, "/Default.aspx?sn=editable");
+            string form = "type=MediaCategoryDescription&id=" + EditableCategoryID + "&value=" + HttpUtility.UrlEncode("<b>Trips</b> of 2024");
+            Assert.Equal(403, editText("editable", form, null).Status);
+            Assert.Equal(403, editText("editable", form, "guest").Status);
+            Assert.Equal(400, editText("editable", "type=Title&id=" + EditableCategoryID + "&value=x", "boss").Status);
+            Assert.Equal(404, editText("other-editable", form, "boss").Status);
+            HostResponse saved = editText("editable", form, "boss");
+            Assert.Equal("<b>Trips</b> of 2024", saved.Text);
+            WebHost.SetUp.Run(() => Assert.Equal("<b>Trips</b> of 2024", MediaCategoryManager.Instance.Retrieve(EditableCategoryID).Description));
+        }
+
+        private static void EditableTextInWeb()
+        {
+            createSite("editable", false);
+            createSite("other-editable", false);
+            NotificationsTests.AddMember("editable", "boss", true, true);
+            NotificationsTests.AddMember("editable", "guest", true, false);
+            NotificationsTests.AddMember("other-editable", "boss", true, true);
+            MediaCategoryManager.Instance.Save(new MediaCategory { MediaCategoryID = EditableCategoryID, SiteName = "editable", Name = "Trips", Description = "old" });
+        }
+
+        private static HostResponse editText(string siteName, string form, string user)
+        {
+            var request = new HostRequest { Method = "POST", Path = "/" + siteName + "/editabletext.axd", Body = Encoding.UTF8.GetBytes(form) };
+            request.Headers.Add(new KeyValuePair<string, string>("Content-Type", "application/x-www-form-urlencoded"));
+            if (user != null)
+            {
+                HostResponse signedIn = WebHost.SetUp.Get("/" + siteName + "/TestPages/Media/SignIn.aspx", "user=" + user);
+                request.Headers.Add(new KeyValuePair<string, string>("Cookie", signedIn.Headers.Single(h => h.Key == "Set-Cookie" && h.Value.StartsWith(".MEDIALIBRARIAN=")).Value.Split(';')[0]));
+            }
+            return WebHost.SetUp.Process(request);
+        }
+
         #endregion
 
         [Fact]

@@ -3,7 +3,7 @@
 <asp:PlaceHolder ID="phEditableDescriptionScript" runat="server">
 <script type="text/javascript">
     $(function () {
-        $('#<%= divEditableElement.ClientID %>').editable('<%= ResolveUrl("~/editabletext.axd") %>', {
+        $('#<%= divEditableElement.ClientID %>').editable('<%= ResolveUrl("~/" + MediaLibrarianCore.Helpers.SiteHelper.GetCurrentSiteName() + "/" + MediaLibrarian.WebCode.HttpHandlers.EditableTextHandler.URL) %>', {
             type: 'textarea', submit: 'OK', cancel: 'Cancel', tooltip: 'Click to edit',
             submitdata: { type: '<%= EditableTextType %>', id: '<%= ModelID %>' }
         });
