@@ -23,7 +23,7 @@
                     <ajaxToolkit:ModalPopupExtender ID="ModalPopupExtender1" runat="server" TargetControlID="btnDummy" PopupControlID="popupPanel" OkControlID="btnModalOK" />
                 </ContentTemplate>
             </asp:UpdatePanel>
-            <uc:thumbnails ID="Thumbnails1" runat="server" ShowStatistics="true" />
+            <uc:thumbnails ID="Thumbnails1" runat="server" ShowStatistics="true" AllowDelete='<%# SecurityHelper.IsCurrentUserAnAdmin() %>' />
             <uc:emptyContent ID="EmptyContent1" runat="server" />
         </div>
     </div>
