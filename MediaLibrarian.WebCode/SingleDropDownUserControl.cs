@@ -61,6 +61,20 @@ namespace MediaLibrarian.WebCode
             }
         }
 
+        /// <summary>
+        /// The entity of the selected item, or null when none is selected.
+        /// </summary>
+        public InstanceType SelectedValue
+        {
+            get
+            {
+                string key = DropDownListControl.SelectedValue;
+                if (String.IsNullOrEmpty(key))
+                    return null;
+                return Manager.Retrieve((KeyType)TypeDescriptor.GetConverter(typeof(KeyType)).ConvertFromInvariantString(key));
+            }
+        }
+
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);

@@ -411,3 +411,28 @@ CREATE INDEX [IX_ClassifiedFeedback_Classified] ON [ClassifiedFeedback] ([Classi
 CREATE INDEX [IX_Observer_Object] ON [Observer] ([ObjectID], [EventName]);
 
 ALTER TABLE [User] ADD COLUMN [State] TEXT;
+-- media
+ALTER TABLE [Media] ADD COLUMN [Type] TEXT;
+ALTER TABLE [Media] ADD COLUMN [MimeType] TEXT;
+ALTER TABLE [Media] ADD COLUMN [MediaCategoryID] TEXT;
+ALTER TABLE [Media] ADD COLUMN [IsPublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [Media] ADD COLUMN [Width] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [Height] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [Duration] INTEGER;
+ALTER TABLE [Media] ADD COLUMN [FileSize] INTEGER;
+CREATE INDEX [IX_Media_Category] ON [Media] ([MediaCategoryID]);
+CREATE INDEX [IX_Media_Site] ON [Media] ([SiteName]);
+
+ALTER TABLE [MediaCategory] ADD COLUMN [Name] TEXT;
+ALTER TABLE [MediaCategory] ADD COLUMN [Description] TEXT;
+ALTER TABLE [MediaCategory] ADD COLUMN [IsPublic] INTEGER NOT NULL DEFAULT 0;
+ALTER TABLE [MediaCategory] ADD COLUMN [CreatedTime] TEXT;
+
+CREATE TABLE [ProfileValue] (
+  [ProfileValueID] TEXT NOT NULL PRIMARY KEY,
+  [Owner] TEXT NOT NULL,
+  [PropertyName] TEXT NOT NULL,
+  [Value] TEXT,
+  [LastUpdated] TEXT NOT NULL
+);
+CREATE UNIQUE INDEX [IX_ProfileValue_Owner] ON [ProfileValue] ([Owner], [PropertyName]);

@@ -36,6 +36,15 @@ function toggleProgress(progressImageId, frame) {
     frame.style.visibility = 'visible';
 }
 
+// Loads the frame again for the time period chosen (the value of a ContextTimePeriod), showing
+// the progress image meanwhile; url is the frame's address without the period.
+function refreshFrame(frameID, progressID, url, timePeriod) {
+    var progress = document.getElementById(progressID);
+    if (progress)
+        progress.style.display = '';
+    document.getElementById(frameID).src = url + '&tc=' + encodeURIComponent(timePeriod);
+}
+
 // Called once by a page with frame-loaded widgets: when the page has loaded, a widget frame
 // whose content is taller than the height its widget set grows to the content.
 function SetIFrameHeight() {
