@@ -43,7 +43,11 @@ namespace MediaLibrarian.Tests
             int older = widget.Text.IndexOf("ann-older");
             Assert.True(newer >= 0 && older > newer, widget.Text);
             Assert.Contains("ann-never-hidden", widget.Text);
-            Assert.Contains("href='/ann-visible/'", widget.Text);
+            Assert.Contains("href=\"../../ann-visible/\">ann-visible</a>", widget.Text);
+            Assert.Contains("1 day ago", widget.Text);
+            Assert.Contains("/Upload/Media/ann-visible/shown_thumb.jpg", widget.Text);
+            Assert.Contains("/Pictures/EmptyPhoto.png\" style=\"height:18px;width:24px;\"", widget.Text);
+            Assert.Matches("Pictures/EmptySite.gif\"[^>]* width=\"48\" height=\"36\"", widget.Text);
             Assert.DoesNotContain("ann-private", widget.Text);
             Assert.DoesNotContain("ann-of-hidden-site", widget.Text);
         }
@@ -58,6 +62,13 @@ namespace MediaLibrarian.Tests
             saveAnnouncement("ann-visible", "ann-private", true, 0);
             saveAnnouncement("ann-hidden", "ann-of-hidden-site", false, 0);
             saveAnnouncement("ann-nullhidden", "ann-never-hidden", false, -3);
+            Media media = DataManager.ObjectSpace.GetObject<Media>();
+            media.SiteName = "ann-visible";
+            media.Title = "shown";
+            media.Created = DateTime.Now;
+            media.FilePath = "~/Upload/Media/ann-visible/shown.jpg";
+            media.ThumbnailFilePath = "~/Upload/Media/ann-visible/shown_thumb.jpg";
+            MediaManager.Instance.Save(media);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Collections.ObjectModel;
 
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 using MediaLibrarianCore;
 public class Controls_imgSiteThumbnail : InstanceBoundUserControl<MediaLibrarianCore.Site, string>

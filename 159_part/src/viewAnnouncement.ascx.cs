@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
+using MediaLibrarian.WebCode;
 
 public class Controls_Announcement_viewAnnouncement : InstanceBoundUserControl<Announcement, Guid>
 {

@@ -19,6 +19,22 @@ namespace MediaLibrarianCore.Helpers
             {
                 get { return GetAppSettingOrDefaultBool("MediaLibrarian.Announcements.Enabled", true); }
             }
+
+            /// <summary>
+            /// The width in pixels of the site's thumbnail beside each announcement.
+            /// </summary>
+            public static int AvatarWidth
+            {
+                get { return GetAppSettingOrDefaultInt("MediaLibrarian.Announcements.AvatarWidth", 48); }
+            }
+
+            /// <summary>
+            /// Whether an announcement shows how long ago it was posted.
+            /// </summary>
+            public static bool ShowTime
+            {
+                get { return GetAppSettingOrDefaultBool("MediaLibrarian.Announcements.ShowTime", true); }
+            }
         }
     }
 }

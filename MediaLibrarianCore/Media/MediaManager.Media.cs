@@ -178,16 +178,16 @@ namespace MediaLibrarianCore
         /// <summary>
         /// The site's newest media, kept in the cache for a while or until the site's media change.
         /// </summary>
-        public IList<Media> GetLatestMediaCached(int number, string siteName)
+        public Collection<Media> GetLatestMediaCached(int number, string siteName)
         {
             if (number <= 0)
-                return new List<Media>();
+                return new Collection<Media>();
             string changedKey = ChangedCacheKeyPrefix + siteName;
             Cache cache = HttpRuntime.Cache;
             if (cache[changedKey] == null)
                 cache.Insert(changedKey, DateTime.Now);
             string key = String.Format("MediaManager.Latest:{0}:{1}", siteName, number);
-            var latest = cache[key] as IList<Media>;
+            var latest = cache[key] as Collection<Media>;
             if (latest == null)
             {
                 latest = ObjectSpace.GetCollection<Media>("SiteName = @p0", "Created DESC", number, 0, siteName);
@@ -208,7 +208,7 @@ namespace MediaLibrarianCore
         public IList<Media> GetMostViewedMedia(int number, bool onlyPublicMedia, bool onlyVisibleSites, DateTime? startDate, DateTime? endDate, string siteName)
         {
             if (number <= 0)
-                return new List<Media>();
+                return new Collection<Media>();
             var parameters = new List<object>();
             string where = MediaQueries.Build(siteName, onlyPublicMedia, onlyVisibleSites, startDate, endDate, parameters);
             where = where.Length == 0 ? "Views > 0" : where + " AND Views > 0";
@@ -235,7 +235,7 @@ namespace MediaLibrarianCore
         public IList<Media> GetTopRatedMedia(int number, bool onlyPublicMedia, bool onlyVisibleSites, DateTime? startDate, DateTime? endDate, string siteName)
         {
             if (number <= 0)
-                return new List<Media>();
+                return new Collection<Media>();
             var parameters = new List<object>();
             string where = MediaQueries.Build(siteName, onlyPublicMedia, onlyVisibleSites, null, null, parameters);
             string ratings = "FROM [MediaRating] r WHERE r.MediaID = [Media].MediaID";
