@@ -209,6 +209,15 @@ namespace MediaLibrarian.Tests
         #endregion
 
         [Fact]
+        public void SitesOwnHomePage_IsReachedAtTheSitesAddress_AndRefusedByTheLicence()
+        {
+            createSite("whome", "");
+            HostResponse home = WebHost.SetUp.Get("/whome/");
+            Assert.Equal(500, home.Status);
+            Assert.Contains("LicenseException", home.Text);
+        }
+
+        [Fact]
         public void HomePage_RendersItsZoneAsDivsWithTheSiteText_AndLeavesUnauthorizedWidgetsOut()
         {
             createSite("wbrowse", "<p>Hello members</p>");

@@ -9,10 +9,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.Web.Preview.UI.Controls.WebParts;
-using MediaLibrarianCore.Data;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
-using MediaLibrarianCore.Exceptions;
 using WebPartManager = System.Web.UI.WebControls.WebParts.WebPartManager;
 
 public class _Default : BasePageWithWidgets
