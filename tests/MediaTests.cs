@@ -32,7 +32,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void MediaPages_AreRefusedByTheLicence()
         {
-            foreach (string page in new[] { "/Admin/UploadPictures.aspx", "/Admin/UploadAudio.aspx", "/Admin/UploadVideos.aspx", "/Admin/ChangeMediaFilePaths.aspx", "/Category.aspx" })
+            foreach (string page in new[] { "/Admin/UploadPictures.aspx", "/Admin/UploadAudio.aspx", "/Admin/UploadVideos.aspx", "/Admin/ChangeMediaFilePaths.aspx", "/Category.aspx", "/media-page/Media.aspx" })
             {
                 HostResponse response = WebHost.SetUp.Get(page);
                 Assert.True(500 == response.Status, page + " answered " + response.Status);
@@ -352,6 +352,35 @@ namespace MediaLibrarian.Tests
         }
 
         #endregion
+
+        [Fact]
+        public void Comments_AreKeptForTheMediaAndDeletedByKey_AndTheWriterObservesOnlyWhileSubscribed()
+        {
+            WebHost.SetUp.Run(CommentsInWeb);
+        }
+
+        private static void CommentsInWeb()
+        {
+            createSite("media-talk", false);
+            Media media = saveMedia("media-talk", "Harbour", new DateTime(2024, 3, 1), null);
+            User member = NotificationsTests.AddMember("media-talk", "mtfan", true, false);
+
+            MediaManager.Instance.SubmitFeedbackForMedia(media, "Lovely", null, "Visitor", "visitor@media-talk.test", null, true);
+            MediaFeedback memberFeedback = MediaManager.Instance.SubmitFeedbackForMedia(media, "Where is it?", member, null, null, null, true);
+            Assert.True(ObserverManager.Instance.IsUserObservingMedia(member, media, MediaManager.FeedbackEventName));
+            MediaManager.Instance.SubmitFeedbackForMedia(media, "Found it", member, null, null, null, false);
+            Assert.False(ObserverManager.Instance.IsUserObservingMedia(member, media, MediaManager.FeedbackEventName));
+            Assert.Single(ObserverManager.Instance.RetrieveQuery("EventName = 'New_Media_Feedback' AND Email = 'visitor@media-talk.test'"));
+
+            MediaFeedback[] comments = media.MediaFeedbackList.OrderBy(f => f.Comments).ToArray();
+            Assert.Equal(new[] { "mtfan", "Visitor", "mtfan" }, comments.Select(f => f.Name));
+            Assert.Equal(new Guid?[] { member.UserID, null, member.UserID }, comments.Select(f => f.MembershipID));
+            Assert.All(comments, f => Assert.Equal("media-talk", f.SiteName));
+
+            MediaFeedbackManager.Instance.DeleteByKey(memberFeedback.MediaFeedbackID);
+            MediaFeedbackManager.Instance.DeleteByKey(Guid.NewGuid());
+            Assert.Equal(new[] { "Found it", "Lovely" }, media.MediaFeedbackList.OrderBy(f => f.Comments).Select(f => f.Comments));
+        }
 
         [Fact]
         public void Profile_KeepsTheVisitorsViewedMediaAcrossRequestsByTheVisitorsCookie()

@@ -54,6 +54,53 @@ namespace MediaLibrarianCore
         {
             return Query("MembershipID = @p0", null, userID).Count;
         }
+
+        /// <summary>
+        /// Deletes the comment with the key; nothing when there is none.
+        /// </summary>
+        public void DeleteByKey(Guid mediaFeedbackID)
+        {
+            MediaFeedback feedback = Retrieve(mediaFeedbackID);
+            if (feedback != null)
+                Delete(feedback);
+        }
+    }
+
+    public sealed partial class MediaManager
+    {
+        /// <summary>
+        /// The event that members who subscribe to a media's comments observe (ObserverManager).
+        /// </summary>
+        public const string FeedbackEventName = "New_Media_Feedback";
+
+        /// <summary>
+        /// Adds a comment to the media, from the member or else from the visitor's name, e-mail and
+        /// website; subscribe says whether the writer is mailed the media's next comments.
+        /// </summary>
+        public MediaFeedback SubmitFeedbackForMedia(Media media, string comments, User user, string name, string email, string website, bool subscribe)
+        {
+            if (media == null) throw new ArgumentNullException("media", "media can't be null");
+            if (String.IsNullOrEmpty(comments)) throw new ArgumentNullException("comments", "comments can't be null");
+
+            MediaFeedback feedback = new MediaFeedback
+            {
+                MediaFeedbackID = Guid.NewGuid(),
+                MediaID = media.MediaID,
+                SiteName = media.SiteName,
+                MembershipID = user != null ? (Guid?)user.UserID : null,
+                Name = user != null ? user.UserName : name,
+                Email = user != null ? user.Email : email,
+                Website = website,
+                Comments = comments,
+                Created = DateTime.Now
+            };
+            MediaFeedbackManager.Instance.Save(feedback);
+            if (subscribe)
+                ObserverManager.Instance.StartObserving(media.MediaID, FeedbackEventName, user, feedback.Email);
+            else if (user != null)
+                ObserverManager.Instance.StopObserving(media.MediaID, FeedbackEventName, user);
+            return feedback;
+        }
     }
 
     /// <summary>
