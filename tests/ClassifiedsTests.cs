@@ -150,6 +150,7 @@ namespace MediaLibrarian.Tests
             Classified ad = ClassifiedManager.Instance.RetrieveQuery("SiteName = 'cls-view'").Single();
             Assert.Equal(new[] { "Watcher", "Visitor" }, ad.ClassifiedFeedbackList.Select(f => f.Name).ToArray());
             Assert.Equal("Is it &lt;still&gt; there?", ad.ClassifiedFeedbackList[1].Comments);
+            Assert.Equal(new[] { "Visitor", "Watcher" }, FeedbackManager.Instance.GetLatestCombinedFeedback("cls-view", 5).Select(f => f.Name).ToArray());
         }
 
         [Fact]

@@ -59,6 +59,7 @@ namespace MediaLibrarianCore
             {
                 ClassifiedFeedbackID = Guid.NewGuid(),
                 ClassifiedID = classified.ClassifiedID,
+                SiteName = classified.SiteName,
                 MembershipID = user != null ? (Guid?)user.UserID : null,
                 Name = user != null ? user.UserName : name,
                 Email = user != null ? user.Email : email,
