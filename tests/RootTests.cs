@@ -25,6 +25,23 @@ namespace MediaLibrarian.Tests
         private const string RootAdminPassword = "Root-Secret1";
 
         [Fact]
+        public void SetupWizard_IsReachedAtTheSetupAddress_AndRefusedByTheLicence()
+        {
+            HostResponse wizard = WebHost.NotSetUp.Get("/Root/Setup/Default.aspx");
+            Assert.Equal(500, wizard.Status);
+            Assert.Contains("LicenseException", wizard.Text);
+        }
+
+        [Fact]
+        public void SetupCurrencyAndCountry_FollowTheCulture_AndAnUnsupportedCurrencyIsDollars()
+        {
+            Assert.Equal(Currency.NOK, MediaLibrarianCore.Helpers.LocalizationHelper.GetSupportedCurrencyFromCulture("nb-NO"));
+            Assert.Equal(Currency.EUR, MediaLibrarianCore.Helpers.LocalizationHelper.GetSupportedCurrencyFromCulture("de"));
+            Assert.Equal(Currency.USD, MediaLibrarianCore.Helpers.LocalizationHelper.GetSupportedCurrencyFromCulture("pt-BR"));
+            Assert.Equal("Germany", MediaLibrarianCore.Helpers.LocalizationHelper.GetEnglishCountryNameFromCulture("de"));
+        }
+
+        [Fact]
         public void RootAdminPassword_SetBySetup_SignsTheRootAdminIn()
         {
             string adminConfig = Path.Combine(WebHost.SetUp.PhysicalRoot, "Root", "Admin", "Web.config");

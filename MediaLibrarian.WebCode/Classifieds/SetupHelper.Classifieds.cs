@@ -14,6 +14,14 @@ public static partial class SetupHelper
     public const string ClassifiedCategoriesXsltFilePath = "~/App_Data/Classifieds/Categories.xslt";
 
     /// <summary>
+    /// The custom fields file the setup offers to start from: the one the classifieds ship with.
+    /// </summary>
+    public static string ClassifiedCustomFieldsFullFilePath
+    {
+        get { return HostingEnvironment.MapPath(ClassifiedsRuntimeManager.CustomFieldsFileURL); }
+    }
+
+    /// <summary>
     /// The predefined category trees, by name.
     /// </summary>
     public static FileInfo[] GetClassfiedCategoryFiles()

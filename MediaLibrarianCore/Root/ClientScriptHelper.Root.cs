@@ -10,6 +10,7 @@ namespace MediaLibrarianCore.Helpers
         public const string JQuery142ScriptURL = JQueryScriptURL;
         public const string JQueryDPasswordScriptURL = "~/js/jquery.dPassword.js";
         public const string JQueryZalnoRoScriptURL = "~/js/jquery.zalnoRo.js";
+        public const string JQueryCornerScriptURL = "~/js/jquery.corner.js";
 
         public static void RegisterJQuery142Include(Page page)
         {
@@ -22,6 +23,14 @@ namespace MediaLibrarianCore.Helpers
         public static void RegisterJQueryDPasswordInclude(Page page)
         {
             registerInclude(page, "JQueryDPassword", JQueryDPasswordScriptURL);
+        }
+
+        /// <summary>
+        /// The jQuery plug-in that rounds the corners of boxes (corner).
+        /// </summary>
+        public static void RegisterJQueryCornerInclude(Page page)
+        {
+            registerInclude(page, "JQueryCorner", JQueryCornerScriptURL);
         }
 
         /// <summary>
