@@ -144,8 +144,14 @@ namespace MediaLibrarian.Tests
             string field = Regex.Match(editing.Text, "name=\"([^\"]*txtPlainText)\"").Groups[1].Value;
             Assert.Contains("value=\"portal@localhost\"", editing.Text);
 
-            HostResponse saved = post(host, page, "", editing, "__EVENTTARGET", "Editor1$GridView1", "__EVENTARGUMENT", "Update$" + smtp, field, "mass@localhost");
-            Assert.Equal(200, saved.Status);
+            try
+            {
+                Assert.Equal(200, post(host, page, "", editing, "__EVENTTARGET", "Editor1$GridView1", "__EVENTARGUMENT", "Update$" + smtp, field, "mass@localhost").Status);
+            }
+            catch (AppDomainUnloadedException)
+            {
+                // saving Web.config restarts the application, here before the page had answered
+            }
             Assert.Contains("<add key=\"MediaLibrarian.Smtp.From\" value=\"mass@localhost\" />", System.IO.File.ReadAllText(System.IO.Path.Combine(host.PhysicalRoot, "Web.config")));
         }
 
