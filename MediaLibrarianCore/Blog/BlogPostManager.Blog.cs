@@ -95,18 +95,9 @@ namespace MediaLibrarianCore
             BlogPostFeedback feedback = ObjectSpace.GetObject<BlogPostFeedback>();
             feedback.BlogPostID = blogPost.BlogPostID;
             feedback.SiteName = blogPost.SiteName;
-            feedback.Comments = comments;
-            feedback.Website = website;
-            feedback.Created = DateTime.Now;
-            feedback.MembershipID = user == null ? (Guid?)null : user.UserID;
-            feedback.Name = user == null ? name : user.UserName;
-            feedback.Email = user == null ? email : user.Email;
+            feedback.SetWriter(user, name, email, website, comments);
             BlogPostFeedbackManager.Instance.Save(feedback);
-
-            if (subscribe)
-                ObserverManager.Instance.StartObserving(blogPost.BlogPostID, NewFeedbackEvent, user, email);
-            else if (user != null)
-                ObserverManager.Instance.StopObserving(blogPost.BlogPostID, NewFeedbackEvent, user);
+            ObserverManager.Instance.ObserveAfterComment(blogPost.BlogPostID, NewFeedbackEvent, user, email, subscribe);
             return feedback;
         }
 

@@ -35,6 +35,20 @@ namespace MediaLibrarianCore
         public DateTime Created { get; set; }
 
         /// <summary>
+        /// Fills in the comment, written now: a member's under the member's name and e-mail, a
+        /// visitor's under the name and e-mail given.
+        /// </summary>
+        public void SetWriter(User user, string name, string email, string website, string comments)
+        {
+            MembershipID = user == null ? (Guid?)null : user.UserID;
+            Name = user == null ? name : user.UserName;
+            Email = user == null ? email : user.Email;
+            Website = website;
+            Comments = comments;
+            Created = DateTime.Now;
+        }
+
+        /// <summary>
         /// The key of the item commented on.
         /// </summary>
         public abstract Guid ObjectOnFeedbackID { get; }

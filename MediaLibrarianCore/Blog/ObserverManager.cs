@@ -76,6 +76,18 @@ namespace MediaLibrarianCore
         }
 
         /// <summary>
+        /// After a comment on the item: with subscribe its writer (a member, or a visitor who gave
+        /// an e-mail) observes the event; a member who doesn't subscribe stops observing it.
+        /// </summary>
+        public void ObserveAfterComment(Guid objectID, string eventName, User user, string email, bool subscribe)
+        {
+            if (subscribe)
+                StartObserving(objectID, eventName, user, email);
+            else if (user != null)
+                StopObserving(objectID, eventName, user);
+        }
+
+        /// <summary>
         /// Makes the member (or, for no member, the visitor with the e-mail) observe the event of
         /// the item, once; a visitor without an e-mail can't observe.
         /// </summary>

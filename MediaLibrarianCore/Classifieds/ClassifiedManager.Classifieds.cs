@@ -59,19 +59,11 @@ namespace MediaLibrarianCore
             {
                 ClassifiedFeedbackID = Guid.NewGuid(),
                 ClassifiedID = classified.ClassifiedID,
-                SiteName = classified.SiteName,
-                MembershipID = user != null ? (Guid?)user.UserID : null,
-                Name = user != null ? user.UserName : name,
-                Email = user != null ? user.Email : email,
-                Website = website,
-                Comments = comments,
-                Created = DateTime.Now
+                SiteName = classified.SiteName
             };
+            feedback.SetWriter(user, name, email, website, comments);
             ClassifiedFeedbackManager.Instance.Save(feedback);
-            if (subscribe)
-                ObserverManager.Instance.StartObserving(classified.ClassifiedID, FeedbackEventName, user, feedback.Email);
-            else if (user != null)
-                ObserverManager.Instance.StopObserving(classified.ClassifiedID, FeedbackEventName, user);
+            ObserverManager.Instance.ObserveAfterComment(classified.ClassifiedID, FeedbackEventName, user, email, subscribe);
             return feedback;
         }
     }

@@ -86,19 +86,11 @@ namespace MediaLibrarianCore
             {
                 MediaFeedbackID = Guid.NewGuid(),
                 MediaID = media.MediaID,
-                SiteName = media.SiteName,
-                MembershipID = user != null ? (Guid?)user.UserID : null,
-                Name = user != null ? user.UserName : name,
-                Email = user != null ? user.Email : email,
-                Website = website,
-                Comments = comments,
-                Created = DateTime.Now
+                SiteName = media.SiteName
             };
+            feedback.SetWriter(user, name, email, website, comments);
             MediaFeedbackManager.Instance.Save(feedback);
-            if (subscribe)
-                ObserverManager.Instance.StartObserving(media.MediaID, FeedbackEventName, user, feedback.Email);
-            else if (user != null)
-                ObserverManager.Instance.StopObserving(media.MediaID, FeedbackEventName, user);
+            ObserverManager.Instance.ObserveAfterComment(media.MediaID, FeedbackEventName, user, email, subscribe);
             return feedback;
         }
     }
