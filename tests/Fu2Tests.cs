@@ -130,6 +130,12 @@ namespace MediaLibrarian.Tests
         public void ConfigEditor_ListsTheSettingsBandedByPrefix_AndSavesAnEditedValueIntoWebConfig()
         {
             WebHost host = WebHost.NewSetUp();
+            host.RunToUnload(() => ConfigEditor_SavesInto(host));
+            Assert.Contains("<add key=\"MediaLibrarian.Smtp.From\" value=\"mass@localhost\" />", System.IO.File.ReadAllText(System.IO.Path.Combine(host.PhysicalRoot, "Web.config")));
+        }
+
+        private static void ConfigEditor_SavesInto(WebHost host)
+        {
             const string page = "/TestPages/Fu2/ConfigEditor.aspx";
             HostResponse list = host.Get(page);
             Assert.Contains("PrinoRen.SecretKey", list.Text);
@@ -144,15 +150,8 @@ namespace MediaLibrarian.Tests
             string field = Regex.Match(editing.Text, "name=\"([^\"]*txtPlainText)\"").Groups[1].Value;
             Assert.Contains("value=\"portal@localhost\"", editing.Text);
 
-            try
-            {
-                Assert.Equal(200, post(host, page, "", editing, "__EVENTTARGET", "Editor1$GridView1", "__EVENTARGUMENT", "Update$" + smtp, field, "mass@localhost").Status);
-            }
-            catch (AppDomainUnloadedException)
-            {
-                // saving Web.config restarts the application, here before the page had answered
-            }
-            Assert.Contains("<add key=\"MediaLibrarian.Smtp.From\" value=\"mass@localhost\" />", System.IO.File.ReadAllText(System.IO.Path.Combine(host.PhysicalRoot, "Web.config")));
+            // saving Web.config restarts the application, maybe before the page has answered
+            Assert.Equal(200, post(host, page, "", editing, "__EVENTTARGET", "Editor1$GridView1", "__EVENTARGUMENT", "Update$" + smtp, field, "mass@localhost").Status);
         }
 
         [Fact]

@@ -24,6 +24,9 @@ namespace MediaLibrarian.Tests
     {
         private const string RootAdminPassword = "Root-Secret1";
 
+        /// <summary>The host whose Root/Admin/Web.config these tests write, apart from the pages other classes request at the same time.</summary>
+        private static readonly Lazy<WebHost> _admin = new Lazy<WebHost>(WebHost.NewSetUp);
+
         [Fact]
         public void SetupWizard_IsReachedAtTheSetupAddress_AndRefusedByTheLicence()
         {
@@ -44,16 +47,16 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void RootAdminPassword_SetBySetup_SignsTheRootAdminIn()
         {
-            string adminConfig = Path.Combine(WebHost.SetUp.PhysicalRoot, "Root", "Admin", "Web.config");
+            string adminConfig = Path.Combine(_admin.Value.PhysicalRoot, "Root", "Admin", "Web.config");
             File.WriteAllText(adminConfig, File.ReadAllText(adminConfig).Replace("value=\"" + storedPassword() + "\"", "value=\"\""));
             Assert.Contains("[False No root administrator has been set up yet.]", signIn("admin", RootAdminPassword).Text);
 
             // The confirmation must match and the password may not be short; then nothing is stored.
-            Assert.Contains("[saved False]", WebHost.SetUp.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=Other-Secret1").Text);
-            Assert.Contains("[saved False]", WebHost.SetUp.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=abc&confirm=abc").Text);
+            Assert.Contains("[saved False]", _admin.Value.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=Other-Secret1").Text);
+            Assert.Contains("[saved False]", _admin.Value.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=abc&confirm=abc").Text);
             Assert.Equal("", storedPassword());
 
-            Assert.Contains("[saved True]", WebHost.SetUp.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=" + RootAdminPassword).Text);
+            Assert.Contains("[saved True]", _admin.Value.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=" + RootAdminPassword).Text);
             Assert.NotEqual("", storedPassword());
             Assert.DoesNotContain(RootAdminPassword, File.ReadAllText(adminConfig));
 
@@ -68,20 +71,20 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void SetupPages_AfterTheFirstSetup_AreTheRootAdminsOnly()
         {
-            Assert.Contains("[saved True]", WebHost.SetUp.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=" + RootAdminPassword).Text);
+            Assert.Contains("[saved True]", _admin.Value.Get("/TestPages/Root/PasswordRootAdmin.aspx", "password=" + RootAdminPassword + "&confirm=" + RootAdminPassword).Text);
             string adminTicket = ticket(signIn("admin", RootAdminPassword));
 
-            HostResponse anonymous = WebHost.SetUp.Get("/TestPages/Root/Setup.aspx");
+            HostResponse anonymous = _admin.Value.Get("/TestPages/Root/Setup.aspx");
             Assert.Equal(302, anonymous.Status);
             Assert.EndsWith("/Root/Admin/Login.aspx", anonymous.Header("Location"));
 
             var request = new HostRequest { Path = "/TestPages/Root/Setup.aspx" };
             request.Headers.Add(new KeyValuePair<string, string>("Cookie", adminTicket));
-            HostResponse admin = WebHost.SetUp.Process(request);
+            HostResponse admin = _admin.Value.Process(request);
             Assert.Equal(200, admin.Status);
             Assert.Contains("setup content", admin.Text);
 
-            WebHost.SetUp.Run(SignOut_RemovesTheTicketAndSendsToTheLogin, "/Root/Admin/EventLog.aspx");
+            _admin.Value.Run(SignOut_RemovesTheTicketAndSendsToTheLogin, "/Root/Admin/EventLog.aspx");
         }
 
         private static void SignOut_RemovesTheTicketAndSendsToTheLogin()
@@ -325,7 +328,7 @@ namespace MediaLibrarian.Tests
 
         private static HostResponse signIn(string user, string password)
         {
-            return WebHost.SetUp.Get("/TestPages/Root/SignIn.aspx", "user=" + HttpUtility.UrlEncode(user) + "&password=" + HttpUtility.UrlEncode(password));
+            return _admin.Value.Get("/TestPages/Root/SignIn.aspx", "user=" + HttpUtility.UrlEncode(user) + "&password=" + HttpUtility.UrlEncode(password));
         }
 
         /// <summary>
@@ -339,7 +342,7 @@ namespace MediaLibrarian.Tests
 
         private static string storedPassword()
         {
-            string config = File.ReadAllText(Path.Combine(WebHost.SetUp.PhysicalRoot, "Root", "Admin", "Web.config"));
+            string config = File.ReadAllText(Path.Combine(_admin.Value.PhysicalRoot, "Root", "Admin", "Web.config"));
             return Regex.Match(config, "key=\"RootAdminPassword\" value=\"([^\"]*)\"").Groups[1].Value;
         }
 

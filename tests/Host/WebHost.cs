@@ -64,6 +64,33 @@ namespace MediaLibrarian.Tests.Host
                 Assert.Fail(failure);
         }
 
+        /// <summary>
+        /// Runs test code whose request ends the application (HttpRuntime.UnloadAppDomain) on a thread
+        /// of its own, and returns once the application's AppDomain is gone: Mono aborts the threads
+        /// that have been in a domain it unloads, and this keeps that off the other tests' threads.
+        /// </summary>
+        public void RunToUnload(Action code)
+        {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo failure = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    code();
+                    for (DateTime end = DateTime.Now.AddMinutes(1); DateTime.Now < end; System.Threading.Thread.Sleep(100))
+                        _host.Run(() => { }, "/");
+                    throw new TimeoutException("the application was not unloaded");
+                }
+                catch (AppDomainUnloadedException) { }
+                catch (System.Threading.ThreadAbortException) { System.Threading.Thread.ResetAbort(); }
+                catch (Exception ex) { failure = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex); }
+            });
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                failure.Throw();
+        }
+
         public HostResponse Get(string path, string query = "")
         {
             return _host.Process(new HostRequest { Path = path, Query = query });
