@@ -185,11 +185,14 @@ namespace MediaLibrarian.Tests
         {
             WebHost.SetUp.Run(() => { saveSite("forms-fill"); saveOwner("forms-fill", "owner@forms-fill.test"); });
 
-            HostResponse page = WebHost.SetUp.Get("/TestPages/Forms/FillIn.aspx", "sn=forms-fill");
+            // requested at the site's address, the form posts back to it and the entry reaches the site
+            HostResponse page = WebHost.SetUp.Get("/forms-fill/TestPages/Forms/FillIn.aspx");
             Assert.Contains(">Your name</label>", page.Text);
             Assert.Contains(">Message</label>", page.Text);
+            string action = Regex.Match(page.Text, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value;
+            Assert.Equal("/forms-fill/TestPages/Forms/FillIn.aspx", action);
 
-            HostResponse sent = post("/TestPages/Forms/FillIn.aspx", "sn=forms-fill", page.Text, "btnSubmit", "Send",
+            HostResponse sent = post(action, "", page.Text, "btnSubmit", "Send",
                 nameOf(page.Text, "txtFirstName"), "Ann", nameOf(page.Text, "txtLastName"), "Smith",
                 nameOf(page.Text, "txtEmail"), "ann@example.com", nameOf(page.Text, "txtPhone"), "555 1234",
                 nameOf(page.Text, "TextBox1"), "line one\r\nline two");

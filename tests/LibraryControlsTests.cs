@@ -41,7 +41,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void CountryListBox_ListsCountriesAndSelectsTheVisitorsCountry()
         {
-            Assert.Matches("id=\"Country1\">\\s*<option value=\"\">-Select Country-</option>", _page.Text);
+            Assert.Matches("id=\"Country1\" class=\"styledcombo\">\\s*<option value=\"\">-Select Country-</option>", _page.Text);
             Assert.Contains("<option value=\"Germany\">Germany</option>", _page.Text);
             Assert.Equal(2, Regex.Matches(_page.Text, "<option selected=\"selected\" value=\"Ireland\">").Count);
         }

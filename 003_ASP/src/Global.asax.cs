@@ -56,6 +56,7 @@ namespace ASP
         
         private void Application_Start(object sender, EventArgs e)
         {
+            System.Web.Configuration.HttpCapabilitiesBase.BrowserCapabilitiesProvider = new ApplicationBrowserCapabilitiesProvider();
             var runtime = WorkflowHelper.Instance.CreateDefaultRuntime();
             Application["GlobalSynchronousWorkflowRuntime"] = runtime;
 

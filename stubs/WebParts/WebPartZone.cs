@@ -6,12 +6,9 @@
 // parts), move up and down. The verbs post back to the zone as "edit:ID", "close:ID",
 // "delete:ID" and "drag:ID:index"; they are ignored for users who may not modify the page.
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
-using System.Web.Configuration;
-using System.Web.UI.Adapters;
 
 namespace System.Web.UI.WebControls.WebParts
 {
@@ -130,27 +127,6 @@ namespace System.Web.UI.WebControls.WebParts
         #endregion
 
         #region Rendering
-
-        /// <summary>
-        /// The adapter App_Browsers maps to the zone (WebPartZoneAdapter). Mono works the browser
-        /// definitions out with their adapters, but its default capabilities provider copies only
-        /// the capabilities into Request.Browser, whose Adapters stay empty: the zone looks its
-        /// adapter up in the worked-out definitions.
-        /// </summary>
-        protected override ControlAdapter ResolveAdapter()
-        {
-            ControlAdapter adapter = base.ResolveAdapter();
-            if (adapter != null || Context == null)
-                return adapter;
-            IDictionary adapters = HttpCapabilitiesBase.GetConfigCapabilities(null, Context.Request).Adapters;
-            for (Type type = GetType(); type != typeof(WebControl); type = type.BaseType)
-            {
-                Type adapterType = adapters[type] as Type;
-                if (adapterType != null)
-                    return (ControlAdapter)Activator.CreateInstance(adapterType);
-            }
-            return null;
-        }
 
         /// <summary>
         /// Mono's WebControl.Render hands the rendering to the adapter, whose default rendering
