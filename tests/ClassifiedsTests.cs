@@ -154,6 +154,26 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
+        public void AFreeAd_StoredWithCompensationZero_IsShownAsFreeInTheViewListAndWidget()
+        {
+            WebHost.SetUp.Run(AFreeAd_IsSavedInWeb);
+            string id = File.ReadAllText(Path.Combine(WebHost.SetUp.PhysicalRoot, "App_Data", "cls-free.id"));
+
+            Assert.Contains("Price: Free", WebHost.SetUp.Get(ViewPage, "sn=cls-free&ClassifiedID=" + id).Text);
+            HostResponse list = WebHost.SetUp.Get(ListPage, "sn=cls-free&number=1");
+            Assert.Contains(">Free sofa</a> - Free", list.Text);
+            HostResponse found = Forms.Post(ListPage, new Dictionary<string, string> { { Search + "txtSearch", "Free sofa" }, { Search + "btnSearch", "Search" } }, list, "sn=cls-free");
+            Assert.Contains(">Free sofa</a></td><td>cls-free</td><td>Free</td>", found.Text);
+        }
+
+        private static void AFreeAd_IsSavedInWeb()
+        {
+            saveSite("cls-free", false);
+            Classified ad = saveAd("cls-free", "Free sofa", 5, a => a.Compensation = 0m);
+            File.WriteAllText(HttpContext.Current.Server.MapPath("~/App_Data/cls-free.id"), ad.ClassifiedID.ToString());
+        }
+
+        [Fact]
         public void Views_CountWithoutChangingTheAd_AndTheViewedAdsKeepTheirTimeInTheProfile()
         {
             WebHost.SetUp.Run(Views_CountWithoutChangingTheAdInWeb);
@@ -324,6 +344,22 @@ namespace MediaLibrarian.Tests
             Assert.Equal(CompareOperator.LessThanOrEqualTo, freeFrom.Comparison);
             Assert.Equal(new[] { "New", "Used" }, manager.RetrieveCached(CustomField.Char1).DefaultValuesArray);
             Assert.Null(manager.RetrieveCached(CustomField.Char2));
+        }
+
+        [Fact]
+        public void SetupCustomFields_AFieldWithSeveralValues_IsWrittenWithTheLikeComparison()
+        {
+            const string extras = "editClassifiedsCustomFields1$customField2$";
+            HostResponse enabled = Forms.Post(SetupPage, new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", "editClassifiedsCustomFields1$cbEnable2" }, { "editClassifiedsCustomFields1$cbEnable2", "on" }
+            });
+            HostResponse saved = Forms.Post(SetupPage, new Dictionary<string, string>
+            {
+                { "editClassifiedsCustomFields1$cbEnable2", "on" }, { extras + "txtName", "Extras" }, { extras + "rblIsMultipleSelect", "true" },
+                { extras + "txtDefaultValues", "Towbar\r\nRoof rack" }, { "btnSave", "Save" }
+            }, enabled);
+            Assert.Contains("<Comparison>Like</Comparison>", HttpUtility.HtmlDecode(saved.Text));
         }
 
         [Fact]

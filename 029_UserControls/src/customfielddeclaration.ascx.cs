@@ -191,7 +191,7 @@ namespace UserControls {
             // Index 0 of the radio list means multiple select and index 1 means single. The same
             // mapping is read back in FillInstanceFromControls and OnPreRender.
             rblIsMultipleSelect.SelectedIndex = classifiedCustomField.IsMultipleSelect ? 0 : 1;
-            txtDefaultValues.Text = TextHelper.JoinString(classifiedCustomField.DefaultValuesArray, Environment.NewLine);
+            txtDefaultValues.Text = TextHelper.JoinString(classifiedCustomField.DefaultValuesArray, "\r\n");
             ddCompareOperator1.SelectedValue = classifiedCustomField.Comparison;
             // FieldType is kept in ViewState, so validation and XML export still know the type on
             // later postbacks without binding again.
@@ -208,7 +208,7 @@ namespace UserControls {
             classifiedCustomField.IsMultipleSelect = rblIsMultipleSelect.SelectedIndex == 0;
             // Lines typed one per row are stored joined with ";", e.g. "a\r\nb" becomes "a;b". A
             // value that itself contains ";" can no longer be told apart from two values.
-            classifiedCustomField.DefaultValues = TextHelper.JoinString(TextHelper.SplitString(txtDefaultValues.Text, Environment.NewLine), ";");
+            classifiedCustomField.DefaultValues = TextHelper.JoinString(TextHelper.SplitString(txtDefaultValues.Text, "\r\n"), ";");
             classifiedCustomField.Comparison = ddCompareOperator1.SelectedValue;
             classifiedCustomField.Field = FieldType;
         }
@@ -222,9 +222,9 @@ namespace UserControls {
             {
                 txtDefaultValues.TextMode = TextBoxMode.MultiLine;
                 txtDefaultValues.Rows = 3;
-                // Multiple select forces the operator to EqualTo. Because this runs on every
-                // PreRender, any other operator is replaced before rendering.
-                ddCompareOperator1.SelectedValue = CompareOperator.EqualTo;
+                // Multiple select forces the operator to Like, the only one the field control
+                // accepts for several values stored joined by ";".
+                ddCompareOperator1.SelectedValue = CompareOperator.Like;
                 //Disable dropdown due to multiple select
                 ddCompareOperator1.DropDownListControl.Enabled = false;
             }
@@ -268,7 +268,7 @@ namespace UserControls {
         {
             // Validation uses the same newline split as FillInstanceFromControls, so the values
             // checked are the values that get stored.
-            args.IsValid = checkDefaultValues(TextHelper.SplitString(txtDefaultValues.Text, Environment.NewLine));
+            args.IsValid = checkDefaultValues(TextHelper.SplitString(txtDefaultValues.Text, "\r\n"));
         }
 
         private bool checkDefaultValues(string[] defaultValues)

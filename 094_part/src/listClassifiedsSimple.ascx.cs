@@ -29,8 +29,8 @@ public partial class Controls_Classifieds_listClassifiedsSimple : DataBoundUserC
 	{
 		if (classified == null) return string.Empty;
 
-		// IsFree is checked first, so a free ad shows the translated free label even when a
-		// Compensation value is set. "C" formats with the current thread culture, so 12.5 shows as
+		// IsFree is checked first, so a free ad (Compensation 0) shows the translated free label
+		// rather than a price. "C" formats with the current thread culture, so 12.5 shows as
 		// "$12.50" under en-US.
 		string result = classified.IsFree
 			? TH.Translate(this, "Text_Free")

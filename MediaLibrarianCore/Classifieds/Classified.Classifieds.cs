@@ -42,7 +42,7 @@ namespace MediaLibrarianCore
         /// </summary>
         public DateTime ExpirationDate { get; set; }
 
-        public bool IsFree { get; set; }
+        public bool IsFree { get { return Compensation == 0; } }
 
         /// <summary>
         /// The price asked or offered; null when none is given.
