@@ -257,6 +257,20 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
+        public void AnAdministratorEditsTheHomePageText_InTheEditorTheWidgetNames_AndTheSiteKeepsIt()
+        {
+            createSite("wtext", "Old welcome");
+            Browser admin = Browser.Home("wtext", true);
+            admin.PostOk("btnEdit");
+            admin.PostOk(admin.PostBackTarget("edit:gwpHomePageTextMain1"), "edit:gwpHomePageTextMain1");
+            Assert.Matches("<textarea [^>]*name=\"[^\"]*\\$edText\\$txtArea\"[^>]*>\\s*Old welcome</textarea>", admin.Text);
+
+            admin.PostOk(admin.FieldName("$btnOK"), "", admin.FieldName("$edText$txtArea"), "New welcome");
+
+            Assert.Contains(">New welcome</div>", Browser.Home("wtext", false).Text);
+        }
+
+        [Fact]
         public void AnInvalidSetting_IsNotApplied_AndTheEditorStaysOpen()
         {
             createSite("winvalid", "");

@@ -18,8 +18,8 @@ namespace MediaLibrarian.Tests
             [WebBrowsable, Personalizable, WebDisplayName("How many")]
             public int Count { get; set; }
 
-            [WebBrowsable]
-            public string NotPersonalizable { get; set; }
+            [Personalizable]
+            public string NotBrowsable { get; set; }
         }
 
         private class PartTemplate : ITemplate
@@ -207,7 +207,7 @@ namespace MediaLibrarian.Tests
 
             Assert.Equal(expectGridCell, html.Contains("<td>How many</td>"));
             Assert.True(html.IndexOf("How many") < html.IndexOf("<input"), html);
-            Assert.DoesNotContain("NotPersonalizable", html);
+            Assert.DoesNotContain("NotBrowsable", html);
         }
 
         [Theory]

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 namespace zalnoRo.WebControls.WebParts {
     /// <summary>
     /// Editor part that edits the web part of its EditorZone: one editor per public property
-    /// marked [WebBrowsable] and [Personalizable] of the edited object (the web part's
+    /// marked [WebBrowsable] of the edited object (the web part's
     /// WebBrowsableObject when it is IWebEditable, else the web part itself). The editor is the
     /// control named by the property's [WebEditor] (an IWebEditor), else a CheckBox for bool, a
     /// DropDownList for an enum and a TextBox for anything else.
@@ -197,9 +197,7 @@ namespace zalnoRo.WebControls.WebParts {
 
         private static bool isEditable(PropertyDescriptor property) {
             WebBrowsableAttribute browsable = findAttribute<WebBrowsableAttribute>(property.Attributes);
-            PersonalizableAttribute personalizable = findAttribute<PersonalizableAttribute>(property.Attributes);
-            return browsable != null && browsable.Browsable &&
-                personalizable != null && personalizable.IsPersonalizable;
+            return browsable != null && browsable.Browsable;
         }
 
         private Control createEditor(PropertyDescriptor property) {
