@@ -269,6 +269,25 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
+        public void MembersPage_TakesTheAdministratorsAsOwnersAndEveryUserAsMember()
+        {
+            WebHost.SetUp.Run(MembersPage_TakesTheAdministratorsAsOwnersInWeb);
+        }
+
+        private static void MembersPage_TakesTheAdministratorsAsOwnersInWeb()
+        {
+            HttpContext.Current.Items[SiteHelper.ContextSiteName] = "owners-site";
+            foreach (string name in new[] { "olga", "ari", "ben" })
+                NewUser("owners-site", name, name + "@example.com", true);
+            Roles.AddUserToRole("olga", MediaLibrarianRoleProvider.AdministratorsRole);
+            List<User> owners, members;
+            // As Members.aspx takes them.
+            UserManager.Instance.GetAllUsers("owners-site", out members, out owners, true);
+            Assert.Equal(new[] { "olga" }, owners.Select(u => u.UserName));
+            Assert.Equal(new[] { "ari", "ben", "olga" }, members.Select(u => u.UserName).OrderBy(n => n));
+        }
+
+        [Fact]
         public void UsersList_MarksTheSignedInMember()
         {
             WebHost.SetUp.Run(UsersList_MarksTheSignedInMemberInWeb);

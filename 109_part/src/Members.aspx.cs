@@ -97,7 +97,7 @@ public class MembersPage
   {
     List<User> owners;
     List<User> members;
-    UserManager.Instance.GetAllUsers ( SiteHelperObject.SiteName, out owners, out members, true );
+    UserManager.Instance.GetAllUsers ( SiteHelperObject.SiteName, out members, out owners, true );
     listOwners.DataSource = owners;
     listOwners.DataBind();
     phOwner.Visible = owners.Count > 0;
