@@ -39,7 +39,7 @@ namespace MediaLibrarian.Tests
             HostResponse widget = WebHost.SetUp.Get("/TestPages/Content/Announcements.aspx");
 
             Assert.Equal(200, widget.Status);
-            int newer = widget.Text.IndexOf("ann-newer &amp;amp; better");
+            int newer = widget.Text.IndexOf("ann-newer &amp; better");
             int older = widget.Text.IndexOf("ann-older");
             Assert.True(newer >= 0 && older > newer, widget.Text);
             Assert.Contains("ann-never-hidden", widget.Text);
@@ -58,7 +58,7 @@ namespace MediaLibrarian.Tests
             saveSite("ann-hidden", true);
             saveSite("ann-nullhidden", null);
             saveAnnouncement("ann-visible", "ann-older", false, -2);
-            saveAnnouncement("ann-visible", HttpUtility.HtmlEncode("ann-newer & better"), false, -1);
+            saveAnnouncement("ann-visible", "ann-newer & better", false, -1);
             saveAnnouncement("ann-visible", "ann-private", true, 0);
             saveAnnouncement("ann-hidden", "ann-of-hidden-site", false, 0);
             saveAnnouncement("ann-nullhidden", "ann-never-hidden", false, -3);

@@ -34,9 +34,7 @@ public partial class Controls_Announcement_editAnnouncement : global::InstanceBo
     /// FillInstanceFromControls
     /// </summary>
     protected override void FillInstanceFromControls(ref global::MediaLibrarianCore.Announcement instance) {
-        // Encoded on save but shown raw in FillControlsFromInstance, so each edit-and-save round
-        // encodes the text again; for example "a&b" is stored as "a&amp;b", then "a&amp;amp;b".
-        instance.Description = this.Server.HtmlEncode(this.@txtMessage.Text);
+        instance.Description = this.@txtMessage.Text;
         instance.Via = global::MediaLibrarianCore.Announcement.DefaultVia;
         // Every announcement saved here is public, whatever it was before.
         instance.IsPrivate = false;
