@@ -256,7 +256,7 @@ public class RSSReader
     /// <param name="howMany">If Feeds has more items than "howmany number" parameter will be ignored.</param>
     public void ReadFeeds(int? howMany)
     {
-        XmlTextReader xmlReader = new XmlTextReader(URL);
+        using XmlTextReader xmlReader = new XmlTextReader(URL);
         // A null resolver stops the reader from fetching external DTDs or entities referenced by
         // the feed.
         xmlReader.XmlResolver = null;
