@@ -1,6 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Root_Create" RuntimeMasterPageFile="1Column.master" Title="Create your site" %>
 <%@ Register TagPrefix="uc" TagName="wizardCreateNewSite" Src="~/Controls/wizardCreateNewSite.ascx" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="cphMain" runat="server">
+    <telerik:RadScriptManager ID="ScriptManager1" runat="server" />
     <asp:PlaceHolder ID="phTop" runat="server" />
     <table class="createSitePage">
         <tr>
