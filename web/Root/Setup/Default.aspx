@@ -19,7 +19,7 @@
                 <h2>The portal</h2>
                 <p><label>Language</label> <uc:ddLanguage ID="ddLanguage" runat="server" /></p>
                 <p><label>Culture</label> <uc:ddCultureLocalized ID="ddCulture" runat="server" /></p>
-                <p><label>Template of the portal</label> <uc:ddSiteTemplate ID="ddSiteTemplateRoot" runat="server" /></p>
+                <p><label>Template of the portal</label> <uc:ddSiteTemplate ID="ddSiteTemplateRoot" runat="server" ShowRootTemplates="true" /></p>
                 <p><label>Template of new sites</label> <uc:ddSiteTemplate ID="ddSiteTemplateSites" runat="server" /></p>
                 <uc:listConfigValues ID="listConfigValuesMainSiteBasic" runat="server" KeyNameFilter="MediaLibrarian.RootSite." ValidateRequired="true" />
             </asp:WizardStep>
