@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_Default" RuntimeMasterPageFile="Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_Default" RuntimeMasterPageFile="Main.master" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="HomePageTextMain" Src="~/Widgets/HomePageTextMain.ascx" %>
 <%@ Register TagPrefix="uc" TagName="LatestMedia" Src="~/WebParts/LatestMedia.ascx" %>
 <%@ Register TagPrefix="uc" TagName="MostViewedMedia" Src="~/WebParts/MostViewedMedia.ascx" %>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_EditSite" RuntimeMasterPageFile="Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_EditSite" RuntimeMasterPageFile="Main.master" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="helpSingleTopic" Src="~/Controls/helpSingleTopic.ascx" %>
 <%@ Register TagPrefix="uc" TagName="InlineMessage" Src="~/UserControls/inlinemessage.ascx" %>
 <%@ Register TagPrefix="uc" TagName="editSite" Src="~/Controls/Site/editSite.ascx" %>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_ManageBlog" RuntimeMasterPageFile="Main.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Admin_ManageBlog" RuntimeMasterPageFile="Main.master" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="gridBlogPosts" Src="~/Controls/gridBlogPosts.ascx" %>
 <%@ Register TagPrefix="uc" TagName="settingsBlog" Src="~/Controls/Blog/settingsBlog.ascx" %>
 <asp:Content ID="contentMain" ContentPlaceHolderID="cphMain" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="Root_Admin_ContactUsers" RuntimeMasterPageFile="1Column.master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Root_Admin_ContactUsers" RuntimeMasterPageFile="1Column.master" ValidateRequest="false" %>
 <%@ Register TagPrefix="uc" TagName="InlineMessage" Src="~/UserControls/inlinemessage.ascx" %>
 <%@ Register TagPrefix="uc" TagName="listSitesSelective" Src="~/Root/Admin/Controls/listSitesSelective.ascx" %>
 <%@ Register TagPrefix="uc" TagName="txtEmail" Src="~/Controls/txtEmail.ascx" %>
