@@ -83,12 +83,10 @@ namespace Moxiecode.TinyMCE.Web
         }
 
         /// <summary>
-        /// Writes the HTML-encoded value; a line break comes first, as browsers drop the first
-        /// one of a text area, so a value starting with a line break keeps it.
+        /// Writes the HTML-encoded value directly after the opening tag.
         /// </summary>
         protected override void RenderContents(HtmlTextWriter writer)
         {
-            writer.WriteLine();
             writer.Write(HttpUtility.HtmlEncode(Value));
         }
 
