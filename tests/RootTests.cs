@@ -250,6 +250,28 @@ namespace MediaLibrarian.Tests
             Assert.NotNull(UserManager.Instance.Retrieve(member.UserID));
         }
 
+        [Fact]
+        public void ContactUsers_AllUsersReachesEveryUserOfTheSite_AndOwnersOnlyItsOwners()
+        {
+            WebHost.SetUp.Run(ContactUsers_ChoicesReachInWeb);
+        }
+
+        /// <summary>
+        /// The page passes its second choice as siteOwners; ContactUsersWork, which the licence refuses,
+        /// then mails GetAllOwners, else GetAllUsers: these lookups run here.
+        /// </summary>
+        private static void ContactUsers_ChoicesReachInWeb()
+        {
+            var provider = (MediaLibrarianMembershipProvider)Membership.Provider;
+            var roles = (MediaLibrarianRoleProvider)Roles.Provider;
+            MembershipCreateStatus status;
+            provider.CreateUser("contact-owner", "Owner-1", "contact-owner@localhost", true, "contactusers", out status);
+            provider.CreateUser("contact-member", "Member-1", "contact-member@localhost", true, "contactusers", out status);
+            roles.AddUserToRole("contact-owner", MediaLibrarianRoleProvider.SiteOwnersRole, "contactusers");
+            Assert.Equal(new[] { "contact-member", "contact-owner" }, provider.GetAllUsers("contactusers").Select(u => u.UserName).OrderBy(n => n));
+            Assert.Equal(new[] { "contact-owner" }, provider.GetAllOwners("contactusers", roles).Select(u => u.UserName));
+        }
+
         private static string SiteHelperContextKey
         {
             get { return MediaLibrarianCore.Helpers.SiteHelper.ContextSiteName; }

@@ -183,7 +183,7 @@ public partial class Root_Admin_ContactUsers : BaseRootAdminPage
         }
 
         ContactUsersWork work = new ContactUsersWork(siteList                  // list of sites
-                                        , (this.rblTargetUsers.SelectedIndex == 0)      // all users
+                                        , (this.rblTargetUsers.SelectedIndex == 1)      // site owners
                                         , this.txtFrom.Text                             // from
                                         , this.txtBCC.Text                              // BCC
                                         , this.txtSubject.Text                          // subject
