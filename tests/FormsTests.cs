@@ -237,7 +237,7 @@ namespace MediaLibrarian.Tests
                 nameOf(page.Text, "cbList$0"), "a", nameOf(page.Text, "cbList$2"), "c");
 
             Assert.Contains("[Code=ABC][Title=Mr][Story=once upon a time][Age=42][Mail=me@example.com][Phone=555-1234 ext. 12][Site=http://example.com/][Who=Ann Smith]", sent.Text);
-            Assert.Contains("[Day=" + new DateTime(2013, 6, 4).ToLongDateString() + "]", sent.Text);
+            Assert.Contains("[Day=" + new DateTime(2013, 6, 4).ToString("D", CultureInfo.GetCultureInfo("en-US")) + "]", sent.Text);
             Assert.Contains("[Break=<hr/>][Colour=Red][Cartoon=Tom &amp; Jerry|html][Letters=a;c|html]", sent.Text);
         }
 

@@ -123,7 +123,7 @@ namespace MediaLibrarian.Tests
             foreach (var editor in editors)
                 Assert.Contains("[editor " + editor.Value + "]", WebHost.SetUp.Get(page, "filter=none&" + editor.Key).Text);
             HostResponse time = WebHost.SetUp.Get(page, "filter=none&key=Jobs.StartTime&value=7:30 AM");
-            Assert.Contains("[value 07:30]", post(WebHost.SetUp, page, "filter=none", time, "btnSave", "Save").Text);
+            Assert.Contains("[value 7:30 AM]", post(WebHost.SetUp, page, "filter=none", time, "btnSave", "Save").Text);
         }
 
         [Fact]
