@@ -17,6 +17,7 @@ namespace MediaLibrarian.Tests
     /// The parts that waited for other areas: managing fun facts, the root admin's settings
     /// editors, site chooser and mass mail, and the site template's tools; behind the licence gate.
     /// </summary>
+    [Collection(WebHost.UnloadsCollection)]
     public class Fu2Tests
     {
         private const string FunFacts = "/TestPages/Fu2/FunFacts.aspx";

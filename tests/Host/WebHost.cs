@@ -65,6 +65,12 @@ namespace MediaLibrarian.Tests.Host
         }
 
         /// <summary>
+        /// The collection of the tests that end an application: it runs alone, after the others, as Mono
+        /// may crash unloading a domain while requests run in the other hosts.
+        /// </summary>
+        public const string UnloadsCollection = "Ends an application";
+
+        /// <summary>
         /// Runs test code whose request ends the application (HttpRuntime.UnloadAppDomain) on a thread
         /// of its own, and returns once the application's AppDomain is gone: Mono aborts the threads
         /// that have been in a domain it unloads, and this keeps that off the other tests' threads.
@@ -122,5 +128,10 @@ namespace MediaLibrarian.Tests.Host
                 if (Path.GetFileName(dir) != "Mail")
                     CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
         }
+    }
+
+    [CollectionDefinition(WebHost.UnloadsCollection, DisableParallelization = true)]
+    public class UnloadsCollectionDefinition
+    {
     }
 }
