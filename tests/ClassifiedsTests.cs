@@ -305,6 +305,7 @@ namespace MediaLibrarian.Tests
             HostResponse setup = WebHost.SetUp.Get(SetupPage);
             const string date = "editClassifiedsCustomFields1$customField7$";
             Assert.Contains("value=\"Condition\"", setup.Text);
+            Assert.Matches("<textarea[^>]* name=\"editClassifiedsCustomFields1\\$customField1\\$txtDefaultValues\"", setup.Text);
             Assert.DoesNotContain(date + "txtName", setup.Text);
 
             HostResponse enabled = Forms.Post(SetupPage, new Dictionary<string, string>
