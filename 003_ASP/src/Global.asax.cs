@@ -125,11 +125,12 @@ namespace ASP
             }
 
             var siteName = MediaLibrarianCore.Helpers.SiteHelper.GetCurrentSiteName();
-            // Site names are compared ignoring case. A mismatch only sets 401; the request is not
-            // ended here, so later stages decide the outcome.
+            // Site names are compared ignoring case. A mismatch sets 401 and ends the request, so
+            // the page handler does not run.
             if (string.Compare(currentUser.SiteName, siteName, true) != 0)
             {
                 httpContext.Response.StatusCode = 401;
+                httpApplciation.CompleteRequest();
             }
         }
         
