@@ -4,6 +4,7 @@ using MediaLibrarianCore;
 using MediaLibrarian.WebCode;
 using MediaLibrarianCore.Helpers;
 using System.Text;
+using System.Globalization;
 
 public class Widgets_Classifieds : WidgetUserControl, IWebPart
 {
@@ -40,10 +41,10 @@ public class Widgets_Classifieds : WidgetUserControl, IWebPart
         base.OnPreRender(e);
         int num = 0;
         StringBuilder whereCondition = new StringBuilder();
-        // The date filter is formatted with the server's short-date pattern, so the database must
-        // parse that same format; an ad expiring today still shows because the comparison is
+        // The date filter uses a culture-independent yyyyMMdd literal, so the database reads it the
+        // same way whatever the server culture; an ad expiring today still shows because the comparison is
         // inclusive.
-        whereCondition.AppendFormat("ExpirationDate >= '{0:d}'", DateTime.Now);
+        whereCondition.AppendFormat(CultureInfo.InvariantCulture, "ExpirationDate >= '{0:yyyyMMdd}'", DateTime.Now);
         // Doubling single quotes keeps a site name like O'Brien from ending the SQL literal early;
         // a null site name becomes an empty match.
         whereCondition.AppendFormat(" AND SiteName = '{0}'", (SiteHelperObject.SiteName ?? string.Empty).Replace("'", "''"));

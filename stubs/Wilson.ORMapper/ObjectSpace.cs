@@ -503,8 +503,9 @@ namespace Wilson.ORMapper
         }
 
         /// <summary>
-        /// SQL Server reads a quoted date compared with a datetime column in the current culture
-        /// (the code builds "ExpirationDate >= '12/31/2010'"); such a date is put in the stored form.
+        /// SQL Server reads a quoted date compared with a datetime column as an unseparated
+        /// yyyyMMdd date in any culture (the code builds "ExpirationDate >= '20101231'"), else in
+        /// the current culture; such a date is put in the stored form.
         /// </summary>
         private static string DatesToStored(EntityMap map, string whereClause)
         {
@@ -513,7 +514,8 @@ namespace Wilson.ORMapper
                 PropertyInfo column = map.Columns.FirstOrDefault(p => string.Equals(p.Name, m.Groups[1].Value, StringComparison.OrdinalIgnoreCase));
                 DateTime date;
                 if (column == null || (Nullable.GetUnderlyingType(column.PropertyType) ?? column.PropertyType) != typeof(DateTime)
-                    || !DateTime.TryParse(m.Groups[3].Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
+                    || !DateTime.TryParseExact(m.Groups[3].Value, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+                    && !DateTime.TryParse(m.Groups[3].Value, CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
                     return m.Value;
                 return m.Groups[1].Value + m.Groups[2].Value + "'" + date.ToString(DateTimeFormat, CultureInfo.InvariantCulture) + "'";
             });
