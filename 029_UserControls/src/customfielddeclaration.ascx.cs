@@ -231,7 +231,7 @@ namespace UserControls {
             else
             {
                 //Enable dropdown back
-                ddCompareOperator1.DropDownListControl.Enabled = true;
+                ddCompareOperator1.DropDownListControl.Enabled = Enabled;
             }
             // The date hint is shown only for the two date field types, matching the types that
             // checkDefaultValues validates as dates.
