@@ -282,6 +282,11 @@ namespace MediaLibrarian.Tests
             {
                 { "__EVENTTARGET", "editXmlClassifieds$TreeView1" }, { "__EVENTARGUMENT", "menu|2|0|0" }
             }, jobs);
+            // a node dropped below its own child stays where it is
+            added = Forms.Post(SetupPage, new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", "editXmlClassifieds$TreeView1" }, { "__EVENTARGUMENT", "drop|2|2_0|Below" }
+            }, added);
             HostResponse saved = Forms.Post(SetupPage, new Dictionary<string, string> { { "btnSave", "Save" } }, added);
             string categories = HttpUtility.HtmlDecode(Regex.Match(saved.Text, @"\[categories\](.*)\[/categories\]", RegexOptions.Singleline).Groups[1].Value);
             Assert.Matches("<Category ID=\"3\" Name=\"Services\">\\s*<Category ID=\"4\" Name=\"New Services\">", categories);

@@ -122,7 +122,7 @@ public partial class Root_Setup_Controls_editXml : System.Web.UI.UserControl
         {
             case RadTreeViewDropPosition.Over:
                 // Dropping a node onto its own descendant would create a cycle, so that drop is
-                // ignored. Above and Below do not make this check.
+                // ignored. Above and Below make the same check.
                 if (!sourceNode.IsAncestorOf(destNode))
                 {
                     //Remove the node from its treeview or parent node
@@ -135,10 +135,12 @@ public partial class Root_Setup_Controls_editXml : System.Web.UI.UserControl
             case RadTreeViewDropPosition.Above:
                 // The node is detached from its current owner before it is reinserted, so it is
                 // never held by two parents.
+                if (sourceNode.IsAncestorOf(destNode)) break;
                 sourceNode.Owner.Nodes.Remove(sourceNode);
                 destNode.InsertBefore(sourceNode);
                 break;
             case RadTreeViewDropPosition.Below:
+                if (sourceNode.IsAncestorOf(destNode)) break;
                 sourceNode.Owner.Nodes.Remove(sourceNode);
                 destNode.InsertAfter(sourceNode);
                 break;
@@ -229,6 +231,7 @@ public partial class Root_Setup_Controls_editXml : System.Web.UI.UserControl
         switch (menuItem.get_value()) {{
             case ""Rename"":
                 treeNode.startEdit();
+                args.set_cancel(true);
                 break;
             case ""Delete"":
                 var result = confirm(""{0} '"" + treeNode.get_text() + ""'"");
