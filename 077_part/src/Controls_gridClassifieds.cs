@@ -1,5 +1,6 @@
 using System.Text;
 using System;
+using System.Globalization;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -69,7 +70,7 @@ public class Controls_gridClassifieds : BaseEditGridView<Classified, Guid> {
   protected override string GetWhereExpression() {
     StringBuilder builder = new StringBuilder();
     
-    builder.AppendFormat("SiteName = '{0}' AND ExpirationDate >= '{1}'", (SiteHelperObject.SiteName ?? string.Empty).Replace("'", "''"), DateTime.Now.ToShortDateString());
+    builder.AppendFormat("SiteName = '{0}' AND ExpirationDate >= '{1}'", (SiteHelperObject.SiteName ?? string.Empty).Replace("'", "''"), DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
 
     if (SearchBox.Text.Length > 0) {
       string searchText = SearchBox.Text.Replace("'", "''");
