@@ -51,7 +51,7 @@ public partial class Controls_Form_gridFormResults : BaseEditGridView<FormResult
     protected override string GetWhereExpression()
     {
         StringBuilder whereExpression = new StringBuilder();
-        whereExpression.AppendFormat("SiteName = '{0}'", SiteHelperObject.SiteName);
+        whereExpression.AppendFormat("SiteName = '{0}'", (SiteHelperObject.SiteName ?? string.Empty).Replace("'", "''"));
 
         if (SearchBox.Text.Length > 0)
         {
