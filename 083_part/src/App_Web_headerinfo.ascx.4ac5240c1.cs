@@ -130,9 +130,10 @@ public partial class Controls_headerInfo : BaseUserControl {
         if ((!string.IsNullOrEmpty(UploadedImageFilePath))) {
             byte[] headerImage = null;
             try {
-                System.Drawing.Image img = System.Drawing.Image.FromFile(UploadedImageFilePath);
-                System.Drawing.Imaging.ImageFormat fmt = ImageHelper.GetImageFormat(UploadedImageFilePath);
-                headerImage = ImageHelper.ConvertBitmapToByteArray((System.Drawing.Bitmap)img, fmt);
+                using (System.Drawing.Image img = System.Drawing.Image.FromFile(UploadedImageFilePath)) {
+                    System.Drawing.Imaging.ImageFormat fmt = ImageHelper.GetImageFormat(UploadedImageFilePath);
+                    headerImage = ImageHelper.ConvertBitmapToByteArray((System.Drawing.Bitmap)img, fmt);
+                }
             }
             catch {
                 headerImage = null;
