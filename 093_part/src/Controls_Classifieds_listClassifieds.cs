@@ -95,7 +95,7 @@ public class Controls_Classifieds_listClassifieds : System.Web.UI.UserControl
 		StringBuilder whereClause = new StringBuilder();
 
 		// expiration date
-		whereClause.AppendFormat("ExpirationDate >= '{0:d}'", DateTime.Now);
+		whereClause.AppendFormat(CultureInfo.InvariantCulture, "ExpirationDate >= '{0:yyyyMMdd}'", DateTime.Now);
 		whereClause.Append(" AND (EXISTS(SELECT [Site].IsHidden FROM [Site] WHERE [Site].SiteName = Classified.SiteName AND ([Site].IsHidden IS NULL OR [Site].IsHidden = '0')))");
 		// only my
 		string currentSite = SiteHelper.GetCurrentSiteName();
