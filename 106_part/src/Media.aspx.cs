@@ -263,6 +263,11 @@ public class Photos_Media : BaseComponentPage, System.Web.SessionState.IRequires
                 return;
             }
 
+            if (!this.isPublicSiteOrRequestAuthenticated() && !mediaObject.IsPublic)
+            {
+                return;
+            }
+
             SavedMediaID = mediaObject.MediaID;
 
             FillControlsFromInstance(mediaObject);
