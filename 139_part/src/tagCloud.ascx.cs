@@ -58,8 +58,8 @@ public class Controls_tagCloud : System.Web.UI.UserControl {
     #region Protected Virtuals
 
     protected virtual void CreateTagCloud() {
-        // The list is never cleared, so a second data binding adds the same keys again and Add
-        // throws.
+        // The list is cleared first, so a second data binding starts from an empty list.
+        WeightedList.Clear();
         CreateWeightedList(DataSource);
         rptTags.DataSource = WeightedList;
         rptTags.DataBind();
