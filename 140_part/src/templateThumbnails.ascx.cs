@@ -172,6 +172,7 @@ public class Controls_templateThumbnails : UserControl
         newPreviewComponent.CommandArgument = templateName;
         newPreviewComponent.ImageUrl = TemplateHelper.GetBigThumbnailAppRelativeURL(ShowRootTemplates, templateName);
         newPreviewComponent.Click += new System.Web.UI.ImageClickEventHandler(btnTemplateThumb_Click);
+        newPreviewComponent.OnClientClick = string.Format("document.getElementById('{0}').click(); return false;", e.TargetControlID);
         newPreviewComponent.CausesValidation = false;
         newPreviewComponent.ToolTip = string.Format(TH.Translate(this, "Text_ClickHereToSelect"), templateName);
         newPreviewComponent.Style.Add(HtmlTextWriterStyle.Cursor, "hand");
