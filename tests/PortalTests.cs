@@ -411,6 +411,8 @@ namespace MediaLibrarian.Tests
 
             HostResponse edit = WebHost.SetUp.Get(page, "sn=menusite&edit=1");
             Assert.Contains("type=\"checkbox\"", edit.Text);
+            // a postback that stays in the edit mode keeps the tabs' paths
+            edit = postBack(page, "sn=menusite", edit, null);
             HostResponse saved = postBack(page, "sn=menusite", edit, null, "btnDone", "Done",
                                           "TopMenu1$txtHome", "Home", "TopMenu1$cbHome", "on", "TopMenu1$txtMedia", "<b>Photos</b>", "TopMenu1$cbMedia", "on",
                                           "TopMenu1$txtFunFacts", "Fun facts", "TopMenu1$cbFunFacts", "on", "TopMenu1$txtBlog", "Blog",

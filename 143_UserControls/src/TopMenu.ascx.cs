@@ -153,7 +153,7 @@ namespace UserControls
 
         protected override void Render(HtmlTextWriter writer)
         {
-            if (!string.IsNullOrEmpty(CssClass))
+            if (!string.IsNullOrEmpty(CssClass) && ulTabs.Attributes["class"] != "topMenuEditMode")
             {
                 // Applied at render time so CssClass set after PreRender still reaches the list
                 // element.
@@ -208,7 +208,8 @@ namespace UserControls
                 if (IsInCustomizeMode)
                 {
                     // disable links
-                    hyperlink.ToolTip = hyperlink.NavigateUrl;                    
+                    if (!string.IsNullOrEmpty(hyperlink.NavigateUrl))
+                        hyperlink.ToolTip = hyperlink.NavigateUrl;
                     hyperlink.NavigateUrl = string.Empty;
                     if (hyperlink is RemoteWindowLink)
                     {
