@@ -109,6 +109,7 @@ public partial class Controls_Membership_userSitePassword : UserControl
     protected void txtUserNameOrEmail_TextChanged(object sender, EventArgs e)
     {
         Collection<Site> matchingSites = SiteManager.Instance.RetrieveForUserOrEmail(txtUserNameOrEmail.Text);
+        ddSites.Items.Clear();
 
         // With no match, a placeholder site name is stored, so SiteName still returns a value and
         // nothing shows whether the user exists.
