@@ -36,6 +36,8 @@ namespace MediaLibrarian.Tests
             var us = NewPicker("en-US");
             us.SelectedDate = new DateTime(2024, 2, 29);
             Assert.Equal("02/29/2024", TextBoxOf(us).Text);
+            us.DateFormat = DatePickerDateFormat.ymd;
+            Assert.Equal("2024/02/29", TextBoxOf(us).Text);
 
             var de = NewPicker("de-DE");
             de.SelectedDate = new DateTime(2024, 2, 29);

@@ -66,10 +66,17 @@ namespace zalnoRo.WebControls
             }
             set 
             { 
+                string text = ChildControlsCreated ? textBox.Text : null;
+                DateTime? date = ChildControlsCreated ? SelectedDate : null;
                 ViewState["DateFormat"] = value;
                 // Clearing ChildControlsCreated rebuilds the children, so the calendar button
                 // script and validator pick up the new format.
                 ChildControlsCreated = false;
+                if (text != null)
+                {
+                    EnsureChildControls();
+                    if (date.HasValue) SelectedDate = date; else textBox.Text = text;
+                }
             }
         }
 
