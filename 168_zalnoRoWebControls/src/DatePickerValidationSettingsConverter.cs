@@ -34,8 +34,8 @@ namespace zalnoRo.WebControls
             {
                 return true;
             }
-            // InstanceDescriptor is reported as supported, but ConvertTo leaves that case to the
-            // base converter.
+            // InstanceDescriptor is reported as supported so the designer can serialize the
+            // settings through their default constructor and properties.
             if (destinationType == typeof(InstanceDescriptor))
             {
                 return true;
@@ -66,6 +66,11 @@ namespace zalnoRo.WebControls
                 memberValues[1] = vs.ValidationMessage;
                 memberValues[2] = vs.Display.ToString();
                 return String.Join(DatePickerValidationSettingsConverter.listSeparator, memberValues);
+            }
+
+            if (destinationType == typeof(InstanceDescriptor) && value != null)
+            {
+                return new InstanceDescriptor(typeof(DatePickerValidationSettings).GetConstructor(Type.EmptyTypes), null, false);
             }
 
             return base.ConvertTo(context, culture, value, destinationType);
