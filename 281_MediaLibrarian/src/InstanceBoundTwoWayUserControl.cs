@@ -155,8 +155,8 @@ public abstract class InstanceBoundTwoWayUserControl<InstanceType, KeyType> : In
     }
 
     /// <summary>
-    /// Turns exceptions into a status value instead of throwing. A validation failure still reports
-    /// Success, because the bool result of the inner call is ignored.
+    /// Turns exceptions into a status value instead of throwing. A validation failure reports
+    /// GeneralFailure, because nothing was saved.
     /// </summary>
     public virtual void SaveCurrentObject(out SaveCurrentObjectStatus status)
     {
@@ -166,7 +166,8 @@ public abstract class InstanceBoundTwoWayUserControl<InstanceType, KeyType> : In
         {
             // The catch clauses run from most to least specific, so SqlException and
             // ORMapperException are matched before the general Exception.
-            SaveCurrentObject();
+            if (!SaveCurrentObject())
+                status = SaveCurrentObjectStatus.GeneralFailure;
         }
         catch (SqlException)
         {
