@@ -92,11 +92,10 @@ namespace MediaLibrarian.WebCode
 		/// </summary>
 		protected override void OnLoad(EventArgs e)
 		{
-			// In restricted mode the header is not filled and base.OnLoad is not called.
+			// In restricted mode the header is not filled; the master's own Load still runs.
+			base.OnLoad(e);
 			if (WebConfigurationHelper.IsLibrarianRestrictedMode())
 				return;
-
-			base.OnLoad(e);
 
 			if (!IsPostBack)
 			{
@@ -137,7 +136,10 @@ namespace MediaLibrarian.WebCode
 		protected override void AddParsedSubObject(object obj)
 		{
 			if (WebConfigurationHelper.IsLibrarianRestrictedMode())
+			{
+				base.AddParsedSubObject(obj);
 				return;
+			}
 
 			if (obj is HtmlForm)
 			{
