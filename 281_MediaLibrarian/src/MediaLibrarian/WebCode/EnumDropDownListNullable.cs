@@ -233,11 +233,9 @@ namespace MediaLibrarian.WebCode
             // If an enum description equals ZeroItemText, no zero item is added.
             if (DropDownListControl.Items.FindByText(ZeroItemText) == null)
             {
+                // Inserting at index 0 keeps the default item selected, since selection is held
+                // on the item itself.
                 DropDownListControl.Items.Insert(0, ZeroItem);
-                // Inserting at index 0 shifts the selected item down by one; decrementing keeps
-                // the default item selected.
-                if (DropDownListControl.SelectedIndex > 0)
-                    DropDownListControl.SelectedIndex--;
             }
         }
 
@@ -249,7 +247,8 @@ namespace MediaLibrarian.WebCode
         {
             // DefaultValue is default(T) unless changed, which selects the enum's zero member, or
             // the zero item when that member is named "none".
-            SelectedValue = DefaultValue;
+            EnsureDataBind();
+            SelectedValue = DefaultValue.HasValue && DropDownListControl.Items.FindByValue(DefaultValue.Value.ToInt32(null).ToString()) == null ? (T?)null : DefaultValue;
         }
 
         #endregion
