@@ -144,7 +144,7 @@ namespace MediaLibrarian.Tests
             Assert.Contains("Female", page);
             Assert.Contains("I &lt;3 photos", page);
             Assert.Contains("Comments: 1", page);
-            Assert.Contains("/image.axd?imagepath=~/Pictures/EmptyFemale.png", page);
+            Assert.Contains("/image.axd?imagepath=" + HttpUtility.UrlEncode("~/Pictures/EmptyFemale.png"), page);
             Assert.DoesNotContain("vera@example.com", page);
             Assert.Contains("vera@example.com", WebHost.SetUp.Get("/view-site/ContentPages/User.aspx", "uid=" + publicID + "&" + seml.Split('?')[1]).Text);
 

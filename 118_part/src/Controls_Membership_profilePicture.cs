@@ -30,7 +30,7 @@ public class Controls_Membership_profilePicture : MembershipImageBaseUserControl
     {
         string temp = getSmallerPicturePath();
         // An empty profile image path yields an empty string rather than an extracted path.
-        if (IsEmptyProfileImagePath(temp))
+        if (IsEmptyProfileImagePath(ImageHandler.ExtractImagePath(temp)))
             return string.Empty;
         return ImageHandler.ExtractImagePath(temp);
     }

@@ -178,7 +178,7 @@ namespace MediaLibrarian.WebCode.HttpHandlers
 		}
         public static string ResolveImagePath(String imagePath, bool cache)
         {
-            var returnValue = string.Format("{0}?imagepath={1}", URLs.Storage.ImageHandlerURL, HttpUtility.UrlDecode(imagePath)); ;
+            var returnValue = string.Format("{0}?imagepath={1}", URLs.Storage.ImageHandlerURL, HttpUtility.UrlEncode(imagePath)); ;
             if (!cache)
                 returnValue += string.Format("&nocache={0}", ApplicationSettings.PublicSite.DisableCache);
 
