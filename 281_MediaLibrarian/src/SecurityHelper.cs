@@ -25,7 +25,7 @@ public static class SecurityHelper
 
     {
 
-        checkRuntimeObjects();
+        if (HttpContext.Current != null) checkRuntimeObjects();
 
     }
 
