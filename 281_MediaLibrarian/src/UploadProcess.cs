@@ -208,6 +208,7 @@ public abstract class UploadProcess
       if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath)) return filePath;
       if (string.IsNullOrEmpty(newFileName)) return filePath;
       string newFilePath = Path.Combine(Path.GetDirectoryName(filePath), newFileName + Path.GetExtension(filePath));
+      if (string.Compare(filePath, newFilePath, true) == 0) return filePath;
       // An existing file with the target name is overwritten.
       if (File.Exists(newFilePath)) File.Delete(newFilePath);
       File.Move(filePath, newFilePath);
