@@ -22,15 +22,17 @@ public class WebPartZoneAdapter : System.Web.UI.Adapters.ControlAdapter
             // The zone's server ID is written as the div id, not its ClientID.
             writer.AddAttribute(HtmlTextWriterAttribute.Id, wpzCurrent.ID);
 
-            if (!String.IsNullOrEmpty(wpzCurrent.CssClass))
-                writer.AddAttribute(HtmlTextWriterAttribute.Class, wpzCurrent.CssClass);
+            string strClass = wpzCurrent.CssClass;
 
-            // Orientation adds a second class attribute alongside CssClass.
+            // Orientation adds a second class alongside CssClass.
             if (wpzCurrent.LayoutOrientation == System.Web.UI.WebControls.Orientation.Horizontal)
-                writer.AddAttribute(HtmlTextWriterAttribute.Class, "dhe-tab");
+                strClass = (strClass + " dhe-tab").Trim();
             else
                 if (wpzCurrent.LayoutOrientation == System.Web.UI.WebControls.Orientation.Vertical)
-                    writer.AddAttribute(HtmlTextWriterAttribute.Class, "dhe-tab-noframe");
+                    strClass = (strClass + " dhe-tab-noframe").Trim();
+
+            if (!String.IsNullOrEmpty(strClass))
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, strClass);
 
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
             writer.Indent++;
