@@ -98,11 +98,11 @@ namespace MediaLibrarian.Workflows
             Dictionary<string, object> properties = new Dictionary<string, object>();
             properties.Add("Input", input);
             // For a value type the default value is used. For a reference type a new instance is
-            // created, and that same object is put under "Output" and returned.
+            // created and put under "Output"; whatever the workflow leaves there is returned.
             TOutput result = default(TOutput) != null ? default(TOutput) : new TOutput();
             properties.Add("Output", result);
             ExecuteWorkflow(workflowRuntime, typeof(TWorkflow), properties);
-            return result;
+            return (TOutput)properties["Output"];
         }
 
 
