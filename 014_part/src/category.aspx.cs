@@ -76,8 +76,8 @@ public class Category : BaseComponentPage
 
     protected override bool IsCurrentRequestAuthorized()
     {
-        bool rs = isPublicSiteOrRequestAuthenticated();
-        if (rs)
+        bool isPublicSiteOrAuthenticated = isPublicSiteOrRequestAuthenticated();
+        if (isPublicSiteOrAuthenticated)
             return true;
 
         // Without a public site or a signed-in user, access depends on the current category being

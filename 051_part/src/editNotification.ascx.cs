@@ -65,17 +65,17 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
 
     protected override void OnValidateCurrentObject(ValidateObjectArgs<Notification> args)
     {
-        var n = args.DataObject;
-        var temp = n.MessageTemplateObject;
-        if (temp != null)
+        var notification = args.DataObject;
+        var template = notification.MessageTemplateObject;
+        if (template != null)
         {
             // A template that was never saved has no stored record, so both the object link and
             // its ID are cleared before the notification is stored; keeping either would point at
             // a template that does not exist.
-            if (!MessageTemplateManager.Instance.IsSaved(temp))
+            if (!MessageTemplateManager.Instance.IsSaved(template))
             {
-                n.MessageTemplateObject = null;
-                n.MessageTemplateID = null;
+                notification.MessageTemplateObject = null;
+                notification.MessageTemplateID = null;
             }
         }
     }

@@ -497,9 +497,9 @@ public class Photos_Media : BaseComponentPage, System.Web.SessionState.IRequires
 
     protected override bool IsCurrentRequestAuthorized()
     {
-        bool requiresLogin = this.isPublicSiteOrRequestAuthenticated();
+        bool isPublicSiteOrAuthenticated = this.isPublicSiteOrRequestAuthenticated();
 
-        if (requiresLogin)
+        if (isPublicSiteOrAuthenticated)
         {
             return true;
         }

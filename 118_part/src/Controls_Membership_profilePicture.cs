@@ -28,11 +28,11 @@ public class Controls_Membership_profilePicture : MembershipImageBaseUserControl
     }
     public string GetPictureThumbFilePath()
     {
-        string temp = getSmallerPicturePath();
+        string smallerPictureUrl = getSmallerPicturePath();
         // An empty profile image path yields an empty string rather than an extracted path.
-        if (IsEmptyProfileImagePath(ImageHandler.ExtractImagePath(temp)))
+        if (IsEmptyProfileImagePath(ImageHandler.ExtractImagePath(smallerPictureUrl)))
             return string.Empty;
-        return ImageHandler.ExtractImagePath(temp);
+        return ImageHandler.ExtractImagePath(smallerPictureUrl);
     }
     protected override void FillControlsFromInstance(User instance)
     {
