@@ -178,7 +178,7 @@ public partial class Root_Admin_ContactUsers : BaseRootAdminPage
         // A null or empty list stops here, so no thread is started and no work ID is stored.
         if (siteList == null || siteList.Count == 0)
         {
-            ((InlineMessageUserControl)InlineMessage1).Text = TH.Translate(this, "Text_NoSitesSelected");
+            InlineMessage1.Text = TH.Translate(this, "Text_NoSitesSelected");
             return;
         }
 

@@ -101,7 +101,7 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
 
     protected void rbList_SelectedIndexChanged(object sender, EventArgs e)
     {
-        var instance = (Notification)GetDataObject();
+        var instance = GetDataObject();
         // Each toggle is saved at once, with no separate save button.
         instance.IsDisabled = rbList.SelectedIndex == 1;
         SaveCurrentObject();
@@ -109,7 +109,7 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
 
     protected void btnEditMessage_Click(object sender, EventArgs e)
     {
-        var instance = (Notification)GetDataObject();
+        var instance = GetDataObject();
         if (instance == null)
         {
             return;
@@ -129,7 +129,7 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
 
     protected void EditMessageTemplate_CurrentObjectSaved(object sender, DataObjectArgs<MessageTemplate> e)
     {
-        var instance = (Notification)GetDataObject();
+        var instance = GetDataObject();
         if (instance == null)
         {
             return;

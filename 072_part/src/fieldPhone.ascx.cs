@@ -64,7 +64,7 @@ public partial class Controls_Form_FormFields_fieldPhone : FormFieldBoundUserCon
         // translated Text_Extension label and "12".
         return String.Format("{0}{1}",
                       this.txtPhone.Text,
-                      !string.IsNullOrEmpty(this.txtExtension.Text) ? (" " + MediaLibrarianCore.TH.Translate((TemplateControl)this, "Text_Extension") + this.txtExtension.Text) : string.Empty);
+                      !string.IsNullOrEmpty(this.txtExtension.Text) ? (" " + MediaLibrarianCore.TH.Translate(this, "Text_Extension") + this.txtExtension.Text) : string.Empty);
     }
 
     /// <summary>

@@ -22,17 +22,17 @@ public partial class Root_Admin_Controls_gridPaymentSchema : BaseEditGridView<Pa
 
     public override string NoObjectsFoundText
     {
-        get { return TH.Translate((System.Web.UI.TemplateControl)this, "Text_NoPaymentOptions"); }
+        get { return TH.Translate(this, "Text_NoPaymentOptions"); }
     }
 
     public override string FindObjectsText
     {
-        get { return TH.Translate((System.Web.UI.TemplateControl)this, "Text_FindPaymentOptions"); }
+        get { return TH.Translate(this, "Text_FindPaymentOptions"); }
     }
 
     public override string AddNewObjectText
     {
-        get { return TH.Translate((System.Web.UI.TemplateControl)this, "Text_AddNewPayment"); }
+        get { return TH.Translate(this, "Text_AddNewPayment"); }
     }
 
     protected override string GetWhereExpression()

@@ -20,7 +20,7 @@ public partial class Subscribe : BasePage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        ((MediaLibrarian.WebCode.InlineMessageUserControl)InlineMessage1).Text = HttpUtility.HtmlEncode(URLs.DecodeURLSafe(Request.QueryString["m"]));
+        InlineMessage1.Text = HttpUtility.HtmlEncode(URLs.DecodeURLSafe(Request.QueryString["m"]));
     }
 
     protected override void OnPreRender(EventArgs e)

@@ -24,7 +24,7 @@ public class Controls_ddMaritalStatus : EnumDropDownListNullable<MediaLibrarianC
     {
         get
         {
-            return (ASP.global_asax)((HttpContext)this.Context).ApplicationInstance;
+            return (ASP.global_asax)this.Context.ApplicationInstance;
         }
     }
 

@@ -46,7 +46,7 @@ public partial class Root_Admin_CreateMasterAdmin : BaseRootAdminPage
         masterAdminUser = createNewUserSmall1.CreateMasterAdminUser(ref password, ref sendMessage);
         if (masterAdminUser == null)
         {
-            ((InlineMessageUserControl)InlineMessage1).Text = TH.Translate(this, "Text_MasterAdminNotCreated");
+            InlineMessage1.Text = TH.Translate(this, "Text_MasterAdminNotCreated");
             return false;
         }
 

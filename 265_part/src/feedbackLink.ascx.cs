@@ -20,7 +20,7 @@ public class Controls_feedbackLink : System.Web.UI.UserControl {
         // The subject is put into the mailto link without URL encoding, so spaces or reserved
         // characters in the translated phrase or site name pass through raw, and the mail program
         // decides how to read them.
-        hlFeedback.NavigateUrl = string.Format("mailto:{0}?subject={1} {2}.", (object)MediaLibrarianCore.Helpers.ConfigHelper.FeedbackEmail, (object)MediaLibrarianCore.TH.Translate((System.Web.UI.TemplateControl)this, "Text_EmailSubject"), (object)MediaLibrarianCore.Helpers.ConfigHelper.RootSite.Name);
+        hlFeedback.NavigateUrl = string.Format("mailto:{0}?subject={1} {2}.", MediaLibrarianCore.Helpers.ConfigHelper.FeedbackEmail, MediaLibrarianCore.TH.Translate(this, "Text_EmailSubject"), MediaLibrarianCore.Helpers.ConfigHelper.RootSite.Name);
     }
     protected void Page_Load(object sender, System.EventArgs e) {
     }
