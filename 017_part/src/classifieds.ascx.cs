@@ -41,8 +41,8 @@ public class Widgets_Classifieds : WidgetUserControl, IWebPart
         base.OnPreRender(e);
         int num = 0;
         StringBuilder whereCondition = new StringBuilder();
-        // The date filter uses a culture-independent yyyyMMdd literal, so the database reads it the
-        // same way whatever the server culture; an ad expiring today still shows because the comparison is
+        // The date filter is a yyyyMMdd literal, which the database reads the same way whatever
+        // the server's culture; an ad expiring today still shows because the comparison is
         // inclusive.
         whereCondition.AppendFormat(CultureInfo.InvariantCulture, "ExpirationDate >= '{0:yyyyMMdd}'", DateTime.Now);
         // Doubling single quotes keeps a site name like O'Brien from ending the SQL literal early;

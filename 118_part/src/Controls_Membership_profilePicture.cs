@@ -28,11 +28,11 @@ public class Controls_Membership_profilePicture : MembershipImageBaseUserControl
     }
     public string GetPictureThumbFilePath()
     {
-        string smallerPictureUrl = getSmallerPicturePath();
+        string smallerPicturePath = ImageHandler.ExtractImagePath(getSmallerPicturePath());
         // An empty profile image path yields an empty string rather than an extracted path.
-        if (IsEmptyProfileImagePath(ImageHandler.ExtractImagePath(smallerPictureUrl)))
+        if (IsEmptyProfileImagePath(smallerPicturePath))
             return string.Empty;
-        return ImageHandler.ExtractImagePath(smallerPictureUrl);
+        return smallerPicturePath;
     }
     protected override void FillControlsFromInstance(User instance)
     {
