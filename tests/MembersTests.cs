@@ -11,6 +11,7 @@ using System.Web.Security;
 using System.Web.UI;
 using MediaLibrarian.Tests.Host;
 using MediaLibrarian.WebCode;
+using MediaLibrarian.WebCode.HttpHandlers;
 using MediaLibrarianCore;
 using MediaLibrarianCore.Helpers;
 using MembershipUtilities;
@@ -177,6 +178,9 @@ namespace MediaLibrarian.Tests
             Assert.Equal(200, image.Status);
             Assert.Equal("image/png", image.Header("Content-Type"));
             Assert.Contains("PNG", image.Text);
+            // a file name with a plus keeps it through the link the program builds
+            File.Copy(Path.Combine(WebHost.SetUp.PhysicalRoot, "Pictures", "EmptyMale.png"), Path.Combine(WebHost.SetUp.PhysicalRoot, "Pictures", "a+b.png"), true);
+            Assert.Equal("image/png", WebHost.SetUp.Get("/image.axd", ImageHandler.ResolveImagePath("~/Pictures/a+b.png", true).Split('?')[1]).Header("Content-Type"));
 
             Assert.Equal("image/gif", WebHost.SetUp.Get("/image.axd", "imagepath=~/Pictures/Missing.png").Header("Content-Type"));
             HostResponse notAnImage = WebHost.SetUp.Get("/image.axd", "imagepath=~/App_Data/Email.PasswordRetrieve.txt");

@@ -40,8 +40,6 @@ namespace MediaLibrarian.WebCode.HttpHandlers
 
             if(!String.IsNullOrEmpty(imageParameter))
             {
-			    imageParameter = context.Server.UrlDecode(imageParameter);
-
                 OnServing(imageParameter);
                 try
                 {
