@@ -49,15 +49,17 @@ namespace MediaLibrarian.Tests
         }
 
         [Fact]
-        public void Proxy_FetchesOnlyHttpAddresses()
+        public void Proxy_FetchesOnlyHttpAddressesOutsideThisMachine()
         {
-            WebHost.SetUp.Run(Proxy_FetchesOnlyHttpAddressesInWeb);
+            WebHost.SetUp.Run(Proxy_FetchesOnlyHttpAddressesOutsideThisMachineInWeb);
         }
 
-        private static void Proxy_FetchesOnlyHttpAddressesInWeb()
+        private static void Proxy_FetchesOnlyHttpAddressesOutsideThisMachineInWeb()
         {
             Assert.Throws<ArgumentException>(() => new Proxy().GetString("file:///etc/passwd", 1));
             Assert.Throws<ArgumentException>(() => new Proxy().GetString("not a url", 1));
+            Assert.Throws<ArgumentException>(() => new Proxy().GetString("http://127.0.0.1:9/feed.json", 1));
+            Assert.Throws<ArgumentException>(() => new Proxy().GetString("http://localhost:9/feed.json", 1));
         }
     }
 }

@@ -44,6 +44,11 @@ public class Proxy : System.Web.Services.WebService
         {
             throw new ArgumentException("Only absolute http or https URLs are supported.", "url");
         }
+        // Hosts of this machine or of a private network aren't fetched for a caller.
+        if (Array.Exists(Dns.GetHostAddresses(uri.DnsSafeHost), isInternalAddress))
+        {
+            throw new ArgumentException("Addresses of this machine or of a private network are not fetched.", "url");
+        }
 
         string content = Context.Cache[url] as string;
 
@@ -68,6 +73,18 @@ public class Proxy : System.Web.Services.WebService
     public string GetXml(string url, int cacheDuration)
     {
         return GetString(url, cacheDuration);
+    }
+
+    private static bool isInternalAddress(IPAddress address)
+    {
+        if (address.IsIPv4MappedToIPv6)
+            address = address.MapToIPv4();
+        byte[] bytes = address.GetAddressBytes();
+        if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetworkV6)
+            return IPAddress.IsLoopback(address) || address.IsIPv6LinkLocal || address.IsIPv6SiteLocal || (bytes[0] & 0xfe) == 0xfc || address.Equals(IPAddress.IPv6Any);
+        // 0/8, 10/8, 127/8, 169.254/16, 172.16/12, 192.168/16
+        return bytes[0] == 0 || bytes[0] == 10 || bytes[0] == 127 || (bytes[0] == 169 && bytes[1] == 254)
+            || (bytes[0] == 172 && (bytes[1] & 0xf0) == 16) || (bytes[0] == 192 && bytes[1] == 168);
     }
 
     private void CacheResponse(int durationInMinutes)
