@@ -245,6 +245,10 @@ namespace MediaLibrarian.Tests
             Assert.Contains("From the owner of the site 'cls-writer'", mail);
             Assert.Contains("Who gave the following e-mail: 'writer@cls-writer.test'", mail);
             Assert.Contains("Is the chair still for sale?", mail);
+
+            HostResponse signedOut = Forms.Post(page, new Dictionary<string, string> { { "__EVENTTARGET", "contactOwner1$btnLogOut" } }, contact, query + "&ref=a%2Bb");
+            Assert.Equal(302, signedOut.Status);
+            Assert.EndsWith("/ContentPages/ContactOwner.aspx?" + query + "&ref=a%2Bb", signedOut.Header("Location"));
         }
 
         private static void ContactOwner_SeedInWeb()

@@ -189,12 +189,14 @@ namespace ASP
 
                     // The redirect is URL-decoded before matching, so the pattern sees a plain
                     // ReturnUrl. The captured "sn" group is re-encoded and moved into its own sn
-                    // parameter, leaving ReturnUrl empty.
-                    Response.RedirectLocation = Regex.Replace(
-                        HttpUtility.UrlDecode(redirect),
-                        expression,
-                        m => string.Format("ReturnUrl=&sn={0}", HttpUtility.UrlEncode(m.Groups["sn"].Value)),
-                        RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
+                    // parameter, leaving ReturnUrl empty. A redirect the pattern doesn't match
+                    // keeps its location as it was, encoded.
+                    if (Regex.IsMatch(HttpUtility.UrlDecode(redirect), expression, RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                        Response.RedirectLocation = Regex.Replace(
+                            HttpUtility.UrlDecode(redirect),
+                            expression,
+                            m => string.Format("ReturnUrl=&sn={0}", HttpUtility.UrlEncode(m.Groups["sn"].Value)),
+                            RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
                 }
             }
 		}
