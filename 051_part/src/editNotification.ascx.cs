@@ -41,9 +41,6 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
 
     protected override void FillInstanceFromControls(ref Notification instance)
     {
-        // An empty label falls back to the translated placeholder, so a notification is never
-        // stored without a name.
-        instance.Name = labName.Text.Length == 0 ? TH.Translate(this, "Text_UnknownNotification") : labName.Text;
         instance.IsDisabled = rbList.SelectedIndex == 1;
 
         instance.SiteObject = SiteHelperObject.SiteObject;
@@ -61,6 +58,12 @@ public partial class Controls_Notifications_editNotification : InstanceBoundTwoW
         NotificationRecipient recipient = default(NotificationRecipient);
         EnumHelper.TryParseEnum(hfRecipient.Value, true, out recipient);
         instance.Recipient = recipient;
+
+        // The name is the built-in notification's name, not the label's display message; with no
+        // built-in notification it falls back to the translated placeholder, so a notification is
+        // never stored without a name.
+        Notification systemNotification = NotificationsRuntimeManager.Instance.GetSystemNotification(serial, recipient, SiteHelperObject);
+        instance.Name = systemNotification == null ? TH.Translate(this, "Text_UnknownNotification") : systemNotification.Name;
     }
 
     protected override void OnValidateCurrentObject(ValidateObjectArgs<Notification> args)
