@@ -298,6 +298,20 @@ namespace MediaLibrarian.Tests
             Assert.DoesNotContain("rssBox", none.Text);
         }
 
+        [Fact]
+        public void RssReaderWidget_GivesTheSameAddressOnEveryRead()
+        {
+            WebHost.SetUp.Run(RssReaderWidget_GivesTheSameAddressOnEveryReadInWeb);
+        }
+
+        private static void RssReaderWidget_GivesTheSameAddressOnEveryReadInWeb()
+        {
+            var widget = (UserControls.Widgets_RSSReader)new Page().LoadControl("~/Widgets/RSSReader.ascx");
+            widget.FeedURL = "news.example/feed.xml?tag=a%2Bb";
+            Assert.Equal("http://news.example/feed.xml?tag=a+b", widget.FeedURL);
+            Assert.Equal("http://news.example/feed.xml?tag=a+b", widget.FeedURL);
+        }
+
         /// <summary>
         /// Serves the test feed at feed.xml on a free loopback port (404 for other paths).
         /// </summary>

@@ -37,12 +37,12 @@ namespace UserControls
             {
                 if (string.IsNullOrEmpty(_feedURL))
                     return string.Empty;
-                // The stored value is URL-decoded on every read and the decoded form is written
-                // back, so a value containing encoded sequences is decoded again on each access.
-                _feedURL = Server.UrlDecode(_feedURL);
-                if (!_feedURL.StartsWith("http://") && !_feedURL.StartsWith("https://"))
-                    _feedURL = "http://" + _feedURL;
-                if (Uri.TryCreate(_feedURL, UriKind.Absolute, out Uri feedUri))
+                // The stored value is URL-decoded once on each read and is not written back, so
+                // every read gives the same address.
+                string feedURL = Server.UrlDecode(_feedURL);
+                if (!feedURL.StartsWith("http://") && !feedURL.StartsWith("https://"))
+                    feedURL = "http://" + feedURL;
+                if (Uri.TryCreate(feedURL, UriKind.Absolute, out Uri feedUri))
                     return feedUri.ToString();
 
                 return string.Empty;
