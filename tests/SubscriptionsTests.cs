@@ -124,6 +124,8 @@ namespace MediaLibrarian.Tests
         private static readonly Guid PendingSchemaID = new Guid("4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a03");
         private static readonly Guid CancelSchemaID = new Guid("4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a04");
         private static readonly Guid RefusedSchemaID = new Guid("4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a05");
+        private static readonly Guid UnderpaidSchemaID = new Guid("4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a06");
+        private static readonly Guid UnreachableSchemaID = new Guid("4b7f0c1e-5a3d-4b1e-9a53-0d6c8f2f1a07");
 
         #endregion
 
@@ -132,7 +134,7 @@ namespace MediaLibrarian.Tests
         [Fact]
         public void IPN_VerifiedCompletedPayment_SubscribesTheSite()
         {
-            WebHost.SetUp.Run(() => { newLevel("IpnPaid", newSchema(PaidSchemaID, 9.99m, 1, PaymentPeriodUnit.M)); newSite("ipnpaid"); });
+            WebHost.SetUp.Run(() => { newLevel("IpnPaid", newSchema(PaidSchemaID, 9.99m, 1, PaymentPeriodUnit.M, Currency.EUR)); newSite("ipnpaid"); });
             string body = notification("subscr_payment", "ipnpaid", PaidSchemaID, "IpnPaid", "TXNPAID", "Completed");
             using (PayPalStandIn payPal = startPayPal())
             {
@@ -161,6 +163,32 @@ namespace MediaLibrarian.Tests
             Assert.Equal("Ann Lee payer@example.com Canada", customer.FirstName + " " + customer.LastName + " " + customer.Email + " " + customer.Country);
             Assert.True(customer.AddressConfirmed);
             Assert.Equal(new[] { "ipnpaid" }, customer.SiteList.Select(s => s.SiteName));
+        }
+
+        [Fact]
+        public void IPN_CompletedPaymentBelowThePrice_DoesNotSubscribeTheSite()
+        {
+            WebHost.SetUp.Run(() => { newLevel("IpnUnderpaid", newSchema(UnderpaidSchemaID, 99.99m, 1, PaymentPeriodUnit.M, Currency.EUR)); newSite("ipnunderpaid"); });
+            string body = notification("subscr_payment", "ipnunderpaid", UnderpaidSchemaID, "IpnUnderpaid", "TXNUNDERPAID", "Completed");
+            using (PayPalStandIn payPal = startPayPal())
+            {
+                payPal.VerifyNotification(body);
+                Assert.Equal(200, notify(body).Status);
+            }
+            WebHost.SetUp.Run(() =>
+            {
+                Assert.Null(SiteManager.Instance.Retrieve("ipnunderpaid").SubscriptionLevelID);
+                Assert.Equal(9.99m, SubscriptionTransactionManager.Instance.Retrieve("TXNUNDERPAID").PaymentGross);
+            });
+            Assert.NotNull(Mails.Find(Path.Combine(WebHost.SetUp.PhysicalRoot, "App_Data", "Mail"), "Site: ipnunderpaid"));
+        }
+
+        [Fact]
+        public void IPN_PayPalUnreachable_FailsTheRequestSoPayPalSendsItAgain()
+        {
+            WebHost.SetUp.Run(() => { newLevel("IpnUnreachable", newSchema(UnreachableSchemaID, 9.99m, 1, PaymentPeriodUnit.M, Currency.EUR)); newSite("ipnunreachable"); });
+            Assert.Equal(500, notify(notification("subscr_payment", "ipnunreachable", UnreachableSchemaID, "IpnUnreachable", "TXNUNREACHABLE", "Completed")).Status);
+            WebHost.SetUp.Run(() => Assert.Null(SubscriptionTransactionManager.Instance.Retrieve("TXNUNREACHABLE")));
         }
 
         [Fact]
@@ -262,8 +290,7 @@ namespace MediaLibrarian.Tests
         {
             IPNWorkFlowRules.Register();
             var runtime = (WorkflowRuntime)HttpContext.Current.Application["GlobalSynchronousWorkflowRuntime"];
-            IPNWorkflowOutput output = WorkflowHelper.Instance.ExecuteWorkflow<IPNWorkFlow, IPNWorkflowInput, IPNWorkflowOutput>(runtime, null);
-            Assert.False(output.PaymentReceived);
+            Assert.Throws<InvalidOperationException>(() => WorkflowHelper.Instance.ExecuteWorkflow<IPNWorkFlow, IPNWorkflowInput, IPNWorkflowOutput>(runtime, null));
             Assert.NotEmpty(EventLogManager.Instance.RetrieveQuery("Event = 'Workflow Terminated' AND Description = 'Valid HttpContext is required'"));
         }
 

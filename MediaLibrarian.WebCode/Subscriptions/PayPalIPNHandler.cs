@@ -8,8 +8,9 @@ namespace MediaLibrarian.WebCode.HttpHandlers
     /// <summary>
     /// The endpoint PayPal posts its notifications (IPN) to, URLs.PayPalIPNURL: runs IPNWorkFlow
     /// on the request in the application's synchronous workflow runtime and answers 200, which
-    /// tells PayPal the notification arrived. A notification the workflow refuses ends it; the
-    /// reason is written to the event log.
+    /// tells PayPal the notification arrived. A notification the workflow refuses (WorkflowException)
+    /// ends it; the reason is written to the event log. Any other failure fails the request, so
+    /// PayPal sends the notification again.
     /// </summary>
     public class PayPalIPNHandler : IHttpHandler
     {
@@ -34,8 +35,15 @@ namespace MediaLibrarian.WebCode.HttpHandlers
                 throw new InvalidOperationException("The application's workflow runtime isn't started.");
 
             IPNWorkFlowRules.Register();
-            WorkflowHelper.Instance.ExecuteWorkflow<IPNWorkFlow, IPNWorkflowInput, IPNWorkflowOutput>(runtime,
-                new IPNWorkflowInput(context, EmailSubscriptionPaymentNotCompletedFilePath));
+            try
+            {
+                WorkflowHelper.Instance.ExecuteWorkflow<IPNWorkFlow, IPNWorkflowInput, IPNWorkflowOutput>(runtime,
+                    new IPNWorkflowInput(context, EmailSubscriptionPaymentNotCompletedFilePath));
+            }
+            catch (WorkflowException)
+            {
+                // refused: already logged by the workflow helper
+            }
             context.Response.ContentType = "text/plain";
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Net.Mail;
@@ -199,7 +200,11 @@ namespace MediaLibrarian.Workflows
             Customer customer;
             SubscriptionTransaction subscriptionTransaction;
             SaveCustomerWithSubscriptionTransaction(getFormData("payer_id"), getFormData("txn_id"), _siteObject, _subscriptionLevel, _subscriptionTransactionType, _paymentSchema, out customer, out subscriptionTransaction);
-            Output.PaymentReceived = subscriptionTransaction.PaymentStatus.HasValue && subscriptionTransaction.PaymentStatus.Value == PaymentStatus.Completed;
+            // Received only when the payment is completed and pays the full price, in its currency, of
+            // one of the chosen level's payment schemas.
+            Output.PaymentReceived = subscriptionTransaction.PaymentStatus.HasValue && subscriptionTransaction.PaymentStatus.Value == PaymentStatus.Completed
+                && _paymentSchema != null && _subscriptionLevel.PaymentSchemaList.Any(paymentSchema => paymentSchema.PaymentSchemaID == _paymentSchema.PaymentSchemaID)
+                && subscriptionTransaction.PaymentGross >= _paymentSchema.PricePerPeriod && subscriptionTransaction.Currency == _paymentSchema.Currency;
             _subscriptionTransaction = subscriptionTransaction;
             _customer = customer;
         }

@@ -138,6 +138,13 @@ namespace MediaLibrarian.Workflows
 
             // Set the Terminated Event Handler
             workflowRuntime.WorkflowTerminated += workflowRuntime_WorkflowTerminated;
+            Exception terminatingException = null;
+            EventHandler<WorkflowTerminatedEventArgs> terminatedHandler = (object o, WorkflowTerminatedEventArgs e) =>
+            {
+                if (e.WorkflowInstance.InstanceId == instanceGUID)
+                    terminatingException = e.Exception;
+            };
+            workflowRuntime.WorkflowTerminated += terminatedHandler;
 
             // Run the Workflow using the ManuelWorkFlowShedular
             wss.RunWorkflow(workflow.InstanceId);
@@ -147,6 +154,12 @@ namespace MediaLibrarian.Workflows
             // Both handlers are removed so the runtime keeps no reference to this call's
             // dictionary and later workflows do not raise duplicate log entries.
             workflowRuntime.WorkflowTerminated -= workflowRuntime_WorkflowTerminated;
+            workflowRuntime.WorkflowTerminated -= terminatedHandler;
+
+            // A terminated workflow ends the call with the exception that terminated it (after it
+            // is logged), so the caller never takes the default output for a result.
+            if (terminatingException != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(terminatingException).Throw();
         }
 
         /// <summary>
