@@ -296,6 +296,7 @@ namespace MediaLibrarian.Tests
         private static void TermsOfService_FillsTheSiteAddress_AndDropsThePricesWithoutSubscriptionsInWeb()
         {
             string text = termsOfService();
+            Assert.StartsWith("Terms of Service<br><br>These terms", text);
             Assert.Contains("created at 127.0.0.1:8080/. By", text);
             Assert.DoesNotContain("Pricing", text);
             Assert.DoesNotContain("%", text);

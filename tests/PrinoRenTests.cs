@@ -60,9 +60,9 @@ namespace MediaLibrarian.Tests
 		}
 
 		[Fact]
-		public void Text2Html_EncodesMarkupWhenAsked()
+		public void Text2Html_EncodesMarkupWhenAsked_ButNotItsOwnBreaks()
 		{
-			Assert.Equal("&lt;b&gt;&quot;x&quot;<br>", ConversionHelper.Text2Html("<b>\"x\"", true));
+			Assert.Equal("&lt;b&gt;&quot;x&quot;<br>y<br>", ConversionHelper.Text2Html("<b>\"x\"" + Environment.NewLine + "y", true));
 		}
 
 		[Fact]
@@ -75,6 +75,12 @@ namespace MediaLibrarian.Tests
 		public void Html2Text_CollapsesSpaceRunsToOne()
 		{
 			Assert.Equal("Hello big world", ConversionHelper.Html2Text("<p>Hello   big <b>world</b></p>"));
+		}
+
+		[Fact]
+		public void Html2TextExtended_DropsTagsAndCollapsesSpaceRunsToOne()
+		{
+			Assert.Equal("Hello big world", ConversionHelper.Html2TextExtended("<p>Hello   big <b>world</b></p>"));
 		}
 
 		[Fact]

@@ -18,14 +18,12 @@ namespace PrinoRen
 		#region methods
 
 		/// <summary>
-		/// Encoding runs after the breaks are inserted, so those inserted breaks are encoded as
-		/// well when encodeHtml is true.
+		/// Encoding runs before the breaks are inserted, so only the text's own tags are encoded
+		/// when encodeHtml is true.
 		/// </summary>
 		public static string Text2Html(string text, bool encodeHtml)
 		{
 			StringBuilder textStrBldr = new StringBuilder(text);
-			// replace newlines with break text (<br>)
-			textStrBldr.Replace(Environment.NewLine, "<br>");
 
 			if (encodeHtml)
 			{
@@ -34,6 +32,8 @@ namespace PrinoRen
 				textStrBldr.Replace(">", "&gt;");
 				textStrBldr.Replace(@"""", "&quot;");
 			}
+			// replace newlines with break text (<br>)
+			textStrBldr.Replace(Environment.NewLine, "<br>");
 		
 			StringReader strReader = new StringReader(textStrBldr.ToString());
 			StringWriter strWriter = new StringWriter();
@@ -113,7 +113,7 @@ namespace PrinoRen
 				plaintext = Regex.Replace(plaintext, ">", string.Empty, RegexOptions.IgnoreCase);
 				plaintext = Regex.Replace(plaintext, "<.*?", string.Empty, RegexOptions.IgnoreCase);
 				plaintext = Regex.Replace(plaintext, "&lt;.*?>", "", RegexOptions.IgnoreCase);
-				plaintext = Regex.Replace(plaintext, "( |\n|\r|\t|  |<br> )*", " ", RegexOptions.IgnoreCase);
+				plaintext = Regex.Replace(plaintext, "( |\n|\r|\t|  |<br> )+", " ", RegexOptions.IgnoreCase);
 				plaintext = Regex.Replace(plaintext, @"<(.|\n)*?>", string.Empty, RegexOptions.IgnoreCase);
 				plaintext = Regex.Replace(plaintext, @"&#(\d+);", string.Empty, RegexOptions.IgnoreCase);
 				plaintext = Regex.Replace(plaintext, "<(.|\n)*?>", string.Empty, RegexOptions.IgnoreCase);
